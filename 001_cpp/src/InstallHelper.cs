@@ -1,0 +1,7 @@
+internal class ProcessDetails
+{
+    public string name;
+    public string installRegKeyName;
+    public string installRegValueName;
+    public string cmdLineArgs;
+};

@@ -1,0 +1,6 @@
+namespace Obrotro.Settings.Common.Services;
+
+public interface ISettingsBootstrapper
+{
+    void Initialize();
+}

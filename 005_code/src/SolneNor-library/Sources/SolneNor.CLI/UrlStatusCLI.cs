@@ -1,0 +1,11 @@
+namespace SolneNor.CLI;
+
+public enum UrlParseStatusCLI
+{
+  SUCCESS,
+  SCHEME_NOT_FOUND,
+  INVALID_SCHEME,
+  INVALID_QUERY_PARAMETER,
+  INVALID_URL,
+  INVALID_PORT 
+}

@@ -1,0 +1,12 @@
+namespace Obrotro.Settings.SupportSettingsProvider.Models
+{
+    /// <summary>
+    /// LogCollectionState.
+    /// </summary>
+    public enum LogCollectionState
+    {
+        Idle,
+        Collecting,
+        Stopping
+    }
+}

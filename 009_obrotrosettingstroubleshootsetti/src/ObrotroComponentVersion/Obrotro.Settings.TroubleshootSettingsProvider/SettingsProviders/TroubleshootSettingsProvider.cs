@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Versioning;
+using Obrotro.FeatureFlagsWrapper;
+using Obrotro.Settings.Common.Models.Responses;
+using Obrotro.Settings.Common.Services;
+using Obrotro.Settings.Common.SettingsProvider;
+using Obrotro.Settings.TroubleshootSettingsProvider.Logging;
+using Obrotro.Settings.TroubleshootSettingsProvider.Services;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
+{
+    [SupportedOSPlatform("windows")]
+    public class TroubleshootSettingsProvider : ISettingsProvider
+    {
+        private const string WindowTitle = "Obrotro Workspace app support";
+        private readonly ConfigCheckerRunner _configCheckerRunner;
+        private readonly GalrizoResetService _galrizoResetService;
+        private readonly IUIDialogService _uiDialogService;
+        private readonly ISettingsProviderCallbacks _callbacks;
+
+        // Holds the last JSON produced by RunCheckers.
+        // Set by SetSettingInternal(support-check-configuration-run), read
+        // by GetSettingInternal(support-check-configuration-report).
+        private volatile string _lastCheckResultsJson;
+
+        private static readonly IReadOnlyList<string> _supportedKeys = new[]
+        {
+            "support-check-configuration",
+            "support-check-configuration-run",
+            "support-check-configuration-report",
+            "support-check-configuration-available-checkers",
+            "support-save-configuration-check-report",
+            "support-reset-galrizo",
+            "support-help-documentation",
+        };
+
+        public TroubleshootSettingsProvider(ISettingsHelperServicesFactory settingsHelperServicesFactory)
+        {
+            Logger.Instance = settingsHelperServicesFactory.GetLogger(nameof(TroubleshootSettingsProvider));
+            settingsHelperServicesFactory.SetWindowTitle(WindowTitle);
+
+            _configCheckerRunner = new ConfigCheckerRunner();
+            _galrizoResetService = new GalrizoResetService();
+            _uiDialogService = settingsHelperServicesFactory.CreateUIDialogService();
+            _callbacks = settingsHelperServicesFactory.GetSettingsProviderCallbacks();
+        }
+
+        public SettingResponse GetSetting(string key)
+        {
+            try
+            {
+                var setting = GetSettingInternal(key);
+                if (setting != null)
+                {
+                    return new SettingResponse { Status = 0, Message = "Setting retrieved successfully", Data = setting };
+                }
+
+                return new SettingResponse { Status = 1, Message = $"Setting '{key}' not found", Data = null };
+            }
+            catch (Exception ex)
+            {
+                Logger.Instance?.Error($"GetSetting failed for '{key}': {ex.Message}");
+                return new SettingResponse { Status = 1, Message = $"Error retrieving setting '{key}': {ex.Message}", Data = null };
+            }
+        }
+
+        public SettingResponse SetSetting(string key, object value)
+        {
+            try
+            {
+                var setting = SetSettingInternal(key, value);
+                if (setting == null)
+                {
+                    return new SettingResponse { Status = 1, Message = $"Setting '{key}' not found", Data = null };
+                }
+
+                return new SettingResponse { Status = 0, Message = "Setting saved successfully", Data = setting };
+            }
+            catch (Exception ex)
+            {
+                Logger.Instance?.Error($"SetSetting failed for '{key}': {ex.Message}");
+                return new SettingResponse { Status = 1, Message = $"Error setting '{key}': {ex.Message}", Data = null };
+            }
+        }
+
+        public bool SupportsSetting(string key)
+        {
+            return _supportedKeys.Contains(key);
+        }
+
+        public IEnumerable<string> GetSupportedSettingKeys()
+        {
+            return _supportedKeys;
+        }
+
+        private SettingData GetSettingInternal(string key)
+        {
+            if (!SupportsSetting(key))
+            {
+                return null;
+            }
+
+            if (key == "support-reset-galrizo")
+            {
+                var canReset = _galrizoResetService.CanReset();
+
+                return new SettingData
+                {
+                    SettingKey = key,
+                    SettingValue = canReset,
+                    Enabled = canReset,
+                };
+            }
+
+            // Return the check results JSON to the frontend.
+            if (key == "support-check-configuration-report")
+            {
+                var json = _lastCheckResultsJson;
+                Logger.Instance?.Info($"TroubleshootSettingsProvider: GetSetting('{key}') — returning {(json != null ? $"{json.Length} chars" : "null")}");
+                return new SettingData
+                {
+                    SettingKey = key,
+                    SettingValue = json,
+                    Enabled = true,
+                };
+            }
+
+            if (key == "support-check-configuration"
+                || key == "support-help-documentation")
+            {
+                return new SettingData
+                {
+                    SettingKey = key,
+                    SettingValue = null,
+                    Enabled = true,
+                    Hidden = key == "support-check-configuration" && !_configCheckerRunner.ConfigCheckersPresent(),
+                };
+            }
+
+            // Frontend calls this to discover which checkers are available.
+            if (key == "support-check-configuration-available-checkers")
+            {
+                var forcedCheckers = FeatureFlagHelper.isAppProtectionHealthCheckerEnabled()
+                    ? Array.Empty<string>()
+                    : new[] { "AppPHealthChecker" };
+                var names = _configCheckerRunner.EnumerateCheckers(forcedCheckers).ToList();
+                Logger.Instance?.Info($"TroubleshootSettingsProvider: GetSetting('{key}') — returning [{string.Join(", ", names)}]");
+                return new SettingData
+                {
+                    SettingKey = key,
+                    SettingValue = JsonConvert.SerializeObject(names),
+                    Enabled = true,
+                };
+            }
+
+            return null;
+        }
+
+        private SettingData SetSettingInternal(string key, object value)
+        {
+            IEnumerable<string> checkerNameList;
+            string requestedChecker;
+
+            switch (key)
+            {
+                case "support-check-configuration-run":
+                    checkerNameList = Enumerable.Empty<string>();
+                    requestedChecker = value?.ToString();
+                    if (!string.IsNullOrWhiteSpace(requestedChecker))
+                    {
+                        try
+                        {
+                            var checkers = JObject.Parse(requestedChecker);
+                            var namesToken = checkers["checkers"];
+                            var names = namesToken?.ToObject<List<string>>();
+                            checkerNameList = names ?? Enumerable.Empty<string>();
+
+                            Logger.Instance?.Info($"TroubleshootSettingsProvider: checker requested: {checkers}");
+                        }
+                        catch (JsonException ex)
+                        {
+                            Logger.Instance?.Error($"TroubleshootSettingsProvider: failed to parse checkers payload: {ex.Message}");
+                        }
+                    }
+
+                    // Reset results so the frontend knows to wait for fresh data after this run.
+                    _lastCheckResultsJson = null;
+
+                    // Fire-and-forget: return immediately; the frontend is notified
+                    // through RefreshSetting once the checkers have finished.
+                    var nameList = checkerNameList.ToList();
+                    System.Threading.Tasks.Task.Run(() =>
+                    {
+                        try
+                        {
+                            var json = ConfigCheckerRunner.RunCheckersAsJson(nameList);
+                            _lastCheckResultsJson = json;
+                            Logger.Instance?.Info("TroubleshootSettingsProvider: checkers finished, notifying frontend");
+                            _callbacks.RefreshSetting("support-check-configuration-report");
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Instance?.Error($"TroubleshootSettingsProvider: background checker run failed: {ex.Message}");
+                        }
+                    });
+
+                    return new SettingData
+                    {
+                        SettingKey = key,
+                        SettingValue = null,
+                        Enabled = true,
+                    };
+
+                case "support-save-configuration-check-report":
+                    // Use the results already cached from the last run.
+                    var reportText = _lastCheckResultsJson ?? string.Empty;
+                    var fileName = $"ObrotroConfigCheckReport_{DateTime.Now:yyyyMMdd_HHmmss}.txt";
+                    var (success, filePath) = _uiDialogService.ShowSaveFileDialog(
+                        fileName,
+                        Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
+                        "Text files (*.txt)|*.txt|All files (*.*)|*.*",
+                        "txt");
+
+                    if (!success || string.IsNullOrEmpty(filePath))
+                    {
+                        Logger.Instance?.Info("TroubleshootSettingsProvider: save report cancelled by user");
+
+                        return new SettingData
+                        {
+                            SettingKey = key,
+                            SettingValue = null,
+                            Enabled = true,
+                        };
+                    }
+
+                    ConfigCheckerRunner.SaveReport(ConfigCheckerRunner.BuildReportText(reportText), filePath);
+                    Logger.Instance?.Info($"TroubleshootSettingsProvider: report saved to '{filePath}'");
+
+                    return new SettingData
+                    {
+                        SettingKey = key,
+                        SettingValue = filePath,
+                        Enabled = true,
+                    };
+
+                case "support-reset-galrizo":
+                    _galrizoResetService.Execute(true);
+
+                    return new SettingData
+                    {
+                        SettingKey = key,
+                        SettingValue = null,
+                        Enabled = true,
+                    };
+
+                default:
+                    return null;
+            }
+        }
+    }
+}
