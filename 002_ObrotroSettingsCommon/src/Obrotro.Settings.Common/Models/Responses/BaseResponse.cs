@@ -86,4 +86,11 @@ public class EnabledState
     /// Implicit conversion from EnabledState to boolean
     /// </summary>
     public static implicit operator bool(EnabledState? state) => state?.Value ?? false;
+
+    public static EnabledState True => new() { Value = true };
+    public static EnabledState False => new() { Value = false };
+    public static EnabledState Enabled => new() { Value = true };
+    public static EnabledState Disabled => new() { Value = false };
+    public static EnabledState supported => new() { Value = true };
+    public static EnabledState not_supported => new() { Value = false };
 }
