@@ -25,11 +25,7 @@ if (words.Count < 2 || (words[1] == "get" && words.Count < 3) || (words[1] == "s
     return 2;
 }
 
-var services = new HostServices(options);
-List<ISettingsProvider> providers = words[0] switch
-{
-    _ => throw new ArgumentException($"unknown entry point '{words[0]}'\n{Usage}"),
-};
+List<ISettingsProvider> providers = new HostServices(options).CreateProviders(words[0]);
 
 if (words[1] == "keys")
 {
@@ -57,11 +53,17 @@ static object? ParseValue(string text)
 }
 
 /// <summary>The host services that the Settings UI hands its providers.</summary>
-internal sealed class HostServices : ISettingsHelperServicesFactory, IUIDialogService, ISettingsProviderCallbacks, ILogger
+public sealed class HostServices : ISettingsHelperServicesFactory, IUIDialogService, ISettingsProviderCallbacks, ILogger
 {
     private readonly Dictionary<string, string> _options;
 
     public HostServices(Dictionary<string, string> options) => _options = options;
+
+    /// <summary>Creates the providers of one entry point with their production constructors, as the Settings UI does.</summary>
+    public List<ISettingsProvider> CreateProviders(string entryPoint) => entryPoint switch
+    {
+        _ => throw new ArgumentException($"unknown entry point '{entryPoint}'"),
+    };
 
     private string? DialogPath => _options.GetValueOrDefault("path");
 
