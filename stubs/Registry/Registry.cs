@@ -196,6 +196,12 @@ namespace Microsoft.Win32
             WriteValues(values);
         }
 
+        public void DeleteSubKeyTree(string subkey)
+        {
+            RegistryKey key = OpenSubKey(subkey) ?? throw new ArgumentException($"The subkey '{subkey}' does not exist.");
+            Directory.Delete(key.Folder, true);
+        }
+
         public void Flush()
         {
         }
