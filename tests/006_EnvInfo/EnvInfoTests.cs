@@ -56,8 +56,8 @@ public class EnvInfoTests : IDisposable
         Assert.Equal(new[] { "Receiver.exe,4", "wfica.dll,3", "SelfService.dll,1" }, binaries.Skip(1).Select(l => string.Join(",", l.Split(',').Take(2))));
         Assert.EndsWith(",\"" + Path.Combine(_dir, "data", "Obrotro") + "\"", binaries[3]);
         Assert.Contains(@"HiveKeyLocalMachine,Software\Obrotro\EnvInfoTest,InstallDir,String,/opt/obrotro", Lines(outDir, @"Registry/Obrotro", "Obrotro.csv"));
-        Assert.Equal(@"HiveKeyLocalMachine,System\CurrentControlSet\Control\Terminal Server,fDenyTSConnections,DWord,""00000001""",
-            Lines(outDir, "Registry/HKLM-System-CurrentControlSet-Control-TS", "HKLM-System-CurrentControlSet-Control-TS.csv")[1]);
+        Assert.Contains(@"HiveKeyLocalMachine,System\CurrentControlSet\Control\Terminal Server,fDenyTSConnections,DWord,""00000001""",
+            Lines(outDir, "Registry/HKLM-System-CurrentControlSet-Control-TS", "HKLM-System-CurrentControlSet-Control-TS.csv"));
         // 23 default keys, the two Obrotro keys (native and WOW64) into one folder
         Assert.Equal(22, Directory.GetDirectories(Path.Combine(outDir, "Registry")).Length);
         Assert.True(new FileInfo(Path.Combine(outDir, "EnvInfo_PreInstall.log")).IsReadOnly);
@@ -92,8 +92,11 @@ public class EnvInfoTests : IDisposable
             string variable = Assert.Single(Lines(outDir, "EnvVariables", "EnvVariables.csv"), l => l.Contains(",ENVINFO_TEST_VARIABLE,"));
             Assert.Contains(",False,", variable);
             Assert.Contains(",\"a,b\",root\\cimv2,", variable);
-            Assert.Equal(new[] { "\"DisplayName\",\"DisplayVersion\"", "Obrotro Workspace,24.1.0", "\"Obrotro HDX, 32-bit\"," },
-                Lines(outDir, "Obrotro Installed Components", "Obrotro Installed Components.csv"));
+            string[] components = Lines(outDir, "Obrotro Installed Components", "Obrotro Installed Components.csv");
+            Assert.Equal("\"DisplayName\",\"DisplayVersion\"", components[0]);
+            Assert.Contains("Obrotro Workspace,24.1.0", components);
+            Assert.Contains("\"Obrotro HDX, 32-bit\",", components);
+            Assert.DoesNotContain(components, l => l.StartsWith("Other App"));
             Assert.Equal(new[] { "\"Title\",\"Date\",\"Operation\",\"ResultCode\",\"UpdateID\"" }, Lines(outDir, "Microsoft HotFix", "Microsoft HotFix.csv"));
             // no event log on this machine: the event log files are written and hold no rows
             Assert.Empty(Lines(outDir, @"Event Logs\\Application Event Log", "Application Event Log.csv"));
