@@ -6,9 +6,10 @@ using Obrotro.Settings.Common.Models.Responses;
 using Obrotro.Settings.Common.Models.System;
 using Obrotro.Settings.Common.Services;
 using Obrotro.Settings.Common.SettingsProvider;
+using Obrotro.Settings.InSessionSettingsProvider;
 
 const string Usage = "usage: settings-host <endpoint|in-session|account|support> keys|get KEY|set KEY VALUE\n" +
-                     "       [--path PATH] [--session-id N] [--session-name NAME] [--session-type Desktop|App]";
+                     "       [--path PATH] [--session-id N] [--session-name NAME] [--session-type Desktop|App] [--wait SECONDS]";
 
 var options = new Dictionary<string, string>();
 var words = new List<string>();
@@ -37,6 +38,8 @@ string settingKey = words[2];
 ISettingsProvider provider = providers.FirstOrDefault(p => p.SupportsSetting(settingKey)) ?? providers[0];
 SettingResponse response = words[1] == "set" ? provider.SetSetting(settingKey, ParseValue(words[3])) : provider.GetSetting(settingKey);
 Console.WriteLine(JsonConvert.SerializeObject(response, Formatting.Indented));
+// The Settings UI stays up for the callbacks that a provider makes later; --wait keeps the host up that long.
+Thread.Sleep(TimeSpan.FromSeconds(double.Parse(options.GetValueOrDefault("wait", "0"), System.Globalization.CultureInfo.InvariantCulture)));
 return response.Status;
 
 // A value is JSON where it parses as JSON (true, 3, {"a":1}), else the plain string.
@@ -62,6 +65,7 @@ public sealed class HostServices : ISettingsHelperServicesFactory, IUIDialogServ
     /// <summary>Creates the providers of one entry point with their production constructors, as the Settings UI does.</summary>
     public List<ISettingsProvider> CreateProviders(string entryPoint) => entryPoint switch
     {
+        "in-session" => new List<ISettingsProvider> { new InSessionSettingsProvider(this) },
         _ => throw new ArgumentException($"unknown entry point '{entryPoint}'"),
     };
 

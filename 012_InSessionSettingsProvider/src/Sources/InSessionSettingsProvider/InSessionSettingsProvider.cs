@@ -343,7 +343,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                         TraceModule<MyTraceModuleInstaller>.TraceInformation(TC._L(), $"Waiting for 1.5 seconds before refreshing the devices list in the UI.");
                         await Task.Delay(1500).ConfigureAwait(false);
                         TraceModule<MyTraceModuleInstaller>.TraceInformation(TC._L(), $"Refreshing the devices list in the UI.");
-                        _callbacks?.RefreshSetting(key: "devices-info");
+                        _callbacks?.RefreshSetting(settingKey: "devices-info");
                     });
                 }
 
