@@ -6,8 +6,9 @@ using Obrotro.Settings.Common.Models.Responses;
 using Obrotro.Settings.Common.Models.System;
 using Obrotro.Settings.Common.Services;
 using Obrotro.Settings.Common.SettingsProvider;
+using Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders;
 
-const string Usage = "usage: settings-host <endpoint|in-session|account|support> keys|get KEY|set KEY VALUE\n" +
+const string Usage = "usage: settings-host <endpoint|in-session|account|support> (keys|get KEY|set KEY VALUE|wait)...\n" +
                      "       [--path PATH] [--session-id N] [--session-name NAME] [--session-type Desktop|App]";
 
 var options = new Dictionary<string, string>();
@@ -19,25 +20,44 @@ for (int i = 0; i < args.Length; i++)
     else
         words.Add(args[i]);
 }
-if (words.Count < 2 || (words[1] == "get" && words.Count < 3) || (words[1] == "set" && words.Count < 4))
+if (words.Count < 2)
 {
     Console.Error.WriteLine(Usage);
     return 2;
 }
 
-List<ISettingsProvider> providers = new HostServices(options).CreateProviders(words[0]);
+var host = new HostServices(options);
+List<ISettingsProvider> providers = host.CreateProviders(words[0]);
 
-if (words[1] == "keys")
+// Commands run one after another on the same providers; "wait" waits for a provider's next refresh callback,
+// as the Settings UI does after starting work that finishes in the background.
+int status = 0;
+for (int w = 1; w < words.Count; w++)
 {
-    foreach (string key in providers.SelectMany(p => p.GetSupportedSettingKeys()))
-        Console.WriteLine(key);
-    return 0;
+    switch (words[w])
+    {
+        case "keys":
+            foreach (string key in providers.SelectMany(p => p.GetSupportedSettingKeys()))
+                Console.WriteLine(key);
+            break;
+        case "wait":
+            host.WaitForRefresh();
+            break;
+        case "get" when w + 1 < words.Count:
+        case "set" when w + 2 < words.Count:
+            string settingKey = words[w + 1];
+            ISettingsProvider provider = providers.FirstOrDefault(p => p.SupportsSetting(settingKey)) ?? providers[0];
+            SettingResponse response = words[w] == "set" ? provider.SetSetting(settingKey, ParseValue(words[w + 2])) : provider.GetSetting(settingKey);
+            Console.WriteLine(JsonConvert.SerializeObject(response, Formatting.Indented));
+            status = response.Status;
+            w += words[w] == "set" ? 2 : 1;
+            break;
+        default:
+            Console.Error.WriteLine(Usage);
+            return 2;
+    }
 }
-string settingKey = words[2];
-ISettingsProvider provider = providers.FirstOrDefault(p => p.SupportsSetting(settingKey)) ?? providers[0];
-SettingResponse response = words[1] == "set" ? provider.SetSetting(settingKey, ParseValue(words[3])) : provider.GetSetting(settingKey);
-Console.WriteLine(JsonConvert.SerializeObject(response, Formatting.Indented));
-return response.Status;
+return status;
 
 // A value is JSON where it parses as JSON (true, 3, {"a":1}), else the plain string.
 static object? ParseValue(string text)
@@ -56,12 +76,14 @@ static object? ParseValue(string text)
 public sealed class HostServices : ISettingsHelperServicesFactory, IUIDialogService, ISettingsProviderCallbacks, ILogger
 {
     private readonly Dictionary<string, string> _options;
+    private readonly SemaphoreSlim _refreshed = new(0);
 
     public HostServices(Dictionary<string, string> options) => _options = options;
 
     /// <summary>Creates the providers of one entry point with their production constructors, as the Settings UI does.</summary>
     public List<ISettingsProvider> CreateProviders(string entryPoint) => entryPoint switch
     {
+        "support" => new List<ISettingsProvider> { new TroubleshootSettingsProvider(this) },
         _ => throw new ArgumentException($"unknown entry point '{entryPoint}'"),
     };
 
@@ -80,7 +102,18 @@ public sealed class HostServices : ISettingsHelperServicesFactory, IUIDialogServ
 
     public void SetWindowTitle(string title) => Console.WriteLine($"title {title}");
 
-    public void RefreshSetting(string settingKey) => Console.WriteLine($"refresh {settingKey}");
+    public void RefreshSetting(string settingKey)
+    {
+        Console.WriteLine($"refresh {settingKey}");
+        _refreshed.Release();
+    }
+
+    /// <summary>Waits (a minute at most) for the next refresh callback of a provider.</summary>
+    public void WaitForRefresh()
+    {
+        if (!_refreshed.Wait(TimeSpan.FromMinutes(1)))
+            Console.Error.WriteLine("no refresh within a minute");
+    }
 
     public (bool success, string selectedPath) ShowFolderBrowserDialog(string? initialPath = null, bool showNewFolderButton = true) =>
         (DialogPath != null, DialogPath ?? string.Empty);

@@ -89,6 +89,20 @@ namespace Microsoft.Win32
 
         public RegistryKey CreateSubKey(string subkey, bool writable) => Open(subkey, create: true)!;
 
+        public void DeleteSubKeyTree(string subkey, bool throwOnMissingSubKey)
+        {
+            RegistryKey? key = Open(subkey, create: false);
+            if (key == null)
+            {
+                if (throwOnMissingSubKey)
+                {
+                    throw new ArgumentException($"The subkey '{subkey}' does not exist.");
+                }
+                return;
+            }
+            Directory.Delete(key.Folder, true);
+        }
+
         private RegistryKey? Open(string name, bool create)
         {
             string relative = _relativePath;

@@ -222,7 +222,7 @@ public class AppPHealthCheckerPlugin : IChecker
         {
             return new TestResult
             {
-                Message = string.Format("unknown test", testName),
+                Message = string.Format(Properties.Resources.Error_UnknownTest_0, testName),
                 Code = ResultCode.Unhealthy
             };
         }
