@@ -215,6 +215,28 @@ public class ConfigCheckerRunnerTests : RegistryScope
     }
 }
 
+public class UnmanagedCheckerTests : RegistryScope
+{
+    [Fact]
+    public void UnmanagedChecker_RunsThroughTheModuleFunctions()
+    {
+        string source = Path.Combine(Path.GetDirectoryName(SourceFile())!, "unmanaged_checker.c");
+        string library = Path.Combine(Dir, "NativeChecker.so");
+        Directory.CreateDirectory(Dir);
+        using (Process gcc = Process.Start("gcc", $"-shared -fPIC -o \"{library}\" \"{source}\""))
+            gcc.WaitForExit();
+        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\Obrotro\Receiver\ConfigCheckPlugins\Unmanaged"))
+            key.SetValue("Native", library);
+
+        Dictionary<string, JObject> results = RunChecker("Native");
+
+        Assert.Equal(("Native Suite", "Pass", "enough"), ((string)results["Disk_Space"]["suite"]!, (string)results["Disk_Space"]["status"]!, (string)results["Disk_Space"]["details"]!));
+        Assert.Equal(("Fail", "unreachable"), ((string)results["Network_Reachable"]["status"]!, (string)results["Network_Reachable"]["details"]!));
+    }
+
+    private static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string path = "") => path;
+}
+
 /// <summary>A checker contract of the same name: the runner matches plug-ins by the interface's name.</summary>
 public interface IChecker
 {
