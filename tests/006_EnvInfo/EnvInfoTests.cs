@@ -55,9 +55,10 @@ public class EnvInfoTests : IDisposable
         Assert.Equal("\"Name\",\"Size (Bytes)\",\"Last Modified\",\"Directory\"", binaries[0]);
         Assert.Equal(new[] { "Receiver.exe,4", "wfica.dll,3", "SelfService.dll,1" }, binaries.Skip(1).Select(l => string.Join(",", l.Split(',').Take(2))));
         Assert.EndsWith(",\"" + Path.Combine(_dir, "data", "Obrotro") + "\"", binaries[3]);
-        Assert.Contains(@"HiveKeyLocalMachine,Software\Obrotro\EnvInfoTest,InstallDir,String,/opt/obrotro", Lines(outDir, @"Registry/Obrotro", "Obrotro.csv"));
+        Assert.Contains(@"HiveKeyLocalMachine,Software\Obrotro\EnvInfoTest,InstallDir,String,/opt/obrotro", Lines(outDir, @"Registry/Obrotro", "Obrotro.csv"), StringComparer.OrdinalIgnoreCase);
+        // key names keep the case they were created with (other tests may have made SYSTEM\...)
         Assert.Contains(@"HiveKeyLocalMachine,System\CurrentControlSet\Control\Terminal Server,fDenyTSConnections,DWord,""00000001""",
-            Lines(outDir, "Registry/HKLM-System-CurrentControlSet-Control-TS", "HKLM-System-CurrentControlSet-Control-TS.csv"));
+            Lines(outDir, "Registry/HKLM-System-CurrentControlSet-Control-TS", "HKLM-System-CurrentControlSet-Control-TS.csv"), StringComparer.OrdinalIgnoreCase);
         // 23 default keys, the two Obrotro keys (native and WOW64) into one folder
         Assert.Equal(22, Directory.GetDirectories(Path.Combine(outDir, "Registry")).Length);
         Assert.True(new FileInfo(Path.Combine(outDir, "EnvInfo_PreInstall.log")).IsReadOnly);
@@ -138,8 +139,8 @@ public class EnvInfoTests : IDisposable
             Directory.GetFiles(Path.Combine(preDir, "Registry", "Policies")).Select(Path.GetFileName).Order());
         Assert.Single(Directory.GetDirectories(Path.Combine(preDir, "Registry")));
         Assert.Equal(new[] { @"HiveKeyLocalMachine,Software\Policies\EnvInfoTest,Top,String,yes", @"HiveKeyLocalMachine,Software\Policies\EnvInfoTest\ICA,AllowSpeedFlash,DWord,""00000001""" },
-            Lines(preDir, "Registry/Policies", "Recursive.csv").Skip(1));
-        Assert.Equal(new[] { @"HiveKeyLocalMachine,Software\Policies\EnvInfoTest,Top,String,yes" }, Lines(preDir, "Registry/Policies", "Top.csv").Skip(1));
+            Lines(preDir, "Registry/Policies", "Recursive.csv").Skip(1), StringComparer.OrdinalIgnoreCase);
+        Assert.Equal(new[] { @"HiveKeyLocalMachine,Software\Policies\EnvInfoTest,Top,String,yes" }, Lines(preDir, "Registry/Policies", "Top.csv").Skip(1), StringComparer.OrdinalIgnoreCase);
         Assert.Single(Lines(preDir, "Registry/Policies", "Names.csv"));
 
         string log = File.ReadAllText(Path.Combine(postDir, "EnvInfo_PostInstall.log"));
@@ -201,7 +202,7 @@ public class EnvInfoTests : IDisposable
             "Expand,ExpandString,/home/t/x",
             "Text,String,\"caf?, bar\"",
         }, lines.Skip(1).Select(l => l.Substring(@"HiveKeyCurrentUser,Software\EnvInfoTest\Kinds,".Length)));
-        Assert.All(lines.Skip(1), l => Assert.StartsWith(@"HiveKeyCurrentUser,Software\EnvInfoTest\Kinds,", l));
+        Assert.All(lines.Skip(1), l => Assert.StartsWith(@"HiveKeyCurrentUser,Software\EnvInfoTest\Kinds,", l, StringComparison.OrdinalIgnoreCase));
         Assert.False(File.Exists(Path.Combine(_dir, "nohive.csv")));
         Assert.Equal("HiveKeyUnknow", envInfo.GetKeyHiveString("HKEY_PERFORMANCE_DATA"));
     }
