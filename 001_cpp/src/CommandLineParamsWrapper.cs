@@ -22,6 +22,16 @@ namespace WelmeNex
             m_MsiParams = new Dictionary<string, string>();
         }
 
+        internal IDictionary<string, string> GetParams()
+        {
+            return commandLineParams;
+        }
+
+        internal IDictionary<string, string> GetMsiParams()
+        {
+            return m_MsiParams;
+        }
+
         ~CommandLineParamsWrapper()
         {
             Dispose(false);

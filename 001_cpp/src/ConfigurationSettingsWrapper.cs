@@ -31,6 +31,11 @@ namespace WelmeNex
             configSettings = dictionary;
         }
 
+        internal IDictionary<string, string> GetConfigSettings()
+        {
+            return configSettings;
+        }
+
         protected virtual void Dispose(bool disposing)
         {
             if (context != null)

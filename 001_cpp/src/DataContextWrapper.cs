@@ -41,6 +41,11 @@ namespace WelmeNex
             return commandLineParams;
         }
 
+        internal ConfigurationSettingsWrapper GetConfigurationSettings()
+        {
+            return configrationSettings;
+        }
+
         public void SetComponentList(List<ComponentWrapper> list)
         {
             componentList = list;
