@@ -94,9 +94,9 @@ internal unsafe partial class Module1
     internal static extern void __ExceptionPtrDestroy(void* A_0);
     [DllImport("msvcp140.dll")]
     internal static extern sbyte* __std_search_1(void* A_0, void* A_1, void* A_2, uint A_3);
-    [DllImport("msvcp140.dll", EntryPoint = "??3@YAXPAXI@Z")]
+    [DllImport("ucrtbase.dll", EntryPoint = "??3@YAXPAXI@Z")]
     internal static extern void @delete(void* A_0, uint A_1);
-    [DllImport("msvcp140.dll", EntryPoint = "??2@YAPAXI@Z")]
+    [DllImport("ucrtbase.dll", EntryPoint = "??2@YAPAXI@Z")]
     internal static extern void* @new(uint A_0);
 
     // the module's own native code (C++ compiled to machine code beside the managed code)
