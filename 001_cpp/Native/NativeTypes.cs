@@ -298,6 +298,7 @@ namespace msclr
 {
     namespace interop
     {
+        // holds the native strings that marshal_as makes, freed on Dispose; the wrappers make none
         internal class marshal_context : System.IDisposable
         {
             public void Dispose() { }
