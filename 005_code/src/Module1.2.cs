@@ -6,10 +6,6 @@ using global::System.Security;
 
 internal partial class Module1
 {
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern void delete(void* p0, uint p1);
-
 	internal unsafe static void erv(std.yh* s, MeldeTo.GacsJsonValue* t)
 	{
 		esu((MeldeTo.GacsJsonValue*)(*(int*)((nint)s + 4)), t);

@@ -13,7 +13,7 @@ using std;
 
 using _ContextCallback = Concurrency.details._ContextCallback;
 
-internal class Module1
+internal partial class Module1
 {
     [FixedAddressValueType]
     internal static b.Progress dal;
@@ -65,12 +65,12 @@ internal class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "WideCharToMultiByte", SetLastError = true)]
     internal static unsafe extern int WideCharToMultiByte(uint @p0, uint @p1, char* @p2, int @p3, sbyte* @p4, int @p5, sbyte* @p6, int* @p7);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "_CxxThrowException", SetLastError = true)]
     internal static unsafe extern void _CxxThrowException(void* @p0, _s__ThrowInfo* @p1);
 
     [SuppressUnmanagedCodeSecurity]
@@ -79,7 +79,7 @@ internal class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("MSVCP140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__ExceptionPtrDestroy", SetLastError = true)]
     internal static unsafe extern void __ExceptionPtrDestroy(void* @p0);
 
     [SuppressUnmanagedCodeSecurity]
@@ -88,17 +88,17 @@ internal class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__std_exception_copy", SetLastError = true)]
     internal static unsafe extern void __std_exception_copy(__std_exception_data* @p0, __std_exception_data* @p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "kgp", SetLastError = true)]
     internal static unsafe extern void kgp(sbyte* @p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("MSVCP140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__ExceptionPtrCopy", SetLastError = true)]
     internal static unsafe extern void __ExceptionPtrCopy(void* @p0, void* @p1);
 
     [SuppressUnmanagedCodeSecurity]
@@ -107,7 +107,7 @@ internal class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_invoke_watson", SetLastError = true)]
     internal static unsafe extern void _invoke_watson(char* @p0, char* @p1, char* @p2, uint @p3, uint @p4);
 
     [SuppressUnmanagedCodeSecurity]
@@ -120,47 +120,47 @@ internal class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__std_exception_destroy", SetLastError = true)]
     internal static unsafe extern void __std_exception_destroy(__std_exception_data* @p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxQueryExceptionSize", SetLastError = true)]
     internal static unsafe extern int __CxxQueryExceptionSize();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxDetectRethrow", SetLastError = true)]
     internal static unsafe extern int __CxxDetectRethrow(void* @p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxUnregisterExceptionObject", SetLastError = true)]
     internal static unsafe extern void __CxxUnregisterExceptionObject(void* @p0, int @p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxExceptionFilter", SetLastError = true)]
     internal static unsafe extern int __CxxExceptionFilter(void* @p0, void* @p1, int @p2, void* @p3);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "MultiByteToWideChar", SetLastError = true)]
     internal static unsafe extern int MultiByteToWideChar(uint @p0, uint @p1, sbyte* @p2, int @p3, char* @p4, int @p5);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__std_type_info_compare", SetLastError = true)]
     internal static unsafe extern int __std_type_info_compare(__std_type_info_data* @p0, __std_type_info_data* @p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxRegisterExceptionObject", SetLastError = true)]
     internal static unsafe extern int __CxxRegisterExceptionObject(void* @p0, void* @p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "memmove", SetLastError = true)]
     internal static unsafe extern void* memmove(void* @p0, void* @p1, uint @p2);
 
     [SuppressUnmanagedCodeSecurity]
@@ -173,7 +173,7 @@ internal class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__std_type_info_name", SetLastError = true)]
     internal static unsafe extern sbyte* __std_type_info_name(__std_type_info_data* @p0, __type_info_node* @p1);
 
     [SuppressUnmanagedCodeSecurity]
@@ -303,83 +303,83 @@ internal class Module1
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [return: MarshalAs(UnmanagedType.U1)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "khr", SetLastError = true)]
     internal static unsafe extern bool khr(ios_base* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "khs", SetLastError = true)]
     internal static unsafe extern int khs(ios_base* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kht", SetLastError = true)]
     internal static unsafe extern long kht(ios_base* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kht", SetLastError = true)]
     internal static unsafe extern long kht(ios_base* p0, long p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "khu", SetLastError = true)]
     internal static unsafe extern he* khu(he* p0, uint p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "khv", SetLastError = true)]
     internal static unsafe extern he* khv(he* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "khw", SetLastError = true)]
     internal static unsafe extern he* khw(he* p0, sbyte p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "khx", SetLastError = true)]
     internal static unsafe extern long khx(hg* p0, sbyte* p1, long p2);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "khy", SetLastError = true)]
     internal static unsafe extern int khy(hg* p0, sbyte p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "khz", SetLastError = true)]
     internal static unsafe extern sbyte khz(hh* p0, sbyte p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kia", SetLastError = true)]
     internal static unsafe extern sbyte kia(hh* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kib", SetLastError = true)]
     internal static unsafe extern hg* kib(hh* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kic", SetLastError = true)]
     internal static unsafe extern void kic(hh* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kid", SetLastError = true)]
     internal static unsafe extern void kid(he* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kie", SetLastError = true)]
     internal static unsafe extern he* kie(hh* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [return: MarshalAs(UnmanagedType.U1)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "kif", SetLastError = true)]
     internal static extern bool kif();
 
     [SuppressUnmanagedCodeSecurity]
@@ -397,7 +397,7 @@ internal class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__RTDynamicCast", SetLastError = true)]
     internal static unsafe extern void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
 
     [SuppressUnmanagedCodeSecurity]
@@ -462,17 +462,17 @@ internal class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kiy", SetLastError = true)]
     internal static unsafe extern void kiy(_ContextCallback* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kiz", SetLastError = true)]
     internal static unsafe extern void kiz(_ContextCallback* p0, void* p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "kja", SetLastError = true)]
     internal static extern void kja();
 
     [SuppressUnmanagedCodeSecurity]
@@ -481,27 +481,27 @@ internal class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kjc", SetLastError = true)]
     internal static unsafe extern _Cvtvec* kjc(_Locinfo* p0, _Cvtvec* p1);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kjd", SetLastError = true)]
     internal static unsafe extern ushort* kjd(_Locinfo* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.ThisCall, EntryPoint = "kje", SetLastError = true)]
     internal static unsafe extern ushort* kje(_Locinfo* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("libmeldetoWinCLI.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "kjf", SetLastError = true)]
     internal static extern void kjf();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "calloc", SetLastError = true)]
     internal static unsafe extern void* calloc(uint p0, uint p1);
 
     [SuppressUnmanagedCodeSecurity]
@@ -510,12 +510,12 @@ internal class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("MSVCP140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_Query_perf_counter", SetLastError = true)]
     internal static extern long _Query_perf_counter();
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("MSVCP140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_Query_perf_frequency", SetLastError = true)]
     internal static extern long _Query_perf_frequency();
 
     [SuppressUnmanagedCodeSecurity]
@@ -541,22 +541,22 @@ internal class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__FrameUnwindFilter", SetLastError = true)]
     internal static unsafe extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__current_exception_context", SetLastError = true)]
     internal static unsafe extern void** __current_exception_context();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "terminate", SetLastError = true)]
     internal static extern void terminate();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("VCRUNTIME140.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__current_exception", SetLastError = true)]
     internal static unsafe extern void** __current_exception();
 
     [SuppressUnmanagedCodeSecurity]
@@ -565,17 +565,17 @@ internal class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_cexit", SetLastError = true)]
     internal static extern void _cexit();
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+    [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, EntryPoint = "Sleep", SetLastError = true)]
     internal static extern void Sleep(uint p0);
 
     [SuppressUnmanagedCodeSecurity]
     [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "abort", SetLastError = true)]
     internal static extern void abort();
 
     [SuppressUnmanagedCodeSecurity]

@@ -5,15 +5,6 @@ using System.Security;
 
 internal unsafe partial class Module1
 {
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged)]
-    internal static extern void delete(void* p0, uint p1);
-
-    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_invoke_watson", SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void _invoke_watson(char* p0, char* p1, char* p2, uint p3, uint p4);
-
     internal static std.blg* ijy(std.blg* _Arg) => _Arg;
 
     internal static void ijz(std.blh* s, std.blh* _Right)

@@ -70,6 +70,23 @@ namespace MeldeTo.CLI
             throw new InvalidOperationException("Native response is not available");
         }
 
+        // Calls a getter of the native response's interface, in the order the managed interface declares them
+        private unsafe TResult CallNative<TResult>(int slot) where TResult : unmanaged
+        {
+            IGacsDiscoveryDocumentResponse* native = GetNativeResponse();
+            return ((delegate* unmanaged[Thiscall]<IGacsDiscoveryDocumentResponse*, TResult>)(*(void***)native)[slot])(native);
+        }
+
+        public unsafe ServiceURLCLI PreferredServiceUrl => m_cachedPreferredServiceUrl ??= ServiceURLCLI.ConvertFromNative((ServiceURL*)CallNative<nint>(0));
+        public unsafe List<ServiceURLCLI> ServiceURLs => m_cachedServiceURLs ??= ServiceURLCLI.ConvertFromNativeVector((std.ServiceURLVector*)CallNative<nint>(1));
+        public unsafe List<ServiceURLCLI> AllowedWebStoreURLs => m_cachedAllowedWebStoreURLs ??= ServiceURLCLI.ConvertFromNativeVector((std.ServiceURLVector*)CallNative<nint>(2));
+        public unsafe string ClientInput => NativeModule.ToManagedString((std.NativeString*)CallNative<nint>(3));
+        public unsafe string StoreAdditionAllowType => NativeModule.ToManagedString((std.NativeString*)CallNative<nint>(4));
+        public unsafe UrlComponentsCLI PrivateEndpointUrl => m_cachedPrivateEndpointUrl ??= UrlComponentsCLI.ConvertFromNative((SolneNor.UrlComponents*)CallNative<nint>(5));
+        public unsafe UrlComponentsCLI PublicEndpointUrl => m_cachedPublicEndpointUrl ??= UrlComponentsCLI.ConvertFromNative((SolneNor.UrlComponents*)CallNative<nint>(6));
+        public bool IsSettingAvailable => CallNative<byte>(7) != 0;
+        public unsafe string DiscoveryPayloadString => NativeModule.ToManagedString((std.NativeString*)CallNative<nint>(8));
+
         // Clear cached wrappers when native response is deleted
         private void ClearCachedWrappers()
         {

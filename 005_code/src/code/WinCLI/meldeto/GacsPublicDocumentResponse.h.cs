@@ -232,6 +232,23 @@ namespace MeldeTo.CLI
             throw new InvalidOperationException("Native response is not available");
         }
 
+        // Calls a getter of the native response's interface, in the order the managed interface declares them
+        private unsafe TResult CallNative<TResult>(int slot) where TResult : unmanaged
+        {
+            IGacsPublicDocumentResponse* native = GetNativeResponse();
+            return ((delegate* unmanaged[Thiscall]<IGacsPublicDocumentResponse*, TResult>)(*(void***)native)[slot])(native);
+        }
+
+        public unsafe string ObrotroCloudCustomerId => NativeModule.ToManagedString((std.NativeString*)CallNative<nint>(0));
+        public unsafe GacsUrlInfoCLI MigrationUrlInfo => m_cachedMigrationUrlInfo ??= GacsUrlInfoCLI.FromNative((GacsUrlInfo*)CallNative<nint>(1));
+        public unsafe UrlComponentsCLI Url => m_cachedUrl ??= UrlComponentsCLI.ConvertFromNative((SolneNor.UrlComponents*)CallNative<nint>(2));
+        public bool RequiresClientAuthentication => CallNative<byte>(3) != 0;
+        public unsafe string SettingType => NativeModule.ToManagedString((std.NativeString*)CallNative<nint>(4));
+        public unsafe string SettingsPayloadString => NativeModule.ToManagedString((std.NativeString*)CallNative<nint>(5));
+        public unsafe string Name => NativeModule.ToManagedString((std.NativeString*)CallNative<nint>(6));
+        public unsafe string Description => NativeModule.ToManagedString((std.NativeString*)CallNative<nint>(7));
+        public bool UseForAppConfig => CallNative<byte>(8) != 0;
+
         // Clear cached wrappers when native response is deleted
         private void ClearCachedWrappers()
         {

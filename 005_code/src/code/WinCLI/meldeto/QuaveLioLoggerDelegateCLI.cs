@@ -7,6 +7,11 @@ namespace QuaveLio.CLI
         private IQuaveLioLoggerDelegateCLI m_managedLogger;
         private unsafe std.LoggerAdapterSharedPtr* m_nativeAdapter;
 
+        public QuaveLioLoggerDelegateCLI(IQuaveLioLoggerDelegateCLI managedLogger)
+        {
+            m_managedLogger = managedLogger;
+        }
+
         public virtual void LogFatal(string fileName, string functionName, string message, uint lineNumber)
         {
             if (m_managedLogger != null)
