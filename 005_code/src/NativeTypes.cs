@@ -42,17 +42,10 @@ namespace Concurrency
     public struct task_continuation_context { }
     public struct task_options { }
 }
-public struct GacsPeriodicSyncConfiguration { }
 namespace GalretiaIPC
 {
     public struct ConnectionInfo { }
 }
-public struct GalretiaUrl { }
-public struct GalretiaUrlRequest { }
-public enum HttpMethod {  }
-public struct HttpRequestResult { }
-public struct IGalretiaAsynchronousTransaction { }
-public struct IGalretiaUrlRequest { }
 namespace MeldeTo
 {
     namespace CLI
@@ -69,6 +62,7 @@ namespace MeldeTo
     public struct GacsConfiguration { }
     public struct GacsDevice { }
     public struct GacsJsonValue { }
+    public struct GacsPeriodicSyncConfiguration { }
     public struct GacsPlugin { }
     public struct GacsUrlInfo { }
     public struct IGacsClient { }
@@ -96,6 +90,9 @@ namespace MeldeTo
         public struct PublicDocMockData { }
         public struct SettingMockData { }
     }
+    public struct NativeBoolSettingValue { }
+    public struct NativeIntSettingValue { }
+    public struct NativeStringSettingValue { }
     public struct ServiceURL { }
     namespace ca
     {
@@ -131,9 +128,6 @@ namespace MeldeTo
     public struct tn { }
     public struct to { }
 }
-public struct NativeBoolSettingValue { }
-public struct NativeIntSettingValue { }
-public struct NativeStringSettingValue { }
 namespace QuaveLio
 {
     namespace CLI
@@ -146,21 +140,22 @@ namespace QuaveLio
 }
 namespace SolneNor
 {
+    public struct GalretiaUrl { }
+    public struct GalretiaUrlRequest { }
+    public enum HttpMethod {  }
+    public struct HttpRequestResult { }
     public struct HttpResponse { }
     public enum HttpStatus {  }
     public struct IGalretiaAsynchronousHttpClient { }
+    public struct IGalretiaAsynchronousTransaction { }
     public struct IGalretiaAuthenticatingHttpDelegate { }
+    public struct IGalretiaUrlRequest { }
     public struct IProxyConfiguration { }
     public struct UrlComponents { }
+    public struct UrlParseStatus { }
 }
-public struct UrlComponents { }
-public struct UrlParseStatus { }
 public struct _Cvtvec { }
 public struct _EXCEPTION_POINTERS { }
-public struct _Exact_args_t { }
-public struct _Iterator_base0 { }
-public struct _Locinfo { }
-public struct _Value_init_tag { }
 public struct __std_exception_data { }
 public struct __std_type_info_data { }
 public struct __type_info_node { }
@@ -258,7 +253,6 @@ namespace i
 }
 public struct il { }
 public struct io { }
-public struct ios_base { }
 public struct iu { }
 public struct iv { }
 public struct ix { }
@@ -319,7 +313,6 @@ public struct oi { }
 public struct ok { }
 public struct ol { }
 public struct pg { }
-public struct piecewise_construct_t { }
 public struct pk { }
 public struct pm { }
 public struct pn { }
@@ -381,9 +374,13 @@ namespace std
     public struct ServiceURLVector { }
     public struct _Container_base12 { }
     public struct _Container_proxy { }
+    public struct _Exact_args_t { }
+    public struct _Iterator_base0 { }
+    public struct _Locinfo { }
     public struct _Nontrivial_dummy_type { }
     public struct _One_then_variadic_args_t { }
     public struct _Ref_count_base { }
+    public struct _Value_init_tag { }
     public struct _Zero_then_variadic_args_t { }
     public struct aaa { }
     public struct aab { }
@@ -636,6 +633,7 @@ namespace std
     }
     public struct hv { }
     public struct hz { }
+    public struct ios_base { }
     public struct lw { }
     public struct ma { }
     public enum memory_order { memory_order_seq_cst }
@@ -654,6 +652,7 @@ namespace std
     public struct om { }
     public struct op { }
     public struct pe { }
+    public struct piecewise_construct_t { }
     public struct pl { }
     public struct pr { }
     public struct pz { }
