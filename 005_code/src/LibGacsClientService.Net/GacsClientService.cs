@@ -44,24 +44,24 @@ namespace LibGacsClientService.Net
             }
         }
 
-        public GacsGetSettingResultCLI<bool> GetBoolSetting(string category, string key, IGacsGetSettingOptionsCLI options = null)
+        public GacsGetSettingResultCLI<bool> GetBoolSetting(string category, string key, IGacsGetSettingOptionsCLI? options = null)
             => GetSetting<bool>(category, key, options);
 
-        public GacsGetSettingResultCLI<int> GetIntSetting(string category, string key, IGacsGetSettingOptionsCLI options = null)
+        public GacsGetSettingResultCLI<int> GetIntSetting(string category, string key, IGacsGetSettingOptionsCLI? options = null)
             => GetSetting<int>(category, key, options);
 
-        public GacsGetSettingResultCLI<string> GetStringSetting(string category, string key, IGacsGetSettingOptionsCLI options = null)
+        public GacsGetSettingResultCLI<string> GetStringSetting(string category, string key, IGacsGetSettingOptionsCLI? options = null)
             => GetSetting<string>(category, key, options);
 
-        public GacsGetSettingResultCLI<bool> GetBoolSettingAttribute(string hive, string category, string attribute, IGacsGetSettingOptionsCLI options = null)
+        public GacsGetSettingResultCLI<bool> GetBoolSettingAttribute(string hive, string category, string attribute, IGacsGetSettingOptionsCLI? options = null)
             => GetSetting<bool>(hive + "\\" + category, attribute, options);
 
-        public GacsGetSettingResultCLI<string> GetStringSettingAttribute(string hive, string category, string attribute, IGacsGetSettingOptionsCLI options = null)
+        public GacsGetSettingResultCLI<string> GetStringSettingAttribute(string hive, string category, string attribute, IGacsGetSettingOptionsCLI? options = null)
             => GetSetting<string>(hive + "\\" + category, attribute, options);
 
-        public GacsAreSettingsOverridableResultCLI AreSettingsOverridableForCategory(string category, IGacsGetSettingOptionsCLI options = null)
+        public GacsAreSettingsOverridableResultCLI AreSettingsOverridableForCategory(string category, IGacsGetSettingOptionsCLI? options = null)
         {
-            List<Document> documents = LoadDocuments(options, out IGalretiaErrorCLI error);
+            List<Document> documents = LoadDocuments(options, out IGalretiaErrorCLI? error);
             if (documents == null)
             {
                 return GacsAreSettingsOverridableResultCLI.CreateError(error);
@@ -70,22 +70,22 @@ namespace LibGacsClientService.Net
             return GacsAreSettingsOverridableResultCLI.CreateSuccess(new GacsSettingValueCLI<bool>(overridable, false, true, documentType));
         }
 
-        public bool SetUserOverrideBool(string category, string key, bool value, IGacsGetSettingOptionsCLI options, ref IGalretiaErrorCLI error)
+        public bool SetUserOverrideBool(string category, string key, bool value, IGacsGetSettingOptionsCLI? options, ref IGalretiaErrorCLI? error)
             => SetUserOverride(category, key, JsonValue.Create(value), ref error);
 
-        public bool SetUserOverrideString(string category, string key, string value, IGacsGetSettingOptionsCLI options, ref IGalretiaErrorCLI error)
+        public bool SetUserOverrideString(string category, string key, string value, IGacsGetSettingOptionsCLI? options, ref IGalretiaErrorCLI? error)
             => SetUserOverride(category, key, JsonValue.Create(value), ref error);
 
         public bool SetUserOverrideInt(string category, string key, int value)
         {
-            IGalretiaErrorCLI error = null;
+            IGalretiaErrorCLI? error = null;
             return SetUserOverride(category, key, JsonValue.Create(value), ref error);
         }
 
         // The user's value where the category is overridable, else the first document (by file name) that holds the setting
-        private GacsGetSettingResultCLI<T> GetSetting<T>(string category, string key, IGacsGetSettingOptionsCLI options)
+        private GacsGetSettingResultCLI<T> GetSetting<T>(string category, string key, IGacsGetSettingOptionsCLI? options)
         {
-            List<Document> documents = LoadDocuments(options, out IGalretiaErrorCLI error);
+            List<Document> documents = LoadDocuments(options, out IGalretiaErrorCLI? error);
             if (documents == null)
             {
                 return GacsGetSettingResultCLI<T>.CreateError(error);
@@ -138,7 +138,7 @@ namespace LibGacsClientService.Net
             return true;
         }
 
-        private static List<Document> LoadDocuments(IGacsGetSettingOptionsCLI options, out IGalretiaErrorCLI error)
+        private static List<Document> LoadDocuments(IGacsGetSettingOptionsCLI? options, out IGalretiaErrorCLI? error)
         {
             error = null;
             string folder = DocumentsFolder;
@@ -188,7 +188,7 @@ namespace LibGacsClientService.Net
             }
         }
 
-        private static bool SetUserOverride(string category, string key, JsonNode value, ref IGalretiaErrorCLI error)
+        private static bool SetUserOverride(string category, string key, JsonNode value, ref IGalretiaErrorCLI? error)
         {
             string[] path = SplitPath(category, key);
             lock (s_overridesLock)
