@@ -87,6 +87,10 @@ public sealed class GacsClientServiceTests : IDisposable
         Assert.Equal(GacsClientService.ErrorWrongType, wrongType.Error.Code);
         Assert.Equal(GacsClientService.ErrorWrongType, objectValue.Error.Code);
 
+        File.WriteAllText(Path.Combine(_dir, GacsClientService.UserOverridesFile), "{");
+        Assert.Equal(GacsClientService.ErrorDocumentUnreadable, _service.GetIntSetting("Dazzle", "wscReconnectModeUser").Error.Code);
+        File.Delete(Path.Combine(_dir, GacsClientService.UserOverridesFile));
+
         WriteDocument("broken.json", "{ not json");
         Assert.Equal(GacsClientService.ErrorDocumentUnreadable, _service.GetIntSetting("Dazzle", "wscReconnectModeUser").Error.Code);
     }

@@ -96,7 +96,15 @@ namespace LibGacsClientService.Net
             GacsGetSettingDocumentTypeCLI documentType = GacsGetSettingDocumentTypeCLI.Any;
             if (IsOverridable(documents, category, out _))
             {
-                node = Find(LoadUserOverrides(), path);
+                try
+                {
+                    node = Find(LoadUserOverrides(), path);
+                }
+                catch (JsonException e)
+                {
+                    return GacsGetSettingResultCLI<T>.CreateError(new GalretiaErrorCLI(ErrorDomain, ErrorDocumentUnreadable,
+                        string.Format("The user overrides {0} are not valid JSON: {1}", UserOverridesFile, e.Message)));
+                }
             }
             foreach (Document document in documents)
             {
