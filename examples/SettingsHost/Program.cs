@@ -1,6 +1,7 @@
 // The settings host's part, and no more: creates the settings providers of one entry point the way the
 // Settings UI does, hands them the host services, and prints what one get or set answers.
 using Newtonsoft.Json;
+using Obrotro.Settings.AccountManagementSettingsProvider;
 using Obrotro.Settings.Common.Logging;
 using Obrotro.Settings.Common.Models.Responses;
 using Obrotro.Settings.Common.Models.System;
@@ -37,6 +38,13 @@ string settingKey = words[2];
 ISettingsProvider provider = providers.FirstOrDefault(p => p.SupportsSetting(settingKey)) ?? providers[0];
 SettingResponse response = words[1] == "set" ? provider.SetSetting(settingKey, ParseValue(words[3])) : provider.GetSetting(settingKey);
 Console.WriteLine(JsonConvert.SerializeObject(response, Formatting.Indented));
+// The Settings UI outlives a set: let the work that the provider started in the background finish first.
+SpinWait.SpinUntil(() =>
+{
+    ThreadPool.GetMaxThreads(out int max, out _);
+    ThreadPool.GetAvailableThreads(out int available, out _);
+    return ThreadPool.PendingWorkItemCount == 0 && available == max;
+}, TimeSpan.FromSeconds(30));
 return response.Status;
 
 // A value is JSON where it parses as JSON (true, 3, {"a":1}), else the plain string.
@@ -62,6 +70,7 @@ public sealed class HostServices : ISettingsHelperServicesFactory, IUIDialogServ
     /// <summary>Creates the providers of one entry point with their production constructors, as the Settings UI does.</summary>
     public List<ISettingsProvider> CreateProviders(string entryPoint) => entryPoint switch
     {
+        "account" => new List<ISettingsProvider> { new AccountManagementSettingsProvider(this) },
         _ => throw new ArgumentException($"unknown entry point '{entryPoint}'"),
     };
 

@@ -43,7 +43,7 @@ namespace Obrotro.Settings.AccountManagementSettingsProvider
         private static void StartSsp()
         {
             var installPath = new GALRIZOHelper().GetClientInstallPath();
-            var sspPath = installPath + SspRelativePath;
+            var sspPath = installPath + SspRelativePath.Replace('\\', Path.DirectorySeparatorChar);
 
             if (!File.Exists(sspPath))
             {
@@ -80,6 +80,6 @@ namespace Obrotro.Settings.AccountManagementSettingsProvider
         }
 
         private static bool IsPipeAvailable() =>
-            File.Exists(@"\\.\pipe\" + Shared.Settings.SettingsIpcConstants.PipeName);
+            File.Exists((OperatingSystem.IsWindows() ? @"\\.\pipe\" : Path.GetTempPath() + "CoreFxPipe_") + Shared.Settings.SettingsIpcConstants.PipeName);
     }
 }

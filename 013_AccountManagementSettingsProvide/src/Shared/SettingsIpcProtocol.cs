@@ -28,4 +28,48 @@ namespace Shared.Settings
         EnableStore,
         CanAddStore
     }
+
+    /// <summary>A request to the SSP settings IPC server; <see cref="Payload"/> is the command's argument (a store ID or JSON).</summary>
+    public class SettingsRequest
+    {
+        public SettingsCommand Command { get; set; }
+
+        public string? Payload { get; set; }
+    }
+
+    /// <summary>The SSP settings IPC server's reply; <see cref="Data"/> is the command's result (JSON or a plain value).</summary>
+    public class SettingsResponse
+    {
+        public bool Success { get; set; }
+
+        public string? Data { get; set; }
+
+        public string? ErrorMessage { get; set; }
+    }
+
+    /// <summary>A store (account) configured in SSP.</summary>
+    public class StoreInfo
+    {
+        public string Id { get; set; } = string.Empty;
+
+        public string Name { get; set; } = string.Empty;
+
+        public bool ShowInMenu { get; set; }
+    }
+
+    /// <summary>A resource (app or desktop) the user is subscribed to in a store.</summary>
+    public class ResourceInfo
+    {
+        public string Id { get; set; } = string.Empty;
+
+        public string Name { get; set; } = string.Empty;
+    }
+
+    /// <summary>Payload of <see cref="SettingsCommand.EnableStore"/>.</summary>
+    public class EnableStorePayload
+    {
+        public string StoreId { get; set; } = string.Empty;
+
+        public bool Enabled { get; set; }
+    }
 }
