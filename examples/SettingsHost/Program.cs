@@ -39,12 +39,13 @@ ISettingsProvider provider = providers.FirstOrDefault(p => p.SupportsSetting(set
 SettingResponse response = words[1] == "set" ? provider.SetSetting(settingKey, ParseValue(words[3])) : provider.GetSetting(settingKey);
 Console.WriteLine(JsonConvert.SerializeObject(response, Formatting.Indented));
 // The Settings UI outlives a set: let the work that the provider started in the background finish first.
-SpinWait.SpinUntil(() =>
-{
-    ThreadPool.GetMaxThreads(out int max, out _);
-    ThreadPool.GetAvailableThreads(out int available, out _);
-    return ThreadPool.PendingWorkItemCount == 0 && available == max;
-}, TimeSpan.FromSeconds(30));
+if (words[1] == "set")
+    SpinWait.SpinUntil(() =>
+    {
+        ThreadPool.GetMaxThreads(out int max, out _);
+        ThreadPool.GetAvailableThreads(out int available, out _);
+        return ThreadPool.PendingWorkItemCount == 0 && available == max;
+    }, TimeSpan.FromSeconds(30));
 return response.Status;
 
 // A value is JSON where it parses as JSON (true, 3, {"a":1}), else the plain string.
