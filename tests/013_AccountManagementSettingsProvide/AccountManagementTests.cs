@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using Microsoft.Win32;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Obrotro.Settings.Common.Models.Responses;
 using Obrotro.Settings.Common.SettingsProvider;
@@ -30,8 +31,19 @@ public abstract class StoresTestBase : IDisposable
     protected JObject Store(string id) =>
         JObject.Parse(File.ReadAllText(StoresFile))["Stores"]!.OfType<JObject>().SingleOrDefault(s => (string?)s["Id"] == id)!;
 
+    /// <summary>Waits for a condition, reading a stores file that SelfService may be halfway through writing as not yet.</summary>
     protected static void WaitFor(Func<bool> condition) =>
-        Assert.True(SpinWait.SpinUntil(condition, TimeSpan.FromSeconds(20)), "timed out");
+        Assert.True(SpinWait.SpinUntil(() =>
+        {
+            try
+            {
+                return condition();
+            }
+            catch (JsonReaderException)
+            {
+                return false;
+            }
+        }, TimeSpan.FromSeconds(20)), "timed out");
 
     /// <summary>The SelfService processes that this test process started.</summary>
     protected static List<Process> StartedSelfServices() => Process.GetProcessesByName("SelfService")
