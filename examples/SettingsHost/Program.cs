@@ -1,6 +1,7 @@
 // The settings host's part, and no more: creates the settings providers of one entry point the way the
 // Settings UI does, hands them the host services, and prints what one get or set answers.
 using Newtonsoft.Json;
+using Obrotro.Settings.AccountManagementSettingsProvider;
 using Obrotro.Settings.Common.Logging;
 using Obrotro.Settings.Common.Models.Responses;
 using Obrotro.Settings.Common.Models.System;
@@ -58,6 +59,14 @@ for (int w = 1; w < words.Count; w++)
             return 2;
     }
 }
+// The Settings UI outlives a set: let the work that the provider started in the background finish first.
+if (words.Contains("set"))
+    SpinWait.SpinUntil(() =>
+    {
+        ThreadPool.GetMaxThreads(out int max, out _);
+        ThreadPool.GetAvailableThreads(out int available, out _);
+        return ThreadPool.PendingWorkItemCount == 0 && available == max;
+    }, TimeSpan.FromSeconds(30));
 return status;
 
 // A value is JSON where it parses as JSON (true, 3, {"a":1}), else the plain string.
@@ -86,6 +95,7 @@ public sealed class HostServices : ISettingsHelperServicesFactory, IUIDialogServ
     {
         "in-session" => new List<ISettingsProvider> { new InSessionSettingsProvider(this) },
         "support" => new List<ISettingsProvider> { new TroubleshootSettingsProvider(this) },
+        "account" => new List<ISettingsProvider> { new AccountManagementSettingsProvider(this) },
         _ => throw new ArgumentException($"unknown entry point '{entryPoint}'"),
     };
 
