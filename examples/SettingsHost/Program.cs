@@ -6,6 +6,7 @@ using Obrotro.Settings.Common.Models.Responses;
 using Obrotro.Settings.Common.Models.System;
 using Obrotro.Settings.Common.Services;
 using Obrotro.Settings.Common.SettingsProvider;
+using Obrotro.Settings.EndpointSettingsProvider.SettingsProvider;
 
 const string Usage = "usage: settings-host <endpoint|in-session|account|support> keys|get KEY|set KEY VALUE\n" +
                      "       [--path PATH] [--session-id N] [--session-name NAME] [--session-type Desktop|App]";
@@ -62,6 +63,7 @@ public sealed class HostServices : ISettingsHelperServicesFactory, IUIDialogServ
     /// <summary>Creates the providers of one entry point with their production constructors, as the Settings UI does.</summary>
     public List<ISettingsProvider> CreateProviders(string entryPoint) => entryPoint switch
     {
+        "endpoint" => new List<ISettingsProvider> { new EndpointSettingsProvider(this) },
         _ => throw new ArgumentException($"unknown entry point '{entryPoint}'"),
     };
 

@@ -68,7 +68,7 @@ namespace NativeReceiverUpdaterHelper
             {
                 updaterServiceClient = new NamedPipeClientStream(Constants.NamedPipeServerName, Constants.UpdaterServicePipeName, PipeDirection.InOut);
                 updaterServiceClient.Connect(Constants.UpdaterToServiceTimeoutPeriod);
-                updaterServiceClient.ReadMode = PipeTransmissionMode.Message;
+                if (OperatingSystem.IsWindows()) updaterServiceClient.ReadMode = PipeTransmissionMode.Message;
                 NativeUpdaterHelper.WriteUILog($"connecting to pipe: {Constants.UpdaterServicePipeName}");
                 StreamWriter serverWriter = new StreamWriter(updaterServiceClient);
                 StreamReader serverReader = new StreamReader(updaterServiceClient);

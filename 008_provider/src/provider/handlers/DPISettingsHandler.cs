@@ -82,7 +82,7 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingHandlers
                     }
                     else
                     {
-                        Logger.Instance.Error(String.Format("[DPI Handler] ApplyDPIChange: Failed to set user override using GACS. ErrorMsg: {0}, ErrorCode: {1}", result.ErrorMessage, error?.ErrorCode));
+                        Logger.Instance.Error(String.Format("[DPI Handler] ApplyDPIChange: Failed to set user override using GACS. ErrorMsg: {0}, ErrorCode: {1}", result.ErrorMessage, error?.Code));
                     }
                 }
                 else if (value == 2)
@@ -95,7 +95,7 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingHandlers
                     }
                     else
                     {
-                        Logger.Instance.Error(String.Format("[DPI Handler] ApplyDPIChange: Failed to remove user override using GACS. ErrorMsg: {0}, ErrorCode: {1}", result.ErrorMessage, error?.ErrorCode));
+                        Logger.Instance.Error(String.Format("[DPI Handler] ApplyDPIChange: Failed to remove user override using GACS. ErrorMsg: {0}, ErrorCode: {1}", result.ErrorMessage, error?.Code));
                     }
                 }
             }

@@ -23,11 +23,11 @@ namespace Obrotro.FeatureFlagsWrapper
         private static readonly Dictionary<FeatureFlagHelperMethods, nint> _functions;
 
         [DllImport("kernel32", SetLastError = true)]
-        [DefaultDllImportSearchPaths(DllImportSearchPath.System32)]
+        [DefaultDllImportSearchPaths(DllImportSearchPath.System32 | DllImportSearchPath.AssemblyDirectory)]
         private static extern nint LoadLibrary([MarshalAs(UnmanagedType.LPStr)] string lpFileName);
 
         [DllImport("kernel32", CharSet = CharSet.Ansi, ExactSpelling = true, SetLastError = true)]
-        [DefaultDllImportSearchPaths(DllImportSearchPath.System32)]
+        [DefaultDllImportSearchPaths(DllImportSearchPath.System32 | DllImportSearchPath.AssemblyDirectory)]
         private static extern nint GetProcAddress(nint hModule, string procName);
 
 

@@ -1,0 +1,145 @@
+using Microsoft.Win32;
+using Obrotro.Settings.EndpointSettingsProvider;
+using Obrotro.Settings.EndpointSettingsProvider.Converters;
+using Obrotro.Settings.EndpointSettingsProvider.Helpers;
+using Obrotro.Settings.EndpointSettingsProvider.SettingHandlers;
+
+namespace Program.Tests.EndpointSettings;
+
+/// <summary>The rules that the endpoint settings rest on.</summary>
+public sealed class EndpointSettingsRulesTests : IDisposable
+{
+    private readonly EndpointEnvironment _env = new();
+
+    public void Dispose() => _env.Dispose();
+
+    [Fact]
+    public void A_setting_comes_from_policy_then_hklm_then_hkcu_then_the_default()
+    {
+        var provider = EndpointEnvironment.Provider();
+        const string key = "privacy-send-usage-statistics";
+
+        var data = EndpointEnvironment.Get(provider, key);
+        Assert.Equal(false, data.SettingValue);
+        Assert.True(data.Enabled);
+
+        Registry.SetValue(@"HKEY_CURRENT_USER\Software\Obrotro\ICA Client\CEIP", "Enable_CEIP", 1);
+        Assert.Equal(true, EndpointEnvironment.Get(provider, key).SettingValue);
+
+        Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\Obrotro\ICA Client\CEIP", "Enable_CEIP", 0);
+        data = EndpointEnvironment.Get(provider, key);
+        Assert.Equal(false, data.SettingValue);
+        Assert.False(data.Enabled);
+
+        Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\Policies\Obrotro\ICA Client\CEIP", "Enable_CEIP", 1);
+        data = EndpointEnvironment.Get(provider, key);
+        Assert.Equal(true, data.SettingValue);
+        Assert.False(data.Enabled);
+
+        // A locked setting keeps its value when the user asks for a change.
+        Assert.Equal(true, EndpointEnvironment.Set(provider, key, false).SettingValue);
+        Assert.Equal(1, Registry.GetValue(@"HKEY_CURRENT_USER\Software\Obrotro\ICA Client\CEIP", "Enable_CEIP", null));
+    }
+
+    [Fact]
+    public void Sso_resolution_lets_policy_win_and_weighs_hklm_against_hkcu()
+    {
+        Assert.Equal((false, false), AuthenticationSettingsHandler.ResolveSso(false, true, true, true, true, true, true));
+        Assert.Equal((true, false), AuthenticationSettingsHandler.ResolveSso(null, true, false, false, false, true, false));
+        Assert.Equal((false, true), AuthenticationSettingsHandler.ResolveSso(null, null, true, true, false, false, true));
+        Assert.Equal((true, true), AuthenticationSettingsHandler.ResolveSso(null, null, true, true, null, false, false));
+        Assert.Equal((false, false), AuthenticationSettingsHandler.ResolveSso(null, null, true, false, true, false, true));
+        Assert.Equal((false, true), AuthenticationSettingsHandler.ResolveSso(null, null, true, false, true, true, true));
+        Assert.Equal((false, true), AuthenticationSettingsHandler.ResolveSso(null, null, true, null, false, false, true));
+        Assert.Equal((true, true), AuthenticationSettingsHandler.ResolveSso(null, null, true, null, null, false, true));
+    }
+
+    [Fact]
+    public void Converters_map_native_values_to_the_ui_and_back()
+    {
+        var shortcuts = new KeyboardShortcutsSettingValueConverter();
+        Assert.Equal("local", shortcuts.Convert("Local"));
+        Assert.Equal("fullscreenSessiononly", shortcuts.Convert("FullScreenOnly"));
+        Assert.Equal("FullScreenOnly", shortcuts.ConvertBack("fullscreenSessiononly"));
+
+        var layout = new KeyboardLayoutSyncSettingValueConverter();
+        Assert.Equal("syncDynamically", layout.Convert(("1", "(User Profile)")));
+        Assert.Equal("syncOnceSessionStart", layout.Convert(("0", "(User Profile)")));
+        Assert.Equal("doNotSync", layout.Convert(("0", "(Server Default)")));
+        Assert.Equal(("0", "(Server Default)"), layout.ConvertBack("doNotSync"));
+
+        var ime = new KeyboardImeSettingValueConverter();
+        Assert.Equal("modern", ime.Convert(null));
+        Assert.Equal("1", ime.ConvertBack(ime.Convert("1")));
+
+        var dpi = new DpiScalingSettingValueConverter();
+        foreach (DPIScalingOption option in Enum.GetValues<DPIScalingOption>())
+            Assert.Equal(option, dpi.ConvertBack(dpi.Convert(option)));
+
+        var channel = new UpdateChannelConverter();
+        foreach (UpdateChannel value in Enum.GetValues<UpdateChannel>())
+            Assert.Equal(value, channel.ConvertBack(channel.Convert(value)));
+        Assert.True(UpdateChannelConverter.TryConvertGacsToUpdateChannel("beta", out var beta));
+        Assert.Equal(UpdateChannel.EAR, beta);
+        Assert.False(UpdateChannelConverter.TryConvertGacsToUpdateChannel("nightly", out _));
+    }
+
+    [Fact]
+    public void Language_bar_policy_keys_come_before_the_users_value()
+    {
+        var provider = EndpointEnvironment.Provider();
+        Registry.SetValue(@"HKEY_CURRENT_USER\Software\Obrotro\ICA Client\Engine\Configuration\Advanced\Modules\LocalIME", "DisableLanguageBar", 1);
+        Assert.Equal(false, EndpointEnvironment.Get(provider, "keyboard-show-language-bar").SettingValue);
+
+        Registry.SetValue(@"HKEY_CURRENT_USER\Software\Policies\Obrotro\Ica Client\Engine\Lockdown Profiles\All Regions\Lockdown\Virtual Channels\Keyboard", "DisableLanguageBar", "0");
+        var data = EndpointEnvironment.Get(provider, "keyboard-show-language-bar");
+        Assert.Equal(true, data.SettingValue);
+        Assert.False(data.Enabled);
+    }
+
+    [Fact]
+    public void A_setting_that_gacs_manages_is_locked_and_hidden_settings_are_marked()
+    {
+        var provider = EndpointEnvironment.Provider();
+        Registry.SetValue(@"HKEY_CURRENT_USER\Software\Obrotro\ICA Client\CEIP", "Enable_CEIP", 0);
+        _env.SetGacsDocument("""
+            {
+              "settings": {
+                "ICA Client": { "CEIP": { "enable_CEIP": true }, "keyboard": { "inputMethodEditor": "LegacyClientIME" } },
+                "GALRIZOSettings": { "hiddenSettings": "about, session-resolution" }
+              },
+              "overridable": { "ICA Client": false }
+            }
+            """);
+
+        var ceip = provider.GetSetting("privacy-send-usage-statistics").Data!;
+        Assert.Equal(true, ceip.SettingValue);
+        Assert.False(ceip.Enabled);
+        Assert.False(ceip.Hidden);
+        var ime = EndpointEnvironment.Get(provider, "keyboard-ime");
+        Assert.Equal("legacy", ime.SettingValue);
+        Assert.False(ime.Enabled);
+        Assert.True(EndpointEnvironment.Get(provider, "about").Hidden);
+
+        // Without the feature flag GACS is not read.
+        _env.SetFeatureFlags("");
+        ceip = EndpointEnvironment.Get(provider, "privacy-send-usage-statistics");
+        Assert.Equal(false, ceip.SettingValue);
+        Assert.True(ceip.Enabled);
+        Assert.False(EndpointEnvironment.Get(provider, "about").Hidden);
+    }
+
+    [Fact]
+    public void A_user_change_goes_to_the_gacs_user_override_where_the_category_is_overridable()
+    {
+        var provider = EndpointEnvironment.Provider();
+        _env.SetGacsDocument("""{ "settings": { "Dazzle": { "wscReconnectModeUser": 1 } } }""");
+
+        Assert.Equal(true, EndpointEnvironment.Get(provider, "reconnect-on-app-desktop").SettingValue);
+        EndpointEnvironment.Set(provider, "reconnect-on-workspace-login", true);
+        Assert.Contains("\"wscReconnectModeUser\": 5", File.ReadAllText(Path.Combine(_env.Root, "gacs", "user-overrides.json")));
+        var login = EndpointEnvironment.Get(provider, "reconnect-on-workspace-login");
+        Assert.Equal(true, login.SettingValue);
+        Assert.True(login.Enabled);
+    }
+}
