@@ -129,7 +129,8 @@ public sealed class EndpointSettingsProviderTests : IDisposable
         var provider = EndpointEnvironment.Provider();
         Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\Obrotro\Install\ICA Client", "InstallFolder", _env.Root);
         var log = new StringWriter();
-        var service = Task.Run(() => UpdaterServicePipeServer.Run(7, 1, log, CancellationToken.None));
+        using var stop = new CancellationTokenSource(TimeSpan.FromSeconds(20));
+        var service = Task.Run(() => UpdaterServicePipeServer.Run(7, 1, log, stop.Token));
 
         var check = EndpointEnvironment.Set(provider, "trigger-check-for-updates", true);
         Assert.True(service.Wait(TimeSpan.FromSeconds(20)));
