@@ -9,6 +9,7 @@ using Obrotro.Settings.Common.Services;
 using Obrotro.Settings.Common.SettingsProvider;
 using Obrotro.Settings.InSessionSettingsProvider;
 using Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders;
+using Obrotro.Settings.EndpointSettingsProvider.SettingsProvider;
 
 const string Usage = "usage: settings-host <endpoint|in-session|account|support> (keys|get KEY|set KEY VALUE|wait)...\n" +
                      "       [--path PATH] [--session-id N] [--session-name NAME] [--session-type Desktop|App]";
@@ -96,6 +97,7 @@ public sealed class HostServices : ISettingsHelperServicesFactory, IUIDialogServ
         "in-session" => new List<ISettingsProvider> { new InSessionSettingsProvider(this) },
         "support" => new List<ISettingsProvider> { new TroubleshootSettingsProvider(this) },
         "account" => new List<ISettingsProvider> { new AccountManagementSettingsProvider(this) },
+        "endpoint" => new List<ISettingsProvider> { new EndpointSettingsProvider(this) },
         _ => throw new ArgumentException($"unknown entry point '{entryPoint}'"),
     };
 
