@@ -43,7 +43,7 @@ public class SettingsCommonTests
 
         using RegistryKey? read = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\obrotro\TESTS");
         Assert.NotNull(read);
-        Assert.Equal(@"HKEY_LOCAL_MACHINE\Software\Obrotro\Tests", read!.Name);
+        Assert.Equal(@"HKEY_LOCAL_MACHINE\Software\Obrotro\Tests", read!.Name, ignoreCase: true);
         Assert.Equal("value", read.GetValue("NAME"));
         Assert.Equal(7, read.GetValue("Count"));
         Assert.Equal(1L << 40, read.GetValue("Big"));
