@@ -1,13 +1,14 @@
 // The settings host's part, and no more: creates the settings providers of one entry point the way the
-// Settings UI does, hands them the host services, and prints what one get or set answers.
+// Settings UI does, hands them the host services, and prints what each get or set answers.
 using Newtonsoft.Json;
 using Obrotro.Settings.Common.Logging;
 using Obrotro.Settings.Common.Models.Responses;
 using Obrotro.Settings.Common.Models.System;
 using Obrotro.Settings.Common.Services;
 using Obrotro.Settings.Common.SettingsProvider;
+using Obrotro.Settings.SupportSettingsProvider;
 
-const string Usage = "usage: settings-host <endpoint|in-session|account|support> keys|get KEY|set KEY VALUE\n" +
+const string Usage = "usage: settings-host <endpoint|in-session|account|support> keys|get KEY|set KEY VALUE ...\n" +
                      "       [--path PATH] [--session-id N] [--session-name NAME] [--session-type Desktop|App]";
 
 var options = new Dictionary<string, string>();
@@ -33,11 +34,22 @@ if (words[1] == "keys")
         Console.WriteLine(key);
     return 0;
 }
-string settingKey = words[2];
-ISettingsProvider provider = providers.FirstOrDefault(p => p.SupportsSetting(settingKey)) ?? providers[0];
-SettingResponse response = words[1] == "set" ? provider.SetSetting(settingKey, ParseValue(words[3])) : provider.GetSetting(settingKey);
-Console.WriteLine(JsonConvert.SerializeObject(response, Formatting.Indented));
-return response.Status;
+// Several get/set commands may follow one another: the providers keep their state between them, as in the Settings UI.
+int status = 0;
+for (int w = 1; w < words.Count; w += words[w] == "set" ? 3 : 2)
+{
+    if (w + (words[w] == "set" ? 2 : 1) >= words.Count)
+    {
+        Console.Error.WriteLine(Usage);
+        return 2;
+    }
+    string settingKey = words[w + 1];
+    ISettingsProvider provider = providers.FirstOrDefault(p => p.SupportsSetting(settingKey)) ?? providers[0];
+    SettingResponse response = words[w] == "set" ? provider.SetSetting(settingKey, ParseValue(words[w + 2])) : provider.GetSetting(settingKey);
+    Console.WriteLine(JsonConvert.SerializeObject(response, Formatting.Indented));
+    status = Math.Max(status, response.Status);
+}
+return status;
 
 // A value is JSON where it parses as JSON (true, 3, {"a":1}), else the plain string.
 static object? ParseValue(string text)
@@ -62,6 +74,7 @@ public sealed class HostServices : ISettingsHelperServicesFactory, IUIDialogServ
     /// <summary>Creates the providers of one entry point with their production constructors, as the Settings UI does.</summary>
     public List<ISettingsProvider> CreateProviders(string entryPoint) => entryPoint switch
     {
+        "support" => new List<ISettingsProvider> { new SupportSettingsProvider(this) },
         _ => throw new ArgumentException($"unknown entry point '{entryPoint}'"),
     };
 

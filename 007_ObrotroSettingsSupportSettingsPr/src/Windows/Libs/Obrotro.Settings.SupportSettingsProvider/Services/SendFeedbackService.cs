@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.Versioning;
@@ -40,7 +41,18 @@ namespace Obrotro.Settings.SupportSettingsProvider.Services
             }
 
             Logger.Instance?.Info($"SendFeedbackService: {fileNames.Length} attachment(s) added");
+            return AttachmentsJson();
+        }
 
+        /// <summary>Delete Attachment.</summary>
+        public string DeleteAttachment(string? fileName)
+        {
+            _attachments.Remove(fileName ?? string.Empty);
+            return AttachmentsJson();
+        }
+
+        private string AttachmentsJson()
+        {
             var files = _attachments
                 .Where(File.Exists)
                 .Select(path => new
@@ -97,6 +109,13 @@ namespace Obrotro.Settings.SupportSettingsProvider.Services
                 Logger.Instance?.Error($"SendFeedbackService: failed to create report: {ex.Message}");
                 return null;
             }
+        }
+
+        /// <summary>Open Report.</summary>
+        public void OpenReport(string? reportPath)
+        {
+            Logger.Instance?.Info($"SendFeedbackService: opening report '{reportPath}'");
+            Process.Start(new ProcessStartInfo(reportPath ?? string.Empty) { UseShellExecute = true });
         }
     }
 }
