@@ -1,5 +1,5 @@
 // The settings host's part, and no more: creates the settings providers of one entry point the way the
-// Settings UI does, hands them the host services, and prints what one get or set answers.
+// Settings UI does, hands them the host services, and prints what each get or set answers.
 using Newtonsoft.Json;
 using Obrotro.Settings.AccountManagementSettingsProvider;
 using Obrotro.Settings.Common.Logging;
@@ -10,6 +10,7 @@ using Obrotro.Settings.Common.SettingsProvider;
 using Obrotro.Settings.InSessionSettingsProvider;
 using Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders;
 using Obrotro.Settings.EndpointSettingsProvider.SettingsProvider;
+using Obrotro.Settings.SupportSettingsProvider;
 
 const string Usage = "usage: settings-host <endpoint|in-session|account|support> (keys|get KEY|set KEY VALUE|wait)...\n" +
                      "       [--path PATH] [--session-id N] [--session-name NAME] [--session-type Desktop|App]";
@@ -95,7 +96,7 @@ public sealed class HostServices : ISettingsHelperServicesFactory, IUIDialogServ
     public List<ISettingsProvider> CreateProviders(string entryPoint) => entryPoint switch
     {
         "in-session" => new List<ISettingsProvider> { new InSessionSettingsProvider(this) },
-        "support" => new List<ISettingsProvider> { new TroubleshootSettingsProvider(this) },
+        "support" => new List<ISettingsProvider> { new TroubleshootSettingsProvider(this), new SupportSettingsProvider(this) },
         "account" => new List<ISettingsProvider> { new AccountManagementSettingsProvider(this) },
         "endpoint" => new List<ISettingsProvider> { new EndpointSettingsProvider(this) },
         _ => throw new ArgumentException($"unknown entry point '{entryPoint}'"),

@@ -60,7 +60,7 @@ public class TroubleshootSettingsProviderTests : RegistryScope
     public TroubleshootSettingsProviderTests()
     {
         _host = new HostServices(new Dictionary<string, string> { ["path"] = Path.Combine(Dir, "report.txt") });
-        _provider = _host.CreateProviders("support").Single();
+        _provider = _host.CreateProviders("support").Single(p => p.SupportsSetting("support-check-configuration"));
     }
 
     private static string AppPCheckerPath => typeof(global::AppPHealthChecker.AppPHealthCheckerPlugin).Assembly.Location;
