@@ -153,6 +153,11 @@ namespace SolneNor.CLI
 
     public class HttpResponseCLI
     {
+        public System.Net.HttpStatusCode HttpCode { get; set; }
+
+        public System.Collections.Generic.List<string> Headers { get; set; } = new System.Collections.Generic.List<string>();
+
+        public string Body { get; set; } = "";
     }
 }
 

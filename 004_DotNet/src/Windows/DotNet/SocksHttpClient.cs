@@ -7,8 +7,8 @@ using System.Net.Sockets;
 using System.Security.Authentication;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
-using SolneNorCli;
-using QuaveLioCli;
+using SolneNor.CLI;
+using QuaveLio.CLI;
 
 namespace libquavelioWinDotNet
 {
@@ -17,7 +17,7 @@ namespace libquavelioWinDotNet
     /// </summary>
     public class SocksHttpClient : ISocksHttpClientCli, IHttpClientCli, IDisposable
     {
-        private readonly IQuaveLioLoggerDelegateCli _logger;
+        private readonly IQuaveLioLoggerDelegateCLI _logger;
         private string? _staTicket;
         private Uri? _socksServerUrl;
         private Uri? _requestUri;
@@ -45,7 +45,7 @@ namespace libquavelioWinDotNet
         /// <param name="logger">The logger instance</param>
         /// <param name="staTicket">The STA authentication ticket</param>
         /// <param name="socksServerUrl">The SOCKS proxy server URL</param>
-        public SocksHttpClient(IQuaveLioLoggerDelegateCli logger, string staTicket, string socksServerUrl)
+        public SocksHttpClient(IQuaveLioLoggerDelegateCLI logger, string staTicket, string socksServerUrl)
         {
             _logger = logger;
             _staTicket = staTicket;
@@ -89,7 +89,7 @@ namespace libquavelioWinDotNet
         /// <param name="headers">HTTP headers</param>
         /// <param name="postData">Request body data</param>
         /// <returns>HTTP response containing status code and headers</returns>
-        public HttpResponseCli SendAndGetResponse(string method,
+        public HttpResponseCLI SendAndGetResponse(string method,
             string requestUrl,
             Dictionary<string, string> headers,
             string postData)
@@ -134,7 +134,7 @@ namespace libquavelioWinDotNet
                     OnConnectionResetRequired?.Invoke(this, EventArgs.Empty);
                 }
 
-                return new HttpResponseCli()
+                return new HttpResponseCLI()
                 {
                     HttpCode = res.HttpStatusCode,
                     Headers = new List<string>(res.Headers),
