@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using QuaveLio.CLI;
+
 namespace libquavelioWinDotNet
 {
     public enum Socks5Error : byte
@@ -15,15 +21,6 @@ namespace libquavelioWinDotNet
         PROXY_UNABLE_TO_COMPLY,
         PREMATURE_EOF
     }
-}
-
-namespace libquavelioWinDotNet
-{
-    using System;
-    using System.Collections.Generic;
-    using System.IO;
-    using System.Text;
-    using QuaveLio.CLI;
 
     /// <summary>
     /// Raised when a SOCKS5 connection fails; <see cref="Error"/> says why.
