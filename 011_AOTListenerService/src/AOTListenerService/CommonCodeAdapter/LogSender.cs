@@ -11,8 +11,8 @@ using System.Net.Http;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using QuaveLioCli;
-using SolneNorCli;
+using QuaveLio.CLI;
+using SolneNor.CLI;
 
 namespace AOTListenerService.CommonCodeAdapter
 {

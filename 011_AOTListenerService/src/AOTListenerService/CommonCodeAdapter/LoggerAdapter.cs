@@ -1,4 +1,4 @@
-using QuaveLioCli;
+using QuaveLio.CLI;
 using ETWTraceProcessor;
 
 namespace AOTListenerService.CommonCodeAdapter
@@ -6,7 +6,7 @@ namespace AOTListenerService.CommonCodeAdapter
     /// <summary>
     /// Logger adapter to bridge AOT ETW logger with CtxLogFileService logger interface.
     /// </summary>
-    internal class LoggerAdapter : IQuaveLioLoggerDelegateCli
+    internal class LoggerAdapter : IQuaveLioLoggerDelegateCLI
     {
         public void LogFatal(string fileName, string functionName, string message, uint lineNumber)
         {

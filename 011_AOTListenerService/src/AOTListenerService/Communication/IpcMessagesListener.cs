@@ -102,10 +102,11 @@ namespace AOTListenerService.Communication
                 int maxNumberOfServerInstances = NamedPipeServerStream.MaxAllowedServerInstances;
                 int inBufferSize = 0;
                 int outBufferSize = 0;
-                PipeSecurity pipeSecurity = CreatePipeSecurity();
+                PipeSecurity? pipeSecurity = OperatingSystem.IsWindows() ? CreatePipeSecurity() : null;
 
                 Logger.LogInfo($"Creating named pipe server instance for receiving IPC msgs from {_clientName}.");
-                server = NamedPipeServerStreamAcl.Create(_pipeName,
+                server = !OperatingSystem.IsWindows() ? new NamedPipeServerStream(_pipeName, PipeDirection.InOut, maxNumberOfServerInstances, PipeTransmissionMode.Byte, PipeOptions.Asynchronous) :
+                         NamedPipeServerStreamAcl.Create(_pipeName,
                                                    PipeDirection.InOut,
                                                    maxNumberOfServerInstances,
                                                    PipeTransmissionMode.Message,
