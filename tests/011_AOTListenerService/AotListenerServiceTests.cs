@@ -187,7 +187,8 @@ public class AotListenerServiceTests : IDisposable
 
         // A line that isn't a message is skipped; the connection goes on with the next one.
         WriteToPipe("not json", LogServerInfo($"http://127.0.0.1:{port}"));
-        File.AppendAllText(EventsFile, "{\"Time\":\"2026-12-10T10:00:01Z\",\"Message\":\"after info\",\"TraceClass\":\"Error\",\"ModName\":\"Mod\",\"ProcessName\":\"wfica\",\"ProcessID\":5,\"ThreadID\":6,\"CPU\":1,\"SessionID\":2}\n");
+        // An event that can't be decoded is skipped too.
+        File.AppendAllText(EventsFile, "not an event\nnull\n{\"Time\":\"2026-12-10T10:00:01Z\",\"Message\":\"after info\",\"TraceClass\":\"Error\",\"ModName\":\"Mod\",\"ProcessName\":\"wfica\",\"ProcessID\":5,\"ThreadID\":6,\"CPU\":1,\"SessionID\":2}\n");
         WaitFor(() => ReceivedRecords().Count >= 2, "the trace events");
 
         List<JObject> records = ReceivedRecords();

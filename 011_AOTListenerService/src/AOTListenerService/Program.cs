@@ -40,9 +40,10 @@ namespace AOTListenerService
                 {
                     try
                     {
-                        logSender.SendLog(JsonConvert.DeserializeObject<DecodedEvent>(traceEvent)!);
+                        if (JsonConvert.DeserializeObject<DecodedEvent>(traceEvent) is { } decodedEvent)
+                            logSender.SendLog(decodedEvent);
                     }
-                    catch (JsonException ex)
+                    catch (Exception ex)
                     {
                         Logger.LogError($"Undecodable trace event: {ex.Message}");
                     }
