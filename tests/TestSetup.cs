@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 
 // The parts share one registry stand-in and the process environment: tests run one at a time,
 // against a registry folder of their own.
@@ -13,6 +14,23 @@ internal static class TestSetup
     {
         string dir = Path.Combine(Path.GetTempPath(), "obrotro-tests-" + Environment.ProcessId, "registry");
         Directory.CreateDirectory(dir);
-        Environment.SetEnvironmentVariable("OBROTRO_REGISTRY_DIR", dir);
+        SetEnvironment("OBROTRO_REGISTRY_DIR", dir);
     }
+
+    /// <summary>Sets (or, with null, removes) a variable for .NET and for the native stand-ins, which read the
+    /// process environment that Environment.SetEnvironmentVariable leaves alone.</summary>
+    internal static void SetEnvironment(string name, string? value)
+    {
+        Environment.SetEnvironmentVariable(name, value);
+        if (value == null)
+            unsetenv(name);
+        else
+            setenv(name, value, 1);
+    }
+
+    [DllImport("libc")]
+    private static extern int setenv(string name, string value, int overwrite);
+
+    [DllImport("libc")]
+    private static extern int unsetenv(string name);
 }

@@ -68,24 +68,12 @@ internal sealed class EndpointEnvironment : IDisposable
     {
         if (!_saved.ContainsKey(name))
             _saved[name] = Environment.GetEnvironmentVariable(name);
-        Environment.SetEnvironmentVariable(name, value);
-        setenv(name, value, 1);
+        TestSetup.SetEnvironment(name, value);
     }
 
     public void Dispose()
     {
         foreach (var (name, value) in _saved)
-        {
-            Environment.SetEnvironmentVariable(name, value);
-            if (value == null) unsetenv(name);
-            else setenv(name, value, 1);
-        }
+            TestSetup.SetEnvironment(name, value);
         try { Directory.Delete(Root, true); } catch (IOException) { }
-    }
-
-    [DllImport("libc", SetLastError = true)]
-    private static extern int setenv(string name, string value, int overwrite);
-
-    [DllImport("libc", SetLastError = true)]
-    private static extern int unsetenv(string name);
-}
+    }}

@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
 using Obrotro.Settings.Common.Models.Responses;
@@ -23,14 +22,7 @@ public abstract class RegistryScope : IDisposable
         SetRegistryDir(Path.Combine(Dir, "registry"));
     }
 
-    [DllImport("libc", EntryPoint = "setenv")]
-    private static extern int SetNativeVariable(string name, string value, int overwrite);
-
-    private static void SetRegistryDir(string? dir)
-    {
-        Environment.SetEnvironmentVariable("OBROTRO_REGISTRY_DIR", dir);
-        SetNativeVariable("OBROTRO_REGISTRY_DIR", dir ?? "", 1);
-    }
+    private static void SetRegistryDir(string? dir) => TestSetup.SetEnvironment("OBROTRO_REGISTRY_DIR", dir);
 
     protected string Dir { get; }
 

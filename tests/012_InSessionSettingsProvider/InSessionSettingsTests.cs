@@ -1,4 +1,3 @@
-using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -23,7 +22,7 @@ public sealed class InSessionSettingsTests : IDisposable
     {
         Directory.CreateDirectory(_dir);
         Environment.SetEnvironmentVariable("OBROTRO_SESSION_DIR", _dir);
-        SetNativeEnvironment("OBROTRO_DEVICES_FILE", Path.Combine(_dir, "devices.txt"));
+        TestSetup.SetEnvironment("OBROTRO_DEVICES_FILE", Path.Combine(_dir, "devices.txt"));
         File.WriteAllLines(Path.Combine(_dir, "devices.txt"), new[]
         {
             "microphone: Headset Microphone", "speaker: Headset Earphone", "speaker: Speakers",
@@ -34,7 +33,7 @@ public sealed class InSessionSettingsTests : IDisposable
     public void Dispose()
     {
         Environment.SetEnvironmentVariable("OBROTRO_SESSION_DIR", _sessionDir);
-        SetNativeEnvironment("OBROTRO_DEVICES_FILE", _devicesFile);
+        TestSetup.SetEnvironment("OBROTRO_DEVICES_FILE", _devicesFile);
         Directory.Delete(_dir, true);
     }
 
@@ -342,20 +341,4 @@ public sealed class InSessionSettingsTests : IDisposable
         var options = new Dictionary<string, string> { ["session-id"] = _sessionId.ToString(), ["session-name"] = sessionName ?? DesktopName };
         return Assert.Single(new HostServices(options).CreateProviders("in-session"));
     }
-
-    // The device stand-in is native code: it reads the process environment, which Environment.SetEnvironmentVariable leaves alone.
-    private static void SetNativeEnvironment(string name, string? value)
-    {
-        Environment.SetEnvironmentVariable(name, value);
-        if (value == null)
-            unsetenv(name);
-        else
-            setenv(name, value, 1);
-    }
-
-    [DllImport("libc")]
-    private static extern int setenv(string name, string value, int overwrite);
-
-    [DllImport("libc")]
-    private static extern int unsetenv(string name);
 }
