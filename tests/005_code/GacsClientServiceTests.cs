@@ -128,6 +128,9 @@ public sealed class GacsClientServiceTests : IDisposable
         // ICA Client is not overridable: the document's value stands
         Assert.True(_service.GetBoolSettingAttribute("ICA Client", "DPI", "enable_DPI").SettingValue.Value);
         Assert.Contains("\"startMenuDir\": \"Work\"", File.ReadAllText(Path.Combine(_dir, GacsClientService.UserOverridesFile)));
+
+        Assert.True(_service.RemoveUserOverride("Dazzle", "wscReconnectModeUser", ref error));
+        Assert.Equal(2, _service.GetIntSetting("Dazzle", "wscReconnectModeUser").SettingValue.Value);
     }
 
     [Fact]

@@ -82,6 +82,9 @@ namespace LibGacsClientService.Net
             return SetUserOverride(category, key, JsonValue.Create(value), ref error);
         }
 
+        public bool RemoveUserOverride(string category, string key, ref IGalretiaErrorCLI? error)
+            => SetUserOverride(category, key, null, ref error);
+
         // The user's value where the category is overridable, else the first document (by file name) that holds the setting
         private GacsGetSettingResultCLI<T> GetSetting<T>(string category, string key, IGacsGetSettingOptionsCLI? options)
         {
@@ -196,7 +199,8 @@ namespace LibGacsClientService.Net
             }
         }
 
-        private static bool SetUserOverride(string category, string key, JsonNode value, ref IGalretiaErrorCLI? error)
+        // A null value removes the user override
+        private static bool SetUserOverride(string category, string key, JsonNode? value, ref IGalretiaErrorCLI? error)
         {
             string[] path = SplitPath(category, key);
             lock (s_overridesLock)
@@ -214,7 +218,10 @@ namespace LibGacsClientService.Net
                         }
                         parent = child;
                     }
-                    parent[path[path.Length - 1]] = value;
+                    if (value == null)
+                        parent.Remove(path[path.Length - 1]);
+                    else
+                        parent[path[path.Length - 1]] = value;
 
                     Directory.CreateDirectory(DocumentsFolder);
                     string file = Path.Combine(DocumentsFolder, UserOverridesFile);

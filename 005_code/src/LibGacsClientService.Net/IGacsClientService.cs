@@ -23,5 +23,7 @@ namespace LibGacsClientService.Net
         bool SetUserOverrideString(string category, string key, string value, IGacsGetSettingOptionsCLI? options, ref IGalretiaErrorCLI? error);
 
         bool SetUserOverrideInt(string category, string key, int value);
+
+        bool RemoveUserOverride(string category, string key, ref IGalretiaErrorCLI? error);
     }
 }

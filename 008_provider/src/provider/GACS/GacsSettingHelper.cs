@@ -21,11 +21,11 @@ namespace Obrotro.Settings.Common.GACS
             return new GacsOpenSettingsResult { ErrorMessage = error?.Description ?? string.Empty };
         }
 
-        /// <summary>The GACS client service keeps user overrides but cannot remove one: this reports so.</summary>
         public static GacsOpenSettingsResult RemoveUserOverride(IGacsClientService gacsClientService, string category, string name, out ICtxErrorCLI error)
         {
             error = null;
-            return new GacsOpenSettingsResult { ErrorMessage = $"The GACS client service cannot remove the user override {category}\\{name}" };
+            gacsClientService.RemoveUserOverride(category, name, ref error);
+            return new GacsOpenSettingsResult { ErrorMessage = error?.Description ?? string.Empty };
         }
     }
 }
