@@ -68,16 +68,6 @@ namespace MeldeTo.CLI
 
     public class GacsGetDocumentResultCLI<T>
     {
-        public bool IsSuccess { get; }
-        public T Document { get; }
-        public IGalretiaErrorCLI Error { get; }
-
-        public GacsGetDocumentResultCLI(bool isSuccess, T document, IGalretiaErrorCLI error)
-        {
-            IsSuccess = isSuccess;
-            Document = document;
-            Error = error;
-        }
     }
 
     public class GacsPluginCLI

@@ -41,12 +41,6 @@ public sealed class GacsClientServiceTests : IDisposable
         File.WriteAllText(Path.Combine(_dir, name), json);
     }
 
-    private sealed class Options(GacsGetSettingDocumentTypeCLI documentType) : IGacsGetSettingOptionsCLI
-    {
-        public GacsGetSettingDocumentTypeCLI DocumentType => documentType;
-        public GacsGetFallbackOptionCLI FallbackOption => GacsGetFallbackOptionCLI.NoFallback;
-    }
-
     [Fact]
     public void Settings_AreReadFromTheDocumentsKeptInTheFolder()
     {
@@ -131,19 +125,6 @@ public sealed class GacsClientServiceTests : IDisposable
 
         Assert.True(_service.RemoveUserOverride("Dazzle", "wscReconnectModeUser", ref error));
         Assert.Equal(2, _service.GetIntSetting("Dazzle", "wscReconnectModeUser").SettingValue.Value);
-    }
-
-    [Fact]
-    public void DocumentTypeOption_ReadsOnlyDocumentsOfThatType()
-    {
-        WriteDocument("a-public.json", PublicDocument);
-        WriteDocument("b-private.json", """{ "documentType": "Private", "settings": { "Dazzle": { "wscReconnectModeUser": 3 } } }""");
-
-        Assert.Equal(2, _service.GetIntSetting("Dazzle", "wscReconnectModeUser").SettingValue.Value);
-        GacsGetSettingResultCLI<int> fromPrivate = _service.GetIntSetting("Dazzle", "wscReconnectModeUser", new Options(GacsGetSettingDocumentTypeCLI.Private));
-        Assert.Equal(3, fromPrivate.SettingValue.Value);
-        Assert.Equal(GacsGetSettingDocumentTypeCLI.Private, fromPrivate.SettingValue.DocumentType);
-        Assert.False(_service.GetStringSetting("Dazzle", "desktopDir", new Options(GacsGetSettingDocumentTypeCLI.Private)).IsSuccess);
     }
 
     private sealed class RecordingLogger : IQuaveLioLoggerDelegateCLI

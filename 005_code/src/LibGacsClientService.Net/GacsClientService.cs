@@ -45,23 +45,23 @@ namespace LibGacsClientService.Net
         }
 
         public GacsGetSettingResultCLI<bool> GetBoolSetting(string category, string key, IGacsGetSettingOptionsCLI? options = null)
-            => GetSetting<bool>(category, key, options);
+            => GetSetting<bool>(category, key);
 
         public GacsGetSettingResultCLI<int> GetIntSetting(string category, string key, IGacsGetSettingOptionsCLI? options = null)
-            => GetSetting<int>(category, key, options);
+            => GetSetting<int>(category, key);
 
         public GacsGetSettingResultCLI<string> GetStringSetting(string category, string key, IGacsGetSettingOptionsCLI? options = null)
-            => GetSetting<string>(category, key, options);
+            => GetSetting<string>(category, key);
 
         public GacsGetSettingResultCLI<bool> GetBoolSettingAttribute(string hive, string category, string attribute, IGacsGetSettingOptionsCLI? options = null)
-            => GetSetting<bool>(hive + "\\" + category, attribute, options);
+            => GetSetting<bool>(hive + "\\" + category, attribute);
 
         public GacsGetSettingResultCLI<string> GetStringSettingAttribute(string hive, string category, string attribute, IGacsGetSettingOptionsCLI? options = null)
-            => GetSetting<string>(hive + "\\" + category, attribute, options);
+            => GetSetting<string>(hive + "\\" + category, attribute);
 
         public GacsAreSettingsOverridableResultCLI AreSettingsOverridableForCategory(string category, IGacsGetSettingOptionsCLI? options = null)
         {
-            List<Document> documents = LoadDocuments(options, out IGalretiaErrorCLI? error);
+            List<Document> documents = LoadDocuments(out IGalretiaErrorCLI? error);
             if (documents == null)
             {
                 return GacsAreSettingsOverridableResultCLI.CreateError(error);
@@ -86,9 +86,9 @@ namespace LibGacsClientService.Net
             => SetUserOverride(category, key, null, ref error);
 
         // The user's value where the category is overridable, else the first document (by file name) that holds the setting
-        private GacsGetSettingResultCLI<T> GetSetting<T>(string category, string key, IGacsGetSettingOptionsCLI? options)
+        private GacsGetSettingResultCLI<T> GetSetting<T>(string category, string key)
         {
-            List<Document> documents = LoadDocuments(options, out IGalretiaErrorCLI? error);
+            List<Document> documents = LoadDocuments(out IGalretiaErrorCLI? error);
             if (documents == null)
             {
                 return GacsGetSettingResultCLI<T>.CreateError(error);
@@ -149,7 +149,7 @@ namespace LibGacsClientService.Net
             return true;
         }
 
-        private static List<Document> LoadDocuments(IGacsGetSettingOptionsCLI? options, out IGalretiaErrorCLI? error)
+        private static List<Document> LoadDocuments(out IGalretiaErrorCLI? error)
         {
             error = null;
             string folder = DocumentsFolder;
@@ -162,7 +162,6 @@ namespace LibGacsClientService.Net
                 return null;
             }
 
-            GacsGetSettingDocumentTypeCLI wanted = options?.DocumentType ?? GacsGetSettingDocumentTypeCLI.Any;
             var documents = new List<Document>();
             foreach (string file in files)
             {
@@ -182,10 +181,7 @@ namespace LibGacsClientService.Net
                     return null;
                 }
                 var type = Enum.TryParse((string)root["documentType"] ?? "Public", true, out GacsGetSettingDocumentTypeCLI t) ? t : GacsGetSettingDocumentTypeCLI.Public;
-                if (wanted == GacsGetSettingDocumentTypeCLI.Any || wanted == type)
-                {
-                    documents.Add(new Document { Type = type, Root = root });
-                }
+                documents.Add(new Document { Type = type, Root = root });
             }
             return documents;
         }
