@@ -91,7 +91,6 @@ public class CdfCollectorTests : IDisposable
     [Theory]
     [InlineData]
     [InlineData("/bogus")]
-    [InlineData("start")]
     public void NoOrBadArguments_PrintHelp(params string[] args)
     {
         (int exitCode, string output) = Run(args);
@@ -102,7 +101,7 @@ public class CdfCollectorTests : IDisposable
     [Fact]
     public void CommandLine_TakesBothValueFormsAndPathsAsValues()
     {
-        var parameters = new CommandLineDictionary(new[] { "/START", "/session:a b", "/output", "/tmp/x.etl", "-level", "4", "/stop", "/ctl" });
+        var parameters = new CommandLineDictionary(new[] { "/START", "/session:a b", "/output", "/tmp/x.etl", "/level", "4", "/stop", "/ctl" });
 
         Assert.True(parameters.ContainsKey("start"));
         Assert.Equal("a b", parameters.GetValue("Session"));

@@ -5,12 +5,12 @@ namespace Shared
     using System.Text.RegularExpressions;
 
     /// <summary>
-    /// Command-line switches by name: "/name value", "/name:value" or a plain "/name" (also with '-').
+    /// Command-line switches by name: "/name value", "/name:value" or a plain "/name".
     /// Names are case-insensitive.
     /// </summary>
     public class CommandLineDictionary : Dictionary<string, string>
     {
-        private static readonly Regex Switch = new Regex(@"^[/-]([A-Za-z?]+)(?::(.*))?$");
+        private static readonly Regex Switch = new Regex(@"^/([A-Za-z?]+)(?::(.*))?$");
 
         public CommandLineDictionary(string[] args)
             : base(StringComparer.OrdinalIgnoreCase)
