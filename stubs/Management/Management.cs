@@ -1,6 +1,6 @@
 // Stand-in for WMI (System.Management) on systems that have none. It answers the classes of root\cimv2 that the parts
 // read from this machine: Win32_Environment from the process environment, Win32_NTLogEvent from the event log (there is
-// none here, so no instances). A WQL query is "SELECT * FROM Class [WHERE Prop op 'value' AND ...]". Only the members
+// none here, so no instances). A WQL query is "SELECT * FROM Class [WHERE Prop = or >= 'value' AND ...]". Only the members
 // that the parts call.
 using System;
 using System.Collections;
@@ -98,8 +98,6 @@ namespace System.Management
             _items = items;
         }
 
-        public int Count => _items.Count;
-
         public PropertyData this[string propertyName] =>
             _items.FirstOrDefault(p => string.Equals(p.Name, propertyName, StringComparison.OrdinalIgnoreCase))
             ?? throw new ManagementException("Not found");
@@ -149,8 +147,6 @@ namespace System.Management
             _items = items;
         }
 
-        public int Count => _items.Count;
-
         public IEnumerator GetEnumerator() => _items.GetEnumerator();
 
         public void Dispose()
@@ -161,7 +157,7 @@ namespace System.Management
     public class ManagementObjectSearcher : Component
     {
         private static readonly Regex Wql = new Regex(@"^\s*select\s*\*\s*from\s+(\w+)(?:\s+where\s+(.*))?$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-        private static readonly Regex Condition = new Regex(@"^\s*(\w+)\s*(<>|!=|>=|<=|=|<|>)\s*'([^']*)'\s*$");
+        private static readonly Regex Condition = new Regex(@"^\s*(\w+)\s*(>=|=)\s*'([^']*)'\s*$");
 
         public ManagementScope Scope { get; set; } = new ManagementScope(@"\\.\root\cimv2");
 
@@ -195,15 +191,7 @@ namespace System.Management
         private static bool Holds(string value, string op, string operand)
         {
             int order = string.Compare(value, operand, StringComparison.OrdinalIgnoreCase);
-            return op switch
-            {
-                "=" => order == 0,
-                "<>" or "!=" => order != 0,
-                ">=" => order >= 0,
-                "<=" => order <= 0,
-                ">" => order > 0,
-                _ => order < 0,
-            };
+            return op == "=" ? order == 0 : order >= 0;
         }
     }
 

@@ -13,8 +13,6 @@ namespace WUApiLib
     public interface IUpdateIdentity
     {
         string UpdateID { get; }
-
-        int RevisionNumber { get; }
     }
 
     public interface IUpdateHistoryEntry
@@ -28,15 +26,10 @@ namespace WUApiLib
         IUpdateIdentity UpdateIdentity { get; }
 
         string Title { get; }
-
-        string Description { get; }
     }
 
     public interface IUpdateHistoryEntryCollection : IEnumerable
     {
-        int Count { get; }
-
-        IUpdateHistoryEntry this[int index] { get; }
     }
 
     public interface IUpdateSearcher
@@ -63,10 +56,6 @@ namespace WUApiLib
 
             public IUpdateHistoryEntryCollection QueryHistory(int startIndex, int Count)
             {
-                if (startIndex < 0 || Count < 0)
-                {
-                    throw new ArgumentOutOfRangeException(nameof(startIndex));
-                }
                 return new HistoryCollection(_history.GetRange(Math.Min(startIndex, _history.Count), Math.Min(Count, Math.Max(0, _history.Count - startIndex))));
             }
         }
@@ -79,10 +68,6 @@ namespace WUApiLib
             {
                 _entries = entries;
             }
-
-            public int Count => _entries.Count;
-
-            public IUpdateHistoryEntry this[int index] => _entries[index];
 
             public IEnumerator GetEnumerator() => _entries.GetEnumerator();
         }
