@@ -19,7 +19,7 @@ public sealed class InstallerHelperTests : IDisposable
     public InstallerHelperTests()
     {
         Directory.CreateDirectory(_dir);
-        Environment.SetEnvironmentVariable("OBROTRO_REGISTRY_DIR", Path.Combine(_dir, "registry"));
+        TestSetup.SetEnvironment("OBROTRO_REGISTRY_DIR", Path.Combine(_dir, "registry"));
     }
 
     public void Dispose()
@@ -30,7 +30,7 @@ public sealed class InstallerHelperTests : IDisposable
                 process.Kill();
             process.Dispose();
         }
-        Environment.SetEnvironmentVariable("OBROTRO_REGISTRY_DIR", _registryDir);
+        TestSetup.SetEnvironment("OBROTRO_REGISTRY_DIR", _registryDir);
         Directory.Delete(_dir, true);
     }
 
