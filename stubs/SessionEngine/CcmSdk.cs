@@ -19,36 +19,23 @@ namespace Obrotro.CCM.ClientLibrary
 
     public static class CcmSdk
     {
-        private static int _references;
+        public static void Initialize() { }
 
-        public static void Initialize() => Interlocked.Increment(ref _references);
-
-        public static void Release() => Interlocked.Decrement(ref _references);
+        public static void Release() { }
 
         public static void GetSecuritySettings(uint sessionId, CCMSecurityOption option, out int value)
         {
-            CheckInitialized();
             value = SessionState.Load(sessionId).Security.GetValueOrDefault(option);
         }
 
         public static void SetSecuritySettings(uint sessionId, CCMSecurityOption option, int value)
         {
-            CheckInitialized();
             SessionState.Update(sessionId, state => state.Security[option] = value);
         }
 
         public static void GetIcaProfileString(uint sessionId, CCMIcaProfileStringOption option, out string? value)
         {
-            CheckInitialized();
             value = SessionState.Load(sessionId).ProfileStrings.GetValueOrDefault(option);
-        }
-
-        private static void CheckInitialized()
-        {
-            if (Volatile.Read(ref _references) <= 0)
-            {
-                throw new InvalidOperationException("CcmSdk is not initialized.");
-            }
         }
     }
 }
