@@ -132,27 +132,25 @@ unsigned int WritePrivateProfileString(const char16_t *section, const char16_t *
 {
     char *s = to_utf8(section), *k = to_utf8(key), *v = to_utf8(value), *file = to_utf8(fileName);
     unsigned int ok = 0;
-    if (s && file) {
+    if (s && k && v && file) {
         char **lines;
         int count = read_lines(file, &lines);
         int sectionLine = find_section(lines, count, s);
-        int keyLine = (sectionLine >= 0 && k) ? find_key(lines, count, sectionLine, k, NULL) : -1;
+        int keyLine = sectionLine >= 0 ? find_key(lines, count, sectionLine, k, NULL) : -1;
         FILE *f = fopen(file, "w");
         if (f) {
             int sectionEnd = sectionLine;
             if (sectionLine >= 0)
                 while (sectionEnd + 1 < count && !is_section(lines[sectionEnd + 1], NULL)) sectionEnd++;
             for (int i = 0; i < count; i++) {
-                int inSection = sectionLine >= 0 && i >= sectionLine && i <= sectionEnd;
-                if (inSection && !k) continue;                      /* no key: the section goes */
                 if (i == keyLine) {
-                    if (v) fprintf(f, "%s=%s\n", k, v);             /* no value: the key goes */
+                    fprintf(f, "%s=%s\n", k, v);
                     continue;
                 }
                 fprintf(f, "%s\n", lines[i]);
-                if (i == sectionEnd && keyLine < 0 && k && v) fprintf(f, "%s=%s\n", k, v);
+                if (i == sectionEnd && keyLine < 0) fprintf(f, "%s=%s\n", k, v);
             }
-            if (sectionLine < 0 && k && v) fprintf(f, "[%s]\n%s=%s\n", s, k, v);
+            if (sectionLine < 0) fprintf(f, "[%s]\n%s=%s\n", s, k, v);
             ok = fclose(f) == 0;
         }
         free_lines(lines, count);
