@@ -18,15 +18,13 @@ public static class ConnectionManager
     public static void Uninitialize() => _initialized = false;
 
     public static AuthManagerConnection CreateConnection(string clientName) =>
-        _initialized ? new AuthManagerConnection(clientName) : throw new InvalidOperationException("ConnectionManager is not initialized");
+        _initialized ? new AuthManagerConnection() : throw new InvalidOperationException("ConnectionManager is not initialized");
 }
 
 /// <summary>A client's connection to the credential store.</summary>
 public sealed class AuthManagerConnection
 {
-    internal AuthManagerConnection(string clientName) => ClientName = clientName;
-
-    public string ClientName { get; }
+    internal AuthManagerConnection() { }
 
     /// <summary>Forgets every saved credential.</summary>
     public void ClearAllCredentials()
