@@ -76,4 +76,5 @@ internal sealed class EndpointEnvironment : IDisposable
         foreach (var (name, value) in _saved)
             TestSetup.SetEnvironment(name, value);
         try { Directory.Delete(Root, true); } catch (IOException) { }
-    }}
+    }
+}
