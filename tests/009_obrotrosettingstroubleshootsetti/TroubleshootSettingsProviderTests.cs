@@ -77,6 +77,28 @@ public class TroubleshootSettingsProviderTests : RegistryScope
     }
 
     [Fact]
+    public void AvailableCheckers_LeaveOutAppProtectionWhenItsFeatureFlagIsOff()
+    {
+        Register(AppPChecker, AppPCheckerPath);
+        // The host program loads the FeatureFlagHelper.dll stand-in where the registry names it; its flags file turns the flag off.
+        string arch = System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture == System.Runtime.InteropServices.Architecture.Arm64 ? "ARM64" : "X64";
+        Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\Obrotro\Receiver\Modules\FeatureFlagHelper.dll", arch, Path.Combine(AppContext.BaseDirectory, "FeatureFlagHelper.dll"));
+        string flags = Path.Combine(Dir, "feature-flags");
+        File.WriteAllText(flags, "isAppProtectionHealthCheckerEnabled=false\n");
+
+        var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
+        foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "settings-host.dll"), "support", "get", "support-check-configuration-available-checkers" })
+            start.ArgumentList.Add(arg);
+        start.Environment["OBROTRO_FEATURE_FLAGS"] = flags;
+        using Process host = Process.Start(start)!;
+        string output = host.StandardOutput.ReadToEnd();
+        host.StandardError.ReadToEnd();
+        host.WaitForExit();
+
+        Assert.Contains("\"settingValue\": \"[]\"", output);
+    }
+
+    [Fact]
     public void RunCheck_ReportHoldsEveryTestOfThePlugin()
     {
         Register(AppPChecker, AppPCheckerPath);

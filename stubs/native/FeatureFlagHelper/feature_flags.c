@@ -56,6 +56,13 @@ int isFeatureEnabled(const char16_t *flagKey, int *status)
     return strcasecmp(value, "true") == 0 || atoi(value) != 0;
 }
 
+/* A flag the wrapper calls by its own name: on where the file doesn't set it, as the wrapper's default. */
+int isAppProtectionHealthCheckerEnabled(void)
+{
+    char value[64];
+    return !read_flag("isAppProtectionHealthCheckerEnabled", value, sizeof value) || strcasecmp(value, "true") == 0 || atoi(value) != 0;
+}
+
 int GetUpdaterChannelingConfig(int isProcessImpersonationNeeded)
 {
     (void)isProcessImpersonationNeeded;
