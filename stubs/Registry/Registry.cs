@@ -89,6 +89,8 @@ namespace Microsoft.Win32
 
         public RegistryKey CreateSubKey(string subkey, bool writable) => Open(subkey, create: true)!;
 
+        public void DeleteSubKeyTree(string subkey) => DeleteSubKeyTree(subkey, true);
+
         public void DeleteSubKeyTree(string subkey, bool throwOnMissingSubKey)
         {
             RegistryKey? key = Open(subkey, create: false);
@@ -208,12 +210,6 @@ namespace Microsoft.Win32
             }
             values.Remove(node.GetPropertyName());
             WriteValues(values);
-        }
-
-        public void DeleteSubKeyTree(string subkey)
-        {
-            RegistryKey key = OpenSubKey(subkey) ?? throw new ArgumentException($"The subkey '{subkey}' does not exist.");
-            Directory.Delete(key.Folder, true);
         }
 
         public void Flush()
