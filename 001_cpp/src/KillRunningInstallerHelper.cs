@@ -19,7 +19,7 @@ internal class InstallerProcessOperations
                         if (!process.WaitForExit(10000))
                             result = 0;
                     }
-                    catch (System.ComponentModel.Win32Exception)
+                    catch (System.AggregateException)
                     {
                         result = 0;
                     }

@@ -194,4 +194,20 @@ public sealed class InstallerHelperTests : IDisposable
 
         Assert.True(product.WaitForExit(5000));
     }
+
+    [Fact]
+    public void KillRunningCtxProcesses_AnswersFalseForAProcessItMayNotEnd()
+    {
+        Process product = StartProcess("wfica32");
+        // the installer run as another user (nobody), who may not end this user's process
+        var info = new ProcessStartInfo("setpriv", "--reuid=65534 --regid=65534 --clear-groups dotnet installer-helper.dll kill")
+            { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardOutput = true };
+        using Process installer = Process.Start(info)!;
+        string output = installer.StandardOutput.ReadToEnd();
+        installer.WaitForExit();
+
+        Assert.Equal(0, installer.ExitCode);
+        Assert.Contains("product processes ended: False", output);
+        Assert.False(product.HasExited);
+    }
 }
