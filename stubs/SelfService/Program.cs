@@ -15,10 +15,13 @@ string storesFile = Environment.GetEnvironmentVariable("OBROTRO_SSP_STORES") is 
     : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".obrotro", "stores.json");
 var encoding = new UTF8Encoding(false);
 
+// As on Windows, a client that comes while one is served waits for the next instance, made before the served one goes.
+var next = new NamedPipeServerStream(SettingsIpcConstants.PipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances);
 while (true)
 {
-    using var pipe = new NamedPipeServerStream(SettingsIpcConstants.PipeName, PipeDirection.InOut, 1);
+    using var pipe = next;
     pipe.WaitForConnection();
+    next = new NamedPipeServerStream(SettingsIpcConstants.PipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances);
     try
     {
         using var reader = new StreamReader(pipe, encoding, false, leaveOpen: true);
