@@ -30,6 +30,8 @@ if (words.Count < 2)
     return 2;
 }
 
+// Windows always has the local application data folder, where the providers keep their files; a new user's may not exist yet here.
+Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
 var host = new HostServices(options);
 List<ISettingsProvider> providers = host.CreateProviders(words[0]);
 

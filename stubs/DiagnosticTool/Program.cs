@@ -6,7 +6,7 @@
 // The product's log folder is <local app data>/Obrotro/Logs; the trace is kept in <local app data>/Obrotro/DiagnosticTool.
 using System.IO.Compression;
 
-string localAppData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+string localAppData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
 string logDir = Path.Combine(localAppData, "Obrotro", "Logs");
 string sessionDir = Path.Combine(localAppData, "Obrotro", "DiagnosticTool");
 string traceFile = Path.Combine(sessionDir, "trace.log");
