@@ -178,6 +178,7 @@ public class SupportSettingsTests : IDisposable
 
         Assert.Equal(Path.Combine(Constants.FeedbackLocalAppData, "FeedbackPackage.zip"), report.ReportPath);
         Assert.Equal(Constants.FeedbackEmailAddress, report.EmailAddress);
+        Assert.False(Directory.Exists(Constants.FeedbackStagingLocalAppData));
         string[] entries = Entries(report.ReportPath!);
         Assert.Equal(3, entries.Length);
         Assert.Equal(new[] { "logs.zip", "screen.png" }, entries.Where(e => !e.StartsWith("Feedback_")));

@@ -47,6 +47,7 @@ namespace Obrotro.Settings.SupportSettingsProvider.Services
             var packagePath = Path.Combine(Constants.FeedbackLocalAppData, Constants.FeedbackPackageFileName + ".zip");
             File.Delete(packagePath);
             ZipFile.CreateFromDirectory(Constants.FeedbackStagingLocalAppData, packagePath);
+            Directory.Delete(Constants.FeedbackStagingLocalAppData, recursive: true);
             Logger.Instance?.Info($"FeedbackReportBuilder: '{reportFile}' packaged into '{packagePath}'");
 
             return new FeedbackReportResponse { ReportPath = packagePath, EmailAddress = Constants.FeedbackEmailAddress };
