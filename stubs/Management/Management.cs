@@ -1,12 +1,18 @@
 // Stand-in for WMI (System.Management) on systems that have none. It answers the classes of root\cimv2 that the parts
-// read from this machine: Win32_Environment from the process environment, Win32_NTLogEvent from the event log (there is
-// none here, so no instances). A WQL query is "SELECT * FROM Class [WHERE Prop = or >= 'value' AND ...]". Only the members
-// that the parts call.
+// read from this machine: Win32_Environment from the process environment, Win32_NTLogEvent from the event log file that
+// OBROTRO_EVENT_LOG names (default ~/.obrotro/event-log.jsonl): an event a line, a JSON object of its properties, e.g.
+// {"Logfile": "Application", "RecordNumber": 7, "TimeGenerated": "20250311100000.000000+000", "EventCode": 1000,
+// "SourceName": "Obrotro", "Type": "Error", "Message": "..."}; a property not given is null. A WQL query is
+// "SELECT * FROM Class [WHERE Prop = or >= 'value' AND ...]"; WMI dates (yyyyMMddHHmmss.ffffff+UUU) compare as times.
+// Only the members that the parts call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using System.Text.RegularExpressions;
 
 namespace System.Management
@@ -190,13 +196,29 @@ namespace System.Management
 
         private static bool Holds(string value, string op, string operand)
         {
-            int order = string.Compare(value, operand, StringComparison.OrdinalIgnoreCase);
+            int order = WmiTime(value) is DateTime time && WmiTime(operand) is DateTime other
+                ? time.CompareTo(other)
+                : string.Compare(value, operand, StringComparison.OrdinalIgnoreCase);
             return op == "=" ? order == 0 : order >= 0;
         }
+
+        // A WMI date: local time and its offset from UTC in minutes; answers the UTC time.
+        private static DateTime? WmiTime(string value) =>
+            value is { Length: 25 }
+            && DateTime.TryParseExact(value.Substring(0, 21), "yyyyMMddHHmmss.ffffff", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime time)
+            && int.TryParse(value.Substring(21), NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out int offset)
+                ? time.AddMinutes(-offset)
+                : null;
     }
 
     internal static class Wmi
     {
+        private static readonly string[] EventProperties =
+        {
+            "Category", "CategoryString", "ComputerName", "Data", "EventCode", "EventIdentifier", "EventType", "InsertionStrings",
+            "Logfile", "Message", "RecordNumber", "SourceName", "TimeGenerated", "TimeWritten", "Type", "User",
+        };
+
         internal static List<ManagementObject> Instances(ManagementScope scope, string className)
         {
             string ns = scope.Path.Path.TrimStart('\\');
@@ -217,12 +239,39 @@ namespace System.Management
                             ("SystemVariable", false), ("UserName", user), ("VariableValue", e.Value)))
                         .ToList();
                 case "win32_ntlogevent":
-                    // No event log on this machine.
-                    return new List<ManagementObject>();
+                    return Events().Select(e => Instance(scope, "Win32_NTLogEvent",
+                            string.Format("Logfile=\"{0}\",RecordNumber={1}", e["Logfile"], e["RecordNumber"]),
+                            EventProperties.Select(name => (name, e[name])).ToArray()))
+                        .ToList();
                 default:
                     throw new ManagementException("Invalid class");
             }
         }
+
+        private static IEnumerable<Dictionary<string, object>> Events()
+        {
+            string file = Environment.GetEnvironmentVariable("OBROTRO_EVENT_LOG") is { Length: > 0 } path
+                ? path
+                : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".obrotro", "event-log.jsonl");
+            if (!File.Exists(file))
+            {
+                return Enumerable.Empty<Dictionary<string, object>>();
+            }
+            return File.ReadLines(file).Where(line => line.Trim().Length > 0).Select(line =>
+            {
+                var given = new Dictionary<string, JsonElement>(JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(line), StringComparer.OrdinalIgnoreCase);
+                return EventProperties.ToDictionary(name => name, name => given.TryGetValue(name, out JsonElement value) ? Value(value) : null);
+            });
+        }
+
+        private static object Value(JsonElement value) => value.ValueKind switch
+        {
+            JsonValueKind.String => value.GetString(),
+            JsonValueKind.Number => value.GetInt64(),
+            JsonValueKind.True or JsonValueKind.False => value.GetBoolean(),
+            JsonValueKind.Array => value.EnumerateArray().Select(item => item.ToString()).ToArray(),
+            _ => null,
+        };
 
         private static ManagementObject Instance(ManagementScope scope, string className, string key, params (string Name, object Value)[] properties)
         {

@@ -14,12 +14,16 @@ public class EnvInfoTests : IDisposable
     public EnvInfoTests()
     {
         Directory.CreateDirectory(_dir);
+        TestSetup.SetEnvironment("OBROTRO_UPDATE_HISTORY", Path.Combine(_dir, "update-history.txt"));
+        TestSetup.SetEnvironment("OBROTRO_EVENT_LOG", Path.Combine(_dir, "event-log.jsonl"));
     }
 
     public void Dispose()
     {
         Directory.SetCurrentDirectory(_cwd);
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", _xdgData);
+        TestSetup.SetEnvironment("OBROTRO_UPDATE_HISTORY", null);
+        TestSetup.SetEnvironment("OBROTRO_EVENT_LOG", null);
         Directory.Delete(_dir, true);
     }
 
@@ -86,6 +90,19 @@ public class EnvInfoTests : IDisposable
             key.SetValue("Publisher", "Obrotro");
         }
         Environment.SetEnvironmentVariable("ENVINFO_TEST_VARIABLE", "a,b");
+        File.WriteAllLines(Path.Combine(_dir, "update-history.txt"), new[]
+        {
+            "2025-03-11T10:00:00 uoInstallation orcSucceeded 6d2c8a41 2025-03 Cumulative Update, KB5053598",
+            "2025-02-01T08:30:00 uoUninstallation orcFailed 0b1d7e52 Defender Update",
+        });
+        // the default Days (1) keeps today's events: not the one of two days ago
+        string now = DateTime.UtcNow.ToString("yyyyMMddHHmmss'.000000+000'"), old = DateTime.UtcNow.AddDays(-2).ToString("yyyyMMddHHmmss'.000000+000'");
+        File.WriteAllLines(Path.Combine(_dir, "event-log.jsonl"), new[]
+        {
+            "{\"Logfile\": \"Application\", \"RecordNumber\": 1, \"TimeGenerated\": \"" + old + "\", \"EventCode\": 1000}",
+            "{\"Logfile\": \"Application\", \"RecordNumber\": 2, \"TimeGenerated\": \"" + now + "\", \"EventCode\": 1001, \"Message\": \"a, b\"}",
+            "{\"Logfile\": \"System\", \"RecordNumber\": 3, \"TimeGenerated\": \"" + now + "\", \"EventCode\": 7036}",
+        });
         try
         {
             string outDir = Snapshot(false);
@@ -98,12 +115,17 @@ public class EnvInfoTests : IDisposable
             Assert.Contains("Obrotro Workspace,24.1.0", components);
             Assert.Contains("\"Obrotro HDX, 32-bit\",", components);
             Assert.DoesNotContain(components, l => l.StartsWith("Other App"));
-            Assert.Equal(new[] { "\"Title\",\"Date\",\"Operation\",\"ResultCode\",\"UpdateID\"" }, Lines(outDir, "Microsoft HotFix", "Microsoft HotFix.csv"));
-            // no event log on this machine: the event log files are written and hold no rows
-            Assert.Empty(Lines(outDir, @"Event Logs\\Application Event Log", "Application Event Log.csv"));
-            Assert.Empty(Lines(outDir, @"Event Logs\\System Event Log", "System Event Log.csv"));
+            Assert.Equal(new[]
+            {
+                "\"Title\",\"Date\",\"Operation\",\"ResultCode\",\"UpdateID\"",
+                "\"2025-03 Cumulative Update, KB5053598\",2025-03-11 10:00:00,uoInstallation,orcSucceeded,6d2c8a41",
+                "Defender Update,2025-02-01 08:30:00,uoUninstallation,orcFailed,0b1d7e52",
+            }, Lines(outDir, "Microsoft HotFix", "Microsoft HotFix.csv"));
+            string[] application = Lines(outDir, @"Event Logs\\Application Event Log", "Application Event Log.csv");
+            Assert.Contains(",\"EventCode\",", application[0]);
+            Assert.Contains(",1001,,,,Application,\"a, b\",2,", Assert.Single(application.Skip(1)));
+            Assert.Contains(",7036,", Assert.Single(Lines(outDir, @"Event Logs\\System Event Log", "System Event Log.csv").Skip(1)));
             string log = File.ReadAllText(Path.Combine(outDir, "EnvInfo_PostInstall.log"));
-            Assert.Contains("Update history count = 0", log);
             Assert.DoesNotContain("Exception", log);
             Assert.False(Directory.Exists(Path.Combine(outDir, "Registry")));
         }
