@@ -104,12 +104,21 @@ public class AppPHealthCheckerTests : RegistryScope
     }
 
     [Fact]
-    public void Services_AreNotRunningOnThisMachine()
+    public void Services_PassOnlyWhenRunning()
     {
-        (string status, string details) = Run("Is_AppPService_Running");
-
-        Assert.Equal("Fail", status);
-        Assert.StartsWith("Error checking appprotectionsvc status: ", details);
+        string services = Path.Combine(Dir, "services.txt");
+        File.WriteAllLines(services, new[] { "appprotectionsvc Running", "ctxapdriver Stopped" });
+        TestSetup.SetEnvironment("OBROTRO_SERVICES", services);
+        try
+        {
+            Assert.Equal(("Pass", "appprotectionsvc is running."), Run("Is_AppPService_Running"));
+            Assert.Equal(("Fail", "ctxapdriver is not running."), Run("Is_GalretiaApDriver_Running"));
+            Assert.Equal(("Fail", "Error checking ctxapinject status: Service 'ctxapinject' was not found on computer '.'."), Run("Is_GalretiaApInject_Running"));
+        }
+        finally
+        {
+            TestSetup.SetEnvironment("OBROTRO_SERVICES", null);
+        }
     }
 
     [Fact]
