@@ -27,11 +27,6 @@ namespace WelmeNex
             return commandLineParams;
         }
 
-        internal IDictionary<string, string> GetMsiParams()
-        {
-            return m_MsiParams;
-        }
-
         ~CommandLineParamsWrapper()
         {
             Dispose(false);

@@ -20,7 +20,7 @@ internal partial class Module1
         {
             CommandLineParamsWrapper cmdLine = DataContext.GetCommandLineParams();
             IDictionary<string, string> config = DataContext.GetConfigurationSettings()?.GetConfigSettings();
-            string Param(string name) => Lookup(cmdLine?.GetParams(), name) ?? Lookup(cmdLine?.GetMsiParams(), name);
+            string Param(string name) => Lookup(cmdLine?.GetParams(), name);
 
             InitializationData.SetCleanBeforeInstall(IsYes(Param("CleanInstall")));
             InitializationData.SetInstallCEFBinary(Param("InstallEmbeddedBrowser") == null || IsYes(Param("InstallEmbeddedBrowser")));

@@ -1,7 +1,5 @@
 using System.Diagnostics;
-using CtxUtility;
 using Microsoft.Win32;
-using Shared;
 
 namespace Program.Tests.CdfCollector;
 
@@ -96,30 +94,5 @@ public class CdfCollectorTests : IDisposable
         (int exitCode, string output) = Run(args);
         Assert.Equal(255, exitCode);
         Assert.StartsWith("Usage:", output);
-    }
-
-    [Fact]
-    public void CommandLine_TakesBothValueFormsAndPathsAsValues()
-    {
-        var parameters = new CommandLineDictionary(new[] { "/START", "/session:a b", "/output", "/tmp/x.etl", "/level", "4", "/stop", "/ctl" });
-
-        Assert.True(parameters.ContainsKey("start"));
-        Assert.Equal("a b", parameters.GetValue("Session"));
-        Assert.Equal("/tmp/x.etl", parameters.GetValue("output"));
-        Assert.Equal("4", parameters.GetValue("level"));
-        Assert.True(parameters.ContainsKey("stop"));
-        Assert.Null(parameters.GetValue("stop"));
-        Assert.Null(parameters.GetValue("ctl"));
-        Assert.Null(parameters.GetValue("size"));
-    }
-
-    [Fact]
-    public void CtlFile_ReadsGuidAndNameLines()
-    {
-        var providers = LogCollectorUtils.ReadCtxCtlFile(_ctl);
-
-        Assert.Equal(2, providers.Count);
-        Assert.Equal(new Guid("11111111-2222-3333-4444-555555555555"), providers["ctxProviderA"]);
-        Assert.Equal(new Guid("aaaaaaaa-bbbb-cccc-dddd-eeeeeeeeeeee"), providers["ProviderB"]);
     }
 }

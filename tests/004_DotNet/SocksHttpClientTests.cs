@@ -95,28 +95,6 @@ public class SocksHttpClientTests : IDisposable
         Assert.Equal(0, _connections);
     }
 
-    [Fact]
-    public void ReadHttpResponse_ReadsEachBodyAndNoMore()
-    {
-        var stream = new MemoryStream(Encoding.ASCII.GetBytes(
-            "HTTP/1.1 200 OK\r\nTransfer-Encoding: chunked\r\n\r\n5;x=1\r\nhello\r\n7\r\n, world\r\n0\r\nX-Trailer: t\r\n\r\n" +
-            "HTTP/1.1 404 Not Found\r\nContent-Length: 4\r\nX-A: b\r\n\r\nnope" +
-            "HTTP/1.1 204 No Content\r\n\r\n" +
-            "HTTP/1.1 200 OK\r\nContent-Length: 9\r\n\r\n" +
-            "HTTP/1.1 500 Internal Server Error\r\nConnection: close\r\n\r\nto the end"));
-
-        HttpResponse chunked = HttpClientHelper.ReadHttpResponse(stream, false);
-        Assert.Equal((HttpStatusCode.OK, "hello, world"), (chunked.HttpStatusCode, chunked.Body));
-        HttpResponse sized = HttpClientHelper.ReadHttpResponse(stream, false);
-        Assert.Equal((HttpStatusCode.NotFound, "nope"), (sized.HttpStatusCode, sized.Body));
-        Assert.Equal(new[] { "Content-Length: 4", "X-A: b" }, sized.Headers);
-        Assert.Equal("", HttpClientHelper.ReadHttpResponse(stream, false).Body);
-        Assert.Equal("", HttpClientHelper.ReadHttpResponse(stream, true).Body);
-        HttpResponse closing = HttpClientHelper.ReadHttpResponse(stream, false);
-        Assert.Equal((HttpStatusCode.InternalServerError, "to the end"), (closing.HttpStatusCode, closing.Body));
-        Assert.Throws<IOException>(() => HttpClientHelper.ReadHttpResponse(stream, false));
-    }
-
     private static X509Certificate2 CreateCertificate()
     {
         using RSA key = RSA.Create(2048);

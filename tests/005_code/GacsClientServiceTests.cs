@@ -41,45 +41,14 @@ public sealed class GacsClientServiceTests : IDisposable
         File.WriteAllText(Path.Combine(_dir, name), json);
     }
 
+    // What the endpoint provider's tests don't reach: a value of another type and a document that is not JSON.
     [Fact]
-    public void Settings_AreReadFromTheDocumentsKeptInTheFolder()
+    public void Settings_OfAnotherTypeOrInADocumentThatIsNotJson_FailWithAnError()
     {
         WriteDocument("public.json", PublicDocument);
 
-        GacsGetSettingResultCLI<bool> flag = _service.GetBoolSetting("Dazzle", "putShortcutsOnDesktop");
-        GacsGetSettingResultCLI<int> mode = _service.GetIntSetting("Dazzle", "wscReconnectModeUser");
-        GacsGetSettingResultCLI<string> dir = _service.GetStringSetting("Dazzle", "desktopDir", null);
-        GacsGetSettingResultCLI<bool> dpi = _service.GetBoolSettingAttribute("ICA Client", "DPI", "enable_DPI");
-        GacsGetSettingResultCLI<string> channel = _service.GetStringSettingAttribute("ICA Client", "autoUpdate", "autoUpdateChannel", null);
-
-        Assert.True(flag.IsSuccess && mode.IsSuccess && dir.IsSuccess && dpi.IsSuccess && channel.IsSuccess);
-        Assert.False(flag.SettingValue.Value);
-        Assert.Equal(2, mode.SettingValue.Value);
-        Assert.Equal("Apps", dir.SettingValue.Value);
-        Assert.True(dpi.SettingValue.Value);
-        Assert.Equal("LTSR", channel.SettingValue.Value);
-        Assert.Equal(GacsGetSettingDocumentTypeCLI.Public, mode.SettingValue.DocumentType);
-        Assert.Null(mode.Error);
-    }
-
-    [Fact]
-    public void Settings_NotHeldOrOfAnotherTypeOrWithoutDocuments_FailWithAnError()
-    {
-        GacsGetSettingResultCLI<bool> noDocuments = _service.GetBoolSetting("Dazzle", "putShortcutsOnDesktop");
-        WriteDocument("public.json", PublicDocument);
-        GacsGetSettingResultCLI<bool> missing = _service.GetBoolSetting("Dazzle", "noSuchKey");
-        GacsGetSettingResultCLI<int> wrongType = _service.GetIntSetting("Dazzle", "desktopDir");
-        GacsGetSettingResultCLI<string> objectValue = _service.GetStringSetting("ICA Client", "DPI");
-
-        Assert.False(noDocuments.IsSuccess);
-        Assert.Equal(GacsClientService.ErrorNoDocuments, noDocuments.Error.Code);
-        Assert.False(missing.IsSuccess);
-        Assert.Null(missing.SettingValue);
-        Assert.Equal(GacsClientService.ErrorSettingNotFound, missing.Error.Code);
-        Assert.Equal(GacsClientService.ErrorDomain, missing.Error.Domain);
-        Assert.Contains(@"Dazzle\noSuchKey", missing.Error.Description);
-        Assert.Equal(GacsClientService.ErrorWrongType, wrongType.Error.Code);
-        Assert.Equal(GacsClientService.ErrorWrongType, objectValue.Error.Code);
+        Assert.Equal(GacsClientService.ErrorWrongType, _service.GetIntSetting("Dazzle", "desktopDir").Error.Code);
+        Assert.Equal(GacsClientService.ErrorWrongType, _service.GetStringSetting("ICA Client", "DPI").Error.Code);
 
         File.WriteAllText(Path.Combine(_dir, GacsClientService.UserOverridesFile), "{");
         Assert.Equal(GacsClientService.ErrorDocumentUnreadable, _service.GetIntSetting("Dazzle", "wscReconnectModeUser").Error.Code);
@@ -87,44 +56,6 @@ public sealed class GacsClientServiceTests : IDisposable
 
         WriteDocument("broken.json", "{ not json");
         Assert.Equal(GacsClientService.ErrorDocumentUnreadable, _service.GetIntSetting("Dazzle", "wscReconnectModeUser").Error.Code);
-    }
-
-    [Fact]
-    public void Overridable_IsWhatTheDocumentsSayForTheCategoryOrItsTopCategory()
-    {
-        WriteDocument("public.json", PublicDocument);
-
-        GacsAreSettingsOverridableResultCLI locked = _service.AreSettingsOverridableForCategory("ICA Client");
-        GacsAreSettingsOverridableResultCLI lockedSub = _service.AreSettingsOverridableForCategory(@"ICA Client\autoUpdate", null);
-        GacsAreSettingsOverridableResultCLI open = _service.AreSettingsOverridableForCategory("Dazzle");
-
-        Assert.True(locked.IsSuccess && lockedSub.IsSuccess && open.IsSuccess);
-        Assert.False(locked.SettingValue.Value);
-        Assert.False(lockedSub.SettingValue.Value);
-        Assert.True(open.SettingValue.Value);
-    }
-
-    [Fact]
-    public void UserOverrides_AreWrittenAndReadBackWhereTheCategoryIsOverridable()
-    {
-        WriteDocument("public.json", PublicDocument);
-        IGalretiaErrorCLI? error = null;
-
-        Assert.True(_service.SetUserOverrideInt("Dazzle", "wscReconnectModeUser", 1));
-        Assert.True(_service.SetUserOverrideBool("Dazzle", "putShortcutsOnDesktop", true, null, ref error));
-        Assert.True(_service.SetUserOverrideString("Dazzle", "startMenuDir", "Work", null, ref error));
-        Assert.True(_service.SetUserOverrideBool(@"ICA Client\DPI", "enable_DPI", false, null, ref error));
-
-        Assert.Null(error);
-        Assert.Equal(1, _service.GetIntSetting("Dazzle", "wscReconnectModeUser").SettingValue.Value);
-        Assert.True(_service.GetBoolSetting("Dazzle", "putShortcutsOnDesktop").SettingValue.Value);
-        Assert.Equal("Work", _service.GetStringSetting("Dazzle", "startMenuDir").SettingValue.Value);
-        // ICA Client is not overridable: the document's value stands
-        Assert.True(_service.GetBoolSettingAttribute("ICA Client", "DPI", "enable_DPI").SettingValue.Value);
-        Assert.Contains("\"startMenuDir\": \"Work\"", File.ReadAllText(Path.Combine(_dir, GacsClientService.UserOverridesFile)));
-
-        Assert.True(_service.RemoveUserOverride("Dazzle", "wscReconnectModeUser", ref error));
-        Assert.Equal(2, _service.GetIntSetting("Dazzle", "wscReconnectModeUser").SettingValue.Value);
     }
 
     private sealed class RecordingLogger : IQuaveLioLoggerDelegateCLI

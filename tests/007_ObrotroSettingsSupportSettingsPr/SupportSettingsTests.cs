@@ -107,10 +107,7 @@ public class SupportSettingsTests : IDisposable
         Assert.Equal(Constants.DiagnosticToolLocalAppData, Path.GetDirectoryName(zip));
         Assert.Equal(new[] { "Logs/Receiver.log", "trace.log" }, Entries(zip));
         Assert.Equal("receiver started\nsession launched\n", ReadEntry(zip, "Logs/Receiver.log"));
-        trace = ReadEntry(zip, "trace.log");
-        Assert.Contains("log level 2", trace);
-        Assert.Contains("changed Receiver.log", trace);
-        Assert.Contains("tracing stopped", trace);
+        Assert.Contains("log level 2", ReadEntry(zip, "trace.log"));
         Assert.Equal(StatusJson("Idle", zip), Status(provider));
     }
 

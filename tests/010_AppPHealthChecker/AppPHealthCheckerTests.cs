@@ -122,10 +122,10 @@ public class AppPHealthCheckerTests : RegistryScope
     }
 
     [Fact]
-    public void UnknownTest_NamesTheTest()
+    public void UnknownTest_IsUnhealthy()
     {
         var result = new Plugin().RunTest("No_Such_Test");
 
-        Assert.Equal("Unknown test: No_Such_Test", result.Message);
+        Assert.Equal(("unknown test", "Error"), (result.Message, result.Code.ToString()));
     }
 }

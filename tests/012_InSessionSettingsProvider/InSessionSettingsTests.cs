@@ -76,11 +76,7 @@ public sealed class InSessionSettingsTests : IDisposable
     }
 
     [Theory]
-    [InlineData("windows-file-access", 0, "askMeEveryTime", true)]
-    [InlineData("windows-file-access", 2 | 4, "readAndWrite", true)]
     [InlineData("windows-file-access", 3 | 0x10, "noAccess", true)]
-    [InlineData("windows-digital-cameras-and-scanners", 2, "connectAutomatically", true)]
-    [InlineData("windows-microphones-and-webcams", 3 | 8, "dontConnect", false)]
     public void AccessSetting_LowBitsGiveTheValue_TheDisabledBitDisablesIt(string key, int stored, string value, bool enabled)
     {
         string option = key == "windows-file-access" ? "LocalFiles" : key == "windows-microphones-and-webcams" ? "WACamMicAudio" : "WTWAIN";

@@ -222,7 +222,7 @@ public class AppPHealthCheckerPlugin : IChecker
         {
             return new TestResult
             {
-                Message = string.Format(Properties.Resources.Error_UnknownTest_0, testName),
+                Message = string.Format("unknown test", testName),
                 Code = ResultCode.Unhealthy
             };
         }
