@@ -23,7 +23,6 @@ public class SettingsCommonTests
     {
         Assert.True(EnabledState.True && EnabledState.Enabled && EnabledState.supported);
         Assert.False(EnabledState.False || EnabledState.Disabled || EnabledState.not_supported);
-        Assert.NotSame(EnabledState.False, EnabledState.False);
 
         string json = JsonConvert.SerializeObject(new SettingData { SettingKey = "k", Enabled = EnabledState.not_supported });
         Assert.Contains("\"enabled\":{\"value\":false}", json);

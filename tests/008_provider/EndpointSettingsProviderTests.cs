@@ -103,6 +103,9 @@ public sealed class EndpointSettingsProviderTests : IDisposable
 
         var cancelled = EndpointEnvironment.Set(provider, "change-file-download-location", true);
         Assert.Equal(false, (bool?)EndpointEnvironment.Json(cancelled)["success"]);
+
+        Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\Policies\Obrotro\Dazzle", "DownloadPreference", downloads);
+        Assert.False(EndpointEnvironment.Set(dialog, "change-file-download-location", true).Enabled);
     }
 
     [Fact]

@@ -87,10 +87,10 @@ public class EnabledState
     /// </summary>
     public static implicit operator bool(EnabledState? state) => state?.Value ?? false;
 
-    public static EnabledState True => new() { Value = true };
-    public static EnabledState False => new() { Value = false };
-    public static EnabledState Enabled => new() { Value = true };
-    public static EnabledState Disabled => new() { Value = false };
-    public static EnabledState supported => new() { Value = true };
-    public static EnabledState not_supported => new() { Value = false };
+    public const bool True = true;
+    public const bool False = false;
+    public const bool Enabled = true;
+    public const bool Disabled = false;
+    public const bool supported = true;
+    public const bool not_supported = false;
 }
