@@ -142,4 +142,22 @@ public sealed class EndpointSettingsRulesTests : IDisposable
         Assert.Equal(true, login.SettingValue);
         Assert.True(login.Enabled);
     }
+
+    [Fact]
+    public void A_gacs_document_owns_notify_updates_and_the_users_override_counts_where_overridable()
+    {
+        var provider = EndpointEnvironment.Provider();
+        Registry.SetValue(@"HKEY_CURRENT_USER\Software\Obrotro\Dazzle", "CurrentAccount", "Store");
+        const string document = """{ "settings": { "ICA Client": { "autoUpdate": { "enable": false } } }, "overridable": { "ICA Client": OVERRIDABLE } }""";
+        _env.SetGacsDocument(document.Replace("OVERRIDABLE", "false"));
+
+        var notify = EndpointEnvironment.Set(provider, "notify-updates", true);
+        Assert.Equal(false, notify.SettingValue);
+        Assert.False(notify.Enabled);
+
+        _env.SetGacsDocument(document.Replace("OVERRIDABLE", "true"));
+        notify = EndpointEnvironment.Get(provider, "notify-updates");
+        Assert.Equal(true, notify.SettingValue);
+        Assert.True(notify.Enabled);
+    }
 }
