@@ -7,8 +7,8 @@ using Obrotro.Settings.Common.SettingsProvider;
 namespace Program.Tests.EndpointSettings;
 
 /// <summary>
-/// A fresh registry, APPSRV.INI folder, feature-flag file and credential file for one test, set for managed code and
-/// for the native stand-ins (which read the process environment); the old values come back on Dispose.
+/// A fresh registry, APPSRV.INI folder, feature-flag file, credential file and session folder for one test, set for
+/// managed code and for the native stand-ins (which read the process environment); the old values come back on Dispose.
 /// </summary>
 internal sealed class EndpointEnvironment : IDisposable
 {
@@ -22,6 +22,7 @@ internal sealed class EndpointEnvironment : IDisposable
         SetVariable("OBROTRO_FEATURE_FLAGS", Path.Combine(Root, "feature-flags"));
         SetVariable("OBROTRO_AUTHMANAGER_CREDENTIALS", Path.Combine(Root, "credentials.json"));
         SetVariable("OBROTRO_GACS_DIR", Path.Combine(Root, "gacs"));
+        SetVariable("OBROTRO_SESSION_DIR", Path.Combine(Root, "sessions"));
         Directory.CreateDirectory(Path.Combine(Root, "config", "ICAClient"));
         File.WriteAllText(Path.Combine(Root, "feature-flags"), "");
 

@@ -21,8 +21,13 @@ public sealed class EndpointSettingsProviderTests : IDisposable
         Assert.Contains("LocalIME=1", File.ReadAllText(_env.IniFile));
         Assert.Equal("doNotSync", EndpointEnvironment.Set(provider, "keyboard-layout-sync", "doNotSync").SettingValue);
         Assert.Equal("legacy", EndpointEnvironment.Set(provider, "keyboard-ime", "legacy").SettingValue);
+        var sessions = Directory.CreateDirectory(Path.Combine(_env.Root, "sessions")).FullName;
+        File.WriteAllText(Path.Combine(sessions, "3.json"), "{}");
+        File.WriteAllText(Path.Combine(sessions, "5.json"), "{}");
         Assert.Equal("remote", EndpointEnvironment.Set(provider, "keyboard-system-shortcuts", "remote").SettingValue);
         Assert.Equal("remote", Registry.GetValue(@"HKEY_CURRENT_USER\" + Kbd + @"\Preferences", "TransparentKeyPassthrough", null));
+        foreach (var session in new[] { "3", "5" })
+            Assert.Matches(@"^message=0xc0\w+ wParam=13 lParam=2\n$", File.ReadAllText(Path.Combine(sessions, session + ".messages")));
         Assert.Equal(false, EndpointEnvironment.Set(provider, "keyboard-show-language-bar", false).SettingValue);
 
         Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\Policies\Obrotro\Ica Client\Engine\Lockdown Profiles\All Regions\Lockdown\GPO Disable\Keyboard", "DisableLanguageBar", 0);

@@ -1,5 +1,5 @@
 /* Stand-in for user32's RegisterWindowMessage on Linux: each message name gets one number in 0xC000..0xFFFF for the
-   process, the same for the same name (compared case-insensitively). There are no windows here. */
+   process, the same for the same name (compared case-insensitively). */
 #include <stdlib.h>
 #include <uchar.h>
 
