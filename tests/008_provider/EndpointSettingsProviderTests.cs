@@ -13,7 +13,7 @@ public sealed class EndpointSettingsProviderTests : IDisposable
     public void Dispose() => _env.Dispose();
 
     [Fact]
-    public void Keyboard_settings_are_written_to_the_ini_file_and_registry_and_a_policy_locks_the_language_bar()
+    public void KeyboardSettingsAreWrittenToTheIniFileAndRegistryAndAPolicyLocksTheLanguageBar()
     {
         var provider = EndpointEnvironment.Provider();
 
@@ -37,7 +37,7 @@ public sealed class EndpointSettingsProviderTests : IDisposable
     }
 
     [Fact]
-    public void Shortcut_settings_are_saved_and_a_store_value_overrides_them()
+    public void ShortcutSettingsAreSavedAndAStoreValueOverridesThem()
     {
         var provider = EndpointEnvironment.Provider();
 
@@ -65,7 +65,7 @@ public sealed class EndpointSettingsProviderTests : IDisposable
     }
 
     [Fact]
-    public void Session_reconnect_settings_keep_their_bits_and_a_policy_locks_them()
+    public void SessionReconnectSettingsKeepTheirBitsAndAPolicyLocksThem()
     {
         var provider = EndpointEnvironment.Provider();
 
@@ -88,7 +88,7 @@ public sealed class EndpointSettingsProviderTests : IDisposable
     }
 
     [Fact]
-    public void File_download_location_is_set_directly_and_through_the_folder_dialog()
+    public void FileDownloadLocationIsSetDirectlyAndThroughTheFolderDialog()
     {
         var provider = EndpointEnvironment.Provider();
         var downloads = Directory.CreateDirectory(Path.Combine(_env.Root, "Downloads")).FullName;
@@ -114,7 +114,7 @@ public sealed class EndpointSettingsProviderTests : IDisposable
     }
 
     [Fact]
-    public void Sso_usage_statistics_resolution_passwords_and_about()
+    public void SsoUsageStatisticsResolutionPasswordsAndAbout()
     {
         var provider = EndpointEnvironment.Provider();
 
@@ -132,7 +132,7 @@ public sealed class EndpointSettingsProviderTests : IDisposable
     }
 
     [Fact]
-    public void Check_for_updates_reaches_the_updater_service_and_the_update_settings_are_kept()
+    public void CheckForUpdatesReachesTheUpdaterServiceAndTheUpdateSettingsAreKept()
     {
         var provider = EndpointEnvironment.Provider();
         Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\Obrotro\Install\ICA Client", "InstallFolder", _env.Root);
@@ -160,7 +160,7 @@ public sealed class EndpointSettingsProviderTests : IDisposable
     }
 
     [Fact]
-    public void An_unknown_key_gives_the_error_response()
+    public void AnUnknownKeyGivesTheErrorResponse()
     {
         var provider = EndpointEnvironment.Provider();
 

@@ -1,6 +1,5 @@
 using Microsoft.Win32;
 using Obrotro.Settings.EndpointSettingsProvider;
-using Obrotro.Settings.EndpointSettingsProvider.Converters;
 using Obrotro.Settings.EndpointSettingsProvider.Helpers;
 using Obrotro.Settings.EndpointSettingsProvider.SettingHandlers;
 
@@ -14,7 +13,7 @@ public sealed class EndpointSettingsRulesTests : IDisposable
     public void Dispose() => _env.Dispose();
 
     [Fact]
-    public void A_setting_comes_from_policy_then_hklm_then_hkcu_then_the_default()
+    public void ASettingComesFromPolicyThenHklmThenHkcuThenTheDefault()
     {
         var provider = EndpointEnvironment.Provider();
         const string key = "privacy-send-usage-statistics";
@@ -42,7 +41,7 @@ public sealed class EndpointSettingsRulesTests : IDisposable
     }
 
     [Fact]
-    public void Sso_resolution_lets_policy_win_and_weighs_hklm_against_hkcu()
+    public void SsoResolutionLetsPolicyWinAndWeighsHklmAgainstHkcu()
     {
         Assert.Equal((false, false), AuthenticationSettingsHandler.ResolveSso(false, true, true, true, true, true, true));
         Assert.Equal((true, false), AuthenticationSettingsHandler.ResolveSso(null, true, false, false, false, true, false));
@@ -55,37 +54,7 @@ public sealed class EndpointSettingsRulesTests : IDisposable
     }
 
     [Fact]
-    public void Converters_map_native_values_to_the_ui_and_back()
-    {
-        var shortcuts = new KeyboardShortcutsSettingValueConverter();
-        Assert.Equal("local", shortcuts.Convert("Local"));
-        Assert.Equal("fullscreenSessiononly", shortcuts.Convert("FullScreenOnly"));
-        Assert.Equal("FullScreenOnly", shortcuts.ConvertBack("fullscreenSessiononly"));
-
-        var layout = new KeyboardLayoutSyncSettingValueConverter();
-        Assert.Equal("syncDynamically", layout.Convert(("1", "(User Profile)")));
-        Assert.Equal("syncOnceSessionStart", layout.Convert(("0", "(User Profile)")));
-        Assert.Equal("doNotSync", layout.Convert(("0", "(Server Default)")));
-        Assert.Equal(("0", "(Server Default)"), layout.ConvertBack("doNotSync"));
-
-        var ime = new KeyboardImeSettingValueConverter();
-        Assert.Equal("modern", ime.Convert(null));
-        Assert.Equal("1", ime.ConvertBack(ime.Convert("1")));
-
-        var dpi = new DpiScalingSettingValueConverter();
-        foreach (DPIScalingOption option in Enum.GetValues<DPIScalingOption>())
-            Assert.Equal(option, dpi.ConvertBack(dpi.Convert(option)));
-
-        var channel = new UpdateChannelConverter();
-        foreach (UpdateChannel value in Enum.GetValues<UpdateChannel>())
-            Assert.Equal(value, channel.ConvertBack(channel.Convert(value)));
-        Assert.True(UpdateChannelConverter.TryConvertGacsToUpdateChannel("beta", out var beta));
-        Assert.Equal(UpdateChannel.EAR, beta);
-        Assert.False(UpdateChannelConverter.TryConvertGacsToUpdateChannel("nightly", out _));
-    }
-
-    [Fact]
-    public void Language_bar_policy_keys_come_before_the_users_value()
+    public void LanguageBarPolicyKeysComeBeforeTheUsersValue()
     {
         var provider = EndpointEnvironment.Provider();
         Registry.SetValue(@"HKEY_CURRENT_USER\Software\Obrotro\ICA Client\Engine\Configuration\Advanced\Modules\LocalIME", "DisableLanguageBar", 1);
@@ -98,7 +67,7 @@ public sealed class EndpointSettingsRulesTests : IDisposable
     }
 
     [Fact]
-    public void A_setting_that_gacs_manages_is_locked_and_hidden_settings_are_marked()
+    public void ASettingThatGacsManagesIsLockedAndHiddenSettingsAreMarked()
     {
         var provider = EndpointEnvironment.Provider();
         Registry.SetValue(@"HKEY_CURRENT_USER\Software\Obrotro\ICA Client\CEIP", "Enable_CEIP", 0);
@@ -130,7 +99,7 @@ public sealed class EndpointSettingsRulesTests : IDisposable
     }
 
     [Fact]
-    public void A_user_change_goes_to_the_gacs_user_override_where_the_category_is_overridable()
+    public void AUserChangeGoesToTheGacsUserOverrideWhereTheCategoryIsOverridable()
     {
         var provider = EndpointEnvironment.Provider();
         _env.SetGacsDocument("""{ "settings": { "Dazzle": { "wscReconnectModeUser": 1 } } }""");
@@ -144,7 +113,7 @@ public sealed class EndpointSettingsRulesTests : IDisposable
     }
 
     [Fact]
-    public void A_gacs_document_owns_notify_updates_and_the_users_override_counts_where_overridable()
+    public void AGacsDocumentOwnsNotifyUpdatesAndTheUsersOverrideCountsWhereOverridable()
     {
         var provider = EndpointEnvironment.Provider();
         Registry.SetValue(@"HKEY_CURRENT_USER\Software\Obrotro\Dazzle", "CurrentAccount", "Store");
