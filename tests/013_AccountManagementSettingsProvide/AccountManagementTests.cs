@@ -81,8 +81,10 @@ public class AccountManagementTests : StoresTestBase
 {
     public AccountManagementTests()
     {
-        Process.Start(Path.Combine(AppContext.BaseDirectory, "SelfServicePlugin", "SelfService.exe"));
-        WaitFor(() => File.Exists(Path.Combine(Path.GetTempPath(), "CoreFxPipe_" + Shared.Settings.SettingsIpcConstants.PipeName)));
+        // until its launcher has become SelfService, Dispose would not find it by name
+        Process selfService = Process.Start(Path.Combine(AppContext.BaseDirectory, "SelfServicePlugin", "SelfService.exe"))!;
+        WaitFor(() => File.ReadAllText($"/proc/{selfService.Id}/comm").Trim() == "SelfService"
+                      && File.Exists(Path.Combine(Path.GetTempPath(), "CoreFxPipe_" + Shared.Settings.SettingsIpcConstants.PipeName)));
     }
 
     [Fact]
