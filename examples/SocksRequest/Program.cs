@@ -41,6 +41,11 @@ catch (Socks5Exception e)
     Console.WriteLine($"SOCKS error: {e.Error}");
     return 1;
 }
+catch (System.Security.Authentication.AuthenticationException e)
+{
+    Console.WriteLine($"TLS error: {e.Message}");
+    return 1;
+}
 return 0;
 
 internal class ConsoleLogger : IQuaveLioLoggerDelegateCLI

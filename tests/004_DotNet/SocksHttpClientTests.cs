@@ -16,6 +16,7 @@ public class SocksHttpClientTests : IDisposable
     private readonly TcpListener _http = new(IPAddress.Loopback, 0);
     private readonly TcpListener _https = new(IPAddress.Loopback, 0);
     private readonly Gateway _gateway;
+    private readonly X509Certificate2 _echoCertificate = CreateCertificate();
     private int _connections;
 
     public SocksHttpClientTests()
@@ -23,7 +24,7 @@ public class SocksHttpClientTests : IDisposable
         _http.Start();
         _https.Start();
         _ = AcceptAsync(_http, null);
-        _ = AcceptAsync(_https, CreateCertificate());
+        _ = AcceptAsync(_https, _echoCertificate);
         string tickets = Path.Combine(_dir, "tickets.txt");
         File.WriteAllText(tickets, $"T1 127.0.0.1:{Port(_http)}\nT2 127.0.0.1:{Port(_https)}\n");
         _gateway = new Gateway(tickets, Path.Combine(_dir, "gateway.pem"));
@@ -77,10 +78,14 @@ public class SocksHttpClientTests : IDisposable
     }
 
     [Fact]
-    public void HttpsUrl_TlsAgainInsideTheTunnel()
+    public void HttpsUrl_TlsAgainInsideTheTunnel_WithTheServersCertificateChecked()
     {
         (int exitCode, string output) = Run("T2", $"https://127.0.0.1:{Port(_https)}/s");
+        Assert.Equal(1, exitCode);
+        Assert.Contains("TLS error: The remote certificate is invalid", output);
 
+        File.AppendAllText(Path.Combine(_dir, "gateway.pem"), "\n" + _echoCertificate.ExportCertificatePem());
+        (exitCode, output) = Run("T2", $"https://127.0.0.1:{Port(_https)}/s");
         Assert.Equal(0, exitCode);
         Assert.Contains("GET /s HTTP/1.1\r\n", output);
     }
@@ -99,6 +104,9 @@ public class SocksHttpClientTests : IDisposable
     {
         using RSA key = RSA.Create(2048);
         var request = new CertificateRequest("CN=echo", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+        var names = new SubjectAlternativeNameBuilder();
+        names.AddIpAddress(IPAddress.Loopback);
+        request.CertificateExtensions.Add(names.Build());
         return request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(1));
     }
 

@@ -161,7 +161,7 @@ namespace libquavelioWinDotNet
         private void AuthenticateSslStream(SslStream sslStream, string host)
         {
             // Default SslProtocol
-            var overrideProtocols = SslProtocols.Default;
+            var overrideProtocols = SslProtocols.None;
 
             // Add the optional protocols known to the runtime
             foreach (var level in GetAllowedProtocols<SslProtocols>())
@@ -181,7 +181,7 @@ namespace libquavelioWinDotNet
         /// </summary>
         private List<TEnum> GetAllowedProtocols<TEnum>()
         {
-            string TLSEnv = "ssl3,tls11,tls12,tls13";
+            string TLSEnv = "tls12,tls13";
 
             var enumValues = new HashSet<string>(Enum.GetNames(typeof(TEnum)).Select(p => p.ToLowerInvariant()));
 
@@ -233,8 +233,8 @@ namespace libquavelioWinDotNet
             if (_requestUri.Scheme.ToLowerInvariant() == "https")
             {
                 _logger.LogInfo("Inner https handshake"); // TLS HANDSHAKE
-                _sslStream = new SslStream(_sslStream, false, (_, _, _, _) => true);
-                AuthenticateSslStream(_sslStream, _socksServerUrl!.Host);
+                _sslStream = new SslStream(_sslStream, false);
+                AuthenticateSslStream(_sslStream, _requestUri.Host);
             }
         }
 
