@@ -71,32 +71,32 @@ internal unsafe partial class Module1
     [DllImport("mfc140u.dll")]
     internal static extern void AfxThrowOleException(int A_0);
 
-    [DllImport("ucrtbase.dll")]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int _dsign(double A_0);
-    [DllImport("ucrtbase.dll")]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void _invoke_watson(void* A_0, void* A_1, void* A_2, uint A_3, uint A_4);
-    [DllImport("ucrtbase.dll")]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void _invoke_watson(nint A_0, nint A_1, nint A_2, uint A_3, uint A_4);
-    [DllImport("ucrtbase.dll")]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void free(void* A_0);
-    [DllImport("ucrtbase.dll")]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void memmove(void* A_0, void* A_1, uint A_2);
-    [DllImport("ucrtbase.dll")]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void terminate();
-    [DllImport("ucrtbase.dll")]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int wcsncpy_s(char* A_0, uint A_1, char* A_2, uint A_3);
-    [DllImport("ucrtbase.dll")]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern int wcsnlen(char* A_0, uint A_1);
 
-    [DllImport("msvcp140.dll")]
+    [DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void __ExceptionPtrCopy(void* A_0, void* A_1);
-    [DllImport("msvcp140.dll")]
+    [DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl)]
     internal static extern void __ExceptionPtrDestroy(void* A_0);
     [DllImport("msvcp140.dll")]
     internal static extern sbyte* __std_search_1(void* A_0, void* A_1, void* A_2, uint A_3);
-    [DllImport("ucrtbase.dll", EntryPoint = "??3@YAXPAXI@Z")]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??3@YAXPAXI@Z")]
     internal static extern void @delete(void* A_0, uint A_1);
-    [DllImport("ucrtbase.dll", EntryPoint = "??2@YAPAXI@Z")]
+    [DllImport("ucrtbase.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??2@YAPAXI@Z")]
     internal static extern void* @new(uint A_0);
 
     // the module's own native code (C++ compiled to machine code beside the managed code)

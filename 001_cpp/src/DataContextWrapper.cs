@@ -14,6 +14,7 @@ namespace WelmeNex
         public DataContextWrapper(CommandLineParamsWrapper commandLineParams, ConfigurationSettingsWrapper configSettings)
         {
             context = new marshal_context();
+            componentList = new List<ComponentWrapper>();
             this.commandLineParams = commandLineParams;
             this.configrationSettings = configSettings;
         }

@@ -105,7 +105,7 @@ internal partial class Module1
         return 178956970u;
     }
 
-    internal static unsafe void ReleaseRefHandle(GalretiaHLib.RefCountHandle* handle)
+    internal static unsafe void AddRefHandle(GalretiaHLib.RefCountHandle* handle)
     {
         GalretiaHLib.RefCountHandle.CData* data = *(GalretiaHLib.RefCountHandle.CData**)handle;
         if (data != null)
@@ -1211,6 +1211,7 @@ internal partial class Module1
         if (length == 0 || buffer[length - 1] != '\n')
         {
             buffer[length] = '\n';
+            buffer[length + 1] = '\0';
         }
         OutputDebugStringW(buffer);
     }

@@ -148,14 +148,14 @@ internal partial class Module1 {
             } while (*end != 0);
         }
         int length = (int)((nint)end - (nint)_Ptr);
-        return AppendBuffer(self, _Ptr, (uint)length);
+        return AssignChars(self, _Ptr, (uint)length);
     }
     internal static unsafe FragmentEntry* AssignString(FragmentEntry* self, FragmentEntry* _Right) {
         sbyte* data = (sbyte*)_Right;
         if ((byte)((uint)(*(int*)((nint)_Right + 20)) > 15u ? 1 : 0) != 0) {
             data = (sbyte*)*(int*)_Right;
         }
-        return AppendBuffer(self, data, (uint)(*(int*)((nint)_Right + 16)));
+        return AssignChars(self, data, (uint)(*(int*)((nint)_Right + 16)));
     }
     internal static unsafe FragmentEntry* InsertCString(FragmentEntry* self, sbyte* _Ptr) {
         sbyte* end = _Ptr;

@@ -85,6 +85,7 @@ public sealed class InstallerHelperTests : IDisposable
         Assert.False(data.IsInstallEPAClient());
         Assert.True(data.IsAutoAppShutdownPolicyChanged());
         Assert.Equal(1, Policy());
+        Assert.Empty(context.GetComponentList());
     }
 
     [Theory]
