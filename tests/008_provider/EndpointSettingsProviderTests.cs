@@ -34,6 +34,12 @@ public sealed class EndpointSettingsProviderTests : IDisposable
         var languageBar = EndpointEnvironment.Get(provider, "keyboard-show-language-bar");
         Assert.Equal(true, languageBar.SettingValue);
         Assert.False(languageBar.Enabled);
+
+        // GACS comes before APPSRV.INI, and locks nothing while its category is overridable.
+        _env.SetGacsDocument("""{ "settings": { "ICA Client": { "keyboard": { "keyboardLayoutSynchronization": "DynamicSync" } } } }""");
+        var layoutSync = EndpointEnvironment.Get(provider, "keyboard-layout-sync");
+        Assert.Equal("syncDynamically", layoutSync.SettingValue);
+        Assert.True(layoutSync.Enabled);
     }
 
     [Fact]

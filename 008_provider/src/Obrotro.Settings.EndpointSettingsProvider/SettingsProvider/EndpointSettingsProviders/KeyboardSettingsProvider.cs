@@ -340,15 +340,17 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingsProvider.EndpointSet
             }
 
             // Priority 3: GACS category lockdown and setting value
+            var fromGacs = false;
             if (!isManaged && TryGetGacsKeyboardLayoutSync(out var gacsNative, out var gacsManaged))
             {
+                fromGacs = true;
                 nativeValue = _keyboardLayoutSyncConverter.Convert(gacsNative);
                 isManaged = gacsManaged;
                 Logger.Instance?.Info($"GetKeyboardLayoutSyncSetting: GACS LocalIME={gacsNative.Item1}, KeyboardLayout={gacsNative.Item2} → {nativeValue}");
             }
 
             // Priority 4: INI file (preferences, not managed)
-            if (!isManaged)
+            if (!isManaged && !fromGacs)
             {
                 try
                 {
