@@ -160,14 +160,16 @@ public sealed class InSessionSettingsTests : IDisposable
     }
 
     [Fact]
-    public void Audio_WithoutAnAudioSessionName_ReadsTheDefaultKeyButSetsNothing()
+    public void Audio_WithoutAnAudioSessionName_UsesTheDefaultAudioKey()
     {
         ISettingsProvider provider = Provider(new { ProfileStrings = new { WindowTitle = "Desktop" } });
 
-        Assert.Equal(0, provider.GetSetting("default-microphone").Status);
-        Assert.Equal(1, provider.SetSetting("default-microphone", "Headset Microphone").Status);
-        Assert.Equal(1, provider.GetSetting("noise-suppression").Status);
-        Assert.Equal(1, provider.SetSetting("noise-suppression", "low").Status);
+        Assert.Equal(0, provider.SetSetting("default-speaker", "Speakers").Status);
+        Assert.Equal(0, provider.SetSetting("default-microphone", "Headset Microphone").Status);
+        Assert.Equal(0, provider.SetSetting("noise-suppression", "low").Status);
+        Assert.Equal("Headset Microphone", Dropdown(Get(provider, "default-microphone")).Selected);
+        Assert.Equal("low", Get(provider, "noise-suppression").SettingValue);
+        Assert.Equal("Speakers", Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Obrotro\Audio")!.GetValue("PreferredAudioPlaybackDevice"));
     }
 
     [Theory]

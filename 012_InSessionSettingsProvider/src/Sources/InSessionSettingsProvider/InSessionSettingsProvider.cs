@@ -1335,7 +1335,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             const string settingKey = "default-speaker";
             try
             {
-                if (string.IsNullOrEmpty(_sessionName_Audio))
+                if (_sessionName_Audio == null)
                 {
                     response.Status = 1; // Failure
                     response.Message = $"Error setting '{settingKey}': Session name is not available.";
@@ -1481,7 +1481,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             const string settingKey = "default-microphone";
             try
             {
-                if (string.IsNullOrEmpty(_sessionName_Audio))
+                if (_sessionName_Audio == null)
                 {
                     response.Status = 1; // Failure
                     response.Message = $"Error setting '{settingKey}': Session name is not available.";
@@ -1559,7 +1559,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             const string settingKey = "noise-suppression";
             try
             {
-                if (string.IsNullOrEmpty(_sessionName_Audio))
+                if (_sessionName_Audio == null)
                 {
                     response.Status = 1; // Failure
                     response.Message = $"Error retrieving setting '{settingKey}': Session name is not available.";
@@ -1632,7 +1632,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             const string settingKey = "noise-suppression";
             try
             {
-                if (string.IsNullOrEmpty(_sessionName_Audio))
+                if (_sessionName_Audio == null)
                 {
                     response.Status = 1; // Failure
                     response.Message = $"Error setting '{settingKey}': Session name is not available.";
