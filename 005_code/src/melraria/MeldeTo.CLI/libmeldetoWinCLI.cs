@@ -174,7 +174,7 @@ internal partial class Module1 {
     internal static unsafe std.amq* Forward(std.amq* _Arg) => _Arg;
     internal static unsafe MeldeTo.IGacsConfiguration* Get(std.aaw* self) => (MeldeTo.IGacsConfiguration*)*(int*)self;
     internal static unsafe std.aaw* Forward(std.aaw* _Arg) => _Arg;
-    internal static unsafe std.aay* MoveAssign(std.aay* self, std.aay* _Right) {
+    internal static unsafe std.aay* MoveConstruct(std.aay* self, std.aay* _Right) {
         *(int*)((nint)self + 4) = 0;
         *(int*)self = *(int*)_Right;
         *(int*)((nint)self + 4) = *(int*)((nint)_Right + 4);
@@ -182,7 +182,7 @@ internal partial class Module1 {
         *(int*)((nint)_Right + 4) = 0;
         return self;
     }
-    internal static unsafe std.aax* MoveAssign(std.aax* self, std.aax* _Right) {
+    internal static unsafe std.aax* MoveConstruct(std.aax* self, std.aax* _Right) {
         *(int*)((nint)self + 4) = 0;
         *(int*)self = *(int*)_Right;
         *(int*)((nint)self + 4) = *(int*)((nint)_Right + 4);
@@ -192,7 +192,7 @@ internal partial class Module1 {
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsSet(std.aaw* self) => *(int*)self != 0;
-    internal static unsafe std.aaw* MoveAssign(std.aaw* self, std.aaw* _Right) {
+    internal static unsafe std.aaw* MoveConstruct(std.aaw* self, std.aaw* _Right) {
         *(int*)((nint)self + 4) = 0;
         *(int*)self = *(int*)_Right;
         *(int*)((nint)self + 4) = *(int*)((nint)_Right + 4);
@@ -429,7 +429,7 @@ internal partial class Module1 {
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsSet(std.zd* self) => *(int*)self != 0;
-    internal static unsafe std.zd* MoveAssign(std.zd* self, std.zd* _Right) {
+    internal static unsafe std.zd* MoveConstruct(std.zd* self, std.zd* _Right) {
         *(int*)((nint)self + 4) = 0;
         *(int*)self = *(int*)_Right;
         *(int*)((nint)self + 4) = *(int*)((nint)_Right + 4);
@@ -593,7 +593,7 @@ internal partial class Module1 {
         *(int*)_Right = 0;
         *(int*)((nint)_Right + 4) = 0;
     }
-    internal static unsafe std.aob* MoveAssign(std.aob* self, std.aob* _Right) {
+    internal static unsafe std.aob* MoveConstruct(std.aob* self, std.aob* _Right) {
         *(int*)((nint)self + 4) = 0;
         *(int*)self = *(int*)_Right;
         *(int*)((nint)self + 4) = *(int*)((nint)_Right + 4);
