@@ -71,7 +71,7 @@ namespace Obrotro.Settings.AccountManagementSettingsProvider
                 {
                     return new SettingResponse
                     {
-                        Status = 0,
+                        Status = ResponseStatusCodes.Success,
                         Message = "Setting retrieved successfully",
                         Data = data
                     };
@@ -79,7 +79,7 @@ namespace Obrotro.Settings.AccountManagementSettingsProvider
 
                 return new SettingResponse
                 {
-                    Status = 1,
+                    Status = ResponseStatusCodes.Error,
                     Message = $"Setting '{key}' not found",
                     Data = null
                 };
@@ -89,7 +89,7 @@ namespace Obrotro.Settings.AccountManagementSettingsProvider
                 Logger.Instance.Error($"[AccountMgmt] GetSetting('{key}') failed: {ex}");
                 return new SettingResponse
                 {
-                    Status = 1,
+                    Status = ResponseStatusCodes.Error,
                     Message = $"Error retrieving setting '{key}': {ex.Message}",
                     Data = null
                 };
@@ -106,7 +106,7 @@ namespace Obrotro.Settings.AccountManagementSettingsProvider
                 SettingData data = SetSettingInternal(key, value);
                 return new SettingResponse
                 {
-                    Status = 0,
+                    Status = ResponseStatusCodes.Success,
                     Message = "Setting saved successfully",
                     Data = data
                 };
@@ -117,7 +117,7 @@ namespace Obrotro.Settings.AccountManagementSettingsProvider
                 var errorCode = ex.Data.Contains("ErrorCode") ? ex.Data["ErrorCode"]?.ToString() : null;
                 return new SettingResponse
                 {
-                    Status = 1,
+                    Status = ResponseStatusCodes.Error,
                     Message = $"Error setting '{key}': {ex.Message}",
                     Data = null,
                     Error = new ErrorDetails
