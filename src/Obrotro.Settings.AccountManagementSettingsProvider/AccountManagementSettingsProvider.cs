@@ -122,7 +122,7 @@ namespace Obrotro.Settings.AccountManagementSettingsProvider
                     Data = null,
                     Error = new ErrorDetails
                     {
-                        ErrorCode = errorCode ?? "INTERNAL_ERROR",
+                        ErrorCode = errorCode ?? ErrorCodes.InternalError,
                         ErrorDescription = ex.Message
                     }
                 };
