@@ -100,7 +100,7 @@ internal static class InstallLogFileParser
             if (!int.TryParse(lineNumberStr, out int lineNumber))
                 lineNumber = 0;
                     
-            var installLogRecord = new InstallLogRecord
+            return new InstallLogRecord
             {
                 Timestamp = timeStamp,
                 TraceLevel = levelStr,
@@ -110,8 +110,6 @@ internal static class InstallLogFileParser
                 Message = message,
                 ProcessName = processName,
             };
-                
-            return installLogRecord;
         }
         catch (Exception)
         {
@@ -179,8 +177,7 @@ internal static class InstallLogFileParser
                     
                     // Determine how to apply subsecond values based on the number of digits
                     var subSecondStr = timeParts[3];
-                    var microSeconds = AddSubSecondPrecision(baseTime, subSecondStr, subSeconds);
-                    return microSeconds;
+                    return AddSubSecondPrecision(baseTime, subSecondStr, subSeconds);
                 }
                 catch (ArgumentOutOfRangeException)
                 {
@@ -232,8 +229,7 @@ internal static class InstallLogFileParser
                 
             case 6:
             default:
-                var microseconds = GetTruncatedTicks(subSecondStr);
-                return baseTime.AddTicks(microseconds);
+                return baseTime.AddTicks(GetTruncatedTicks(subSecondStr));
         }
     }
 
