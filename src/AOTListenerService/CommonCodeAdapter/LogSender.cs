@@ -108,18 +108,18 @@ namespace AOTListenerService.CommonCodeAdapter
         /// <returns>Machine name as a string.</returns>
         private static string GetMachineName()
         {
-            var MachineName = "";
+            var machineName = "";
 
             try
             {
-                MachineName = Environment.MachineName;
+                machineName = Environment.MachineName;
             }
             catch(Exception ex)
             {
                 Logger.LogError($"Failed to get machine name: {ex}.");
             }
 
-            return MachineName;
+            return machineName;
         }
 
         /// <summary>
@@ -128,12 +128,12 @@ namespace AOTListenerService.CommonCodeAdapter
         /// <returns>Machine IP address as a string.</returns>
         private static string GetMachineIP()
         {
-            string MachineIP = "";
+            string machineIp = "";
 
             try
             {
                 // Get the first non-loopback IPv4 address
-                MachineIP = Dns.GetHostEntry(Dns.GetHostName())
+                machineIp = Dns.GetHostEntry(Dns.GetHostName())
                     .AddressList
                     .FirstOrDefault(ip => ip.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(ip))?
                     .ToString() ?? "";
@@ -142,7 +142,7 @@ namespace AOTListenerService.CommonCodeAdapter
             {
                 Logger.LogError($"Failed to get machine IP: {ex}.");
             }
-            return MachineIP;
+            return machineIp;
         }
 
         private void TrySetMachineIdentity()
