@@ -23,10 +23,9 @@ namespace AOTListenerService.CommonCodeAdapter
         private static string GetReceiverPath()
         {
             string ctxInstallPath = RegistryHelper.GetCtxInstallPath();
-            string path = !string.IsNullOrEmpty(ctxInstallPath)
-                ? System.IO.Path.Combine(ctxInstallPath, "Receiver")
+            return !string.IsNullOrEmpty(ctxInstallPath)
+                ? Path.Combine(ctxInstallPath, "Receiver")
                 : GetParentFolder();
-            return path;
         }
 
         private static string GetParentFolder()
