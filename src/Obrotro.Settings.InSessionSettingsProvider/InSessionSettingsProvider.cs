@@ -112,7 +112,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 // "device-redirect" can only be set, so it falls through to the unsupported response.
                 _ => new SettingResponse
                 {
-                    Status = 1,
+                    Status = ResponseStatusCodes.Error,
                     Message = $"Setting '{key}' not supported",
                     Data = null
                 }
@@ -166,7 +166,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 "device-redirect" => SetUsbDeviceRedirect(value),
                 _ => new SettingResponse
                 {
-                    Status = 1,
+                    Status = ResponseStatusCodes.Error,
                     Message = $"Setting '{key}' not supported",
                     Data = null
                 }
@@ -212,7 +212,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var usbManager = (UsbManager?)_controller?.GetManager(_ccmSessionId, ManagerCategory.USB);
                 if (usbManager == null)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = "USB manager is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -241,7 +241,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 var value = JsonConvert.SerializeObject(usbDevices);
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Successfully retrieved devices list: {value}";
                 response.Data = new SettingData // Setting data to return
                 {
@@ -256,7 +256,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -276,7 +276,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var usbManager = (UsbManager?)_controller?.GetManager(_ccmSessionId, ManagerCategory.USB);
                 if (usbManager == null)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = "USB manager is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -286,7 +286,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if (value is not string stringValue)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Invalid value type for setting '{settingKey}'.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -297,7 +297,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var uds = JsonConvert.DeserializeObject<UsbDeviceRedirectSet>(stringValue);
                 if (uds == null)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Failed to deserialize value for setting '{settingKey}'.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -307,7 +307,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if(string.IsNullOrEmpty(uds.deviceId))
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Device ID is null or empty in the value for setting '{settingKey}'.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -318,7 +318,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var device = Enumerable.FirstOrDefault(devices, d => d.DeviceId == uds.deviceId);
                 if (device == null)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Device with ID='{uds.deviceId}' was not found by the device manager.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -347,7 +347,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     });
                 }
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Successfully initiated generic USB redirection action ({(uds.redirectToSession ? "Attach" : "Release")}) for device '{device.DisplayName}' with ID '{device.DeviceId}'."; // Message that is logged an reported to the UI
                 response.Data = new SettingData // Setting data to return
                 {
@@ -362,7 +362,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error setting value for setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -382,7 +382,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var usbManager = (UsbManager?)_controller?.GetManager(_ccmSessionId, ManagerCategory.USB);
                 if (usbManager == null)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = "USB manager is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -396,7 +396,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 bool enabled = usbSettingsData.NewDevices == UsbInsertionAction.Auto;
                 bool readOnly = !usbSettingsData.NewDevicesReadOnly;
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Successfully retrieved setting 'connect devices automatically when they are inserted': {enabled}";
                 response.Data = new SettingData // Setting data to return
                 {
@@ -411,7 +411,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -430,7 +430,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if (value is not bool boolValue)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Invalid value type for setting '{settingKey}': expected boolean, got {value?.GetType().Name ?? "null"}.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -441,7 +441,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var usbManager = (UsbManager?)_controller?.GetManager(_ccmSessionId, ManagerCategory.USB);
                 if (usbManager == null)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = "USB manager is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -455,7 +455,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 settings.Set(usbSettingsData);
                 usbManager.StoreSettings(settings);
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Successfully set setting 'connect devices automatically when they are inserted' to {boolValue}.";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceInformation(TC._L(), response.Message);
@@ -463,7 +463,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error setting value for setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -483,7 +483,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var usbManager = (UsbManager?)_controller?.GetManager(_ccmSessionId, ManagerCategory.USB);
                 if (usbManager == null)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = "USB manager is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -505,7 +505,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     Enabled = readOnly ? EnabledState.True : EnabledState.False
                 };
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Successfully retrieved setting 'connect devices automatically when session starts up': {enabled}";
                 response.Data = settingData;
 
@@ -514,7 +514,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -533,7 +533,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if (value is not bool boolValue)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Invalid value type for setting '{settingKey}': expected boolean, got {value?.GetType().Name ?? "null"}.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -544,7 +544,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var usbManager = (UsbManager?)_controller?.GetManager(_ccmSessionId, ManagerCategory.USB);
                 if (usbManager == null)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = "USB manager is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -558,7 +558,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 settings.Set(usbSettingsData);
                 usbManager.StoreSettings(settings);
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Successfully set setting 'connect devices automatically when session starts up' to {boolValue}.";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceInformation(TC._L(), response.Message);
@@ -566,7 +566,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error setting value for setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -741,7 +741,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 bool enabled = !extendedAccessSettings.HasFlag(AccessSettingType.Disabled);
 
-                response.Status = 0;
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Retrieved '{settingKey}' with a value: {value}.  Setting is enabled: {enabled}.";
                 response.Data = new SettingData()
                 {
@@ -755,7 +755,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             }
             catch (Exception ex)
             {
-                response.Status = 1;
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}";
                 response.Data = null;
 
@@ -777,7 +777,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 // Validate the input before proceeding.
                 if (value is not string strValue)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Invalid value type for setting '{settingKey}'.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -806,7 +806,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     Hidden = false
                 };
 
-                response.Status = 0;
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Stored '{settingKey}' with a value: {accessSettingType}.";
                 response.Data = settingData;
 
@@ -814,7 +814,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             }
             catch (Exception ex)
             {
-                response.Status = 1;
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error setting '{settingKey}': {ex.Message}";
                 response.Data = null;
 
@@ -832,7 +832,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var inputManager = (InputManager?)_controller?.GetManager(_ccmSessionId, ManagerCategory.Input);
                 if (inputManager == null)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Input manager not found for session {_ccmSessionId}.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -844,7 +844,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if (!relativeMouseSettings.RelativeMouseSupportedByHost || !relativeMouseSettings.RelativeMouseSuppportedByFeature)
                 {
-                    response.Status = 0; // Success
+                    response.Status = ResponseStatusCodes.Success;
                     response.Message = $"Relative mouse is not supported.";
                     response.Data = new SettingData // Setting data to return
                     {
@@ -866,7 +866,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     _ => throw new ArgumentException($"Unknown setting key: {settingKey}.")
                 };
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Retrieved '{settingKey}' with a value: {value}.";
                 response.Data = new SettingData // Setting data to return
                 {
@@ -879,7 +879,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}"; // just use to explain error reason (for security or logic reasons)
                 response.Data = null;
 
@@ -897,7 +897,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var inputManager = (InputManager?)_controller?.GetManager(_ccmSessionId, ManagerCategory.Input);
                 if (inputManager == null)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Input manager not found for session {_ccmSessionId}.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -907,7 +907,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if (value is not bool boolValue)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Invalid value type for setting '{settingKey}'. Expected a boolean value.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -937,7 +937,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 settings.Set(relativeMouseSettings);
                 inputManager.StoreSettings(settings);
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Stored '{settingKey}' with value: {boolValue}.";
                 response.Data = new SettingData // Setting data to return
                 {
@@ -952,7 +952,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}"; // just use to explain error reason (for security or logic reasons)
                 response.Data = null;
 
@@ -994,7 +994,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 // Serialize to JSON
                 var value = JsonConvert.SerializeObject(artificialMonitorLayoutDto);
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Successfully retrieved artificial monitor layout: {value}";
                 response.Data = new SettingData // Setting data to return
                 {
@@ -1008,7 +1008,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1028,7 +1028,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if ( _perDesktopSettings == null )
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = "Desktop settings is not initialized.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1038,7 +1038,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if ( value is not string serializedMonitorLayout )
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': Value is not a string.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1050,7 +1050,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if ( artificialMonitorLayout == null )
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': Deserialized value is null.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1081,7 +1081,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 }
                 if (primaryMonitorIndex == -1)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': No primary monitor specified.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1099,7 +1099,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 _perDesktopSettings.ArtificialMonitorLayout = monitorLayout;
                 _perDesktopSettings.SaveMonitorLayoutToRegistry();
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Successfully set '{settingKey}' to: {serializedMonitorLayout}";
                 response.Data = new SettingData // Setting data to return
                 {
@@ -1112,7 +1112,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error setting value for '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1131,7 +1131,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if ( _desktopSettings == null )
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = "Desktop settings is not initialized.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1153,7 +1153,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if (value == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Unknown display mode value: {displayMode}.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1168,7 +1168,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     Enabled = EnabledState.True
                 };
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Successfully retrieved graphics display mode setting: {displayMode}.";
                 response.Data = settingData;
 
@@ -1177,7 +1177,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting 'desktop-display': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1196,7 +1196,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if ( _desktopSettings == null )
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = "Desktop settings is not initialized.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1206,7 +1206,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if ( value is not string stringValue )
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Invalid value type for 'desktop-display'. Expected a string.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1223,7 +1223,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if (selection == Obrotro.Settings.Library.DisplayMode.Undefined)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Unknown display mode value: {stringValue}.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1239,14 +1239,14 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     Hidden = false
                 };
 
-                response.Status = 0;
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Successfully set graphics display mode to: {selection}.";
                 response.Data = settingData;
                 TraceModule<MyTraceModuleInstaller>.TraceInformation(TC._L(), response.Message);
             }
             catch (Exception ex)
             {
-                response.Status = 1;
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error setting value for 'desktop-display': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1268,7 +1268,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if ( _sessionName_Audio == null )
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error retrieving setting '{settingKey}': Session name is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1304,7 +1304,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 // embed the list of audio devices in the json structure
                 string jsonValue = JsonConvert.SerializeObject(dropdownOptions);
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Retrieved '{settingKey}' with a value: {jsonValue}.";
                 response.Data = new SettingData
                 {
@@ -1317,7 +1317,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             }
             catch (Exception ex)
             {
-                response.Status = 1;
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1337,7 +1337,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if (_sessionName_Audio == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': Session name is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1349,7 +1349,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 using RegistryKey? key = Registry.CurrentUser.CreateSubKey(regKey, true);
                 if (key == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': Failed to create or open registry key '{regKey}'.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1359,7 +1359,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if (value is not string stringValue)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Invalid value type for setting '{settingKey}'.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1385,7 +1385,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     Hidden = false
                 };
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Set '{settingKey}' to value: '{stringValue}'.";
                 response.Data = settingData;
 
@@ -1394,7 +1394,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1414,7 +1414,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if (_sessionName_Audio == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error retrieving setting '{settingKey}': Session name is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1451,7 +1451,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 string jsonValue = JsonConvert.SerializeObject(dropdownOptions);
 
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Retrieved '{settingKey}' with a value: {jsonValue}.";
                 response.Data = new SettingData
                 {
@@ -1463,7 +1463,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             }
             catch (Exception ex)
             {
-                response.Status = 1;
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1483,7 +1483,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if (_sessionName_Audio == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': Session name is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1495,7 +1495,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 using RegistryKey? key = Registry.CurrentUser.CreateSubKey(regKey, true);
                 if (key == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': Failed to create or open registry key '{regKey}'.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1505,7 +1505,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if (value is not string stringValue)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Invalid value type for setting '{settingKey}'.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1531,7 +1531,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     Hidden = false
                 };
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Set '{settingKey}' to value: '{stringValue}'.";
                 response.Data = settingData;
 
@@ -1540,7 +1540,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1561,7 +1561,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if (_sessionName_Audio == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error retrieving setting '{settingKey}': Session name is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1601,7 +1601,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     _ => throw new ArgumentException($"Invalid noise suppression level value in registry: {noiseSuppressionLevel}")
                 };
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Retrieved '{settingKey}' with a value: {result}.";
                 response.Data = new SettingData
                 {
@@ -1614,7 +1614,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1634,7 +1634,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if (_sessionName_Audio == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': Session name is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1644,7 +1644,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if ( value is not string strValue )
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': Value is not a string.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1655,7 +1655,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 using RegistryKey? key = Registry.CurrentUser.CreateSubKey(regKey, true);
                 if (key == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': Failed to create or open registry key '{regKey}'.";
                     response.Data = null;
                     return response;
@@ -1671,7 +1671,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 key.SetValue(RegKeyName_NoiseSuppressionLevel, (int)noiseSuppressionLevel, RegistryValueKind.DWord);
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Set '{settingKey}' to value: {noiseSuppressionLevel}.";
                 response.Data = new SettingData
                 {
@@ -1686,7 +1686,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1789,7 +1789,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 // Policy: ignore this setting on 32-bit OS
                 if (Environment.Is64BitOperatingSystem == false)
                 {
-                    response.Status = 0; // Success
+                    response.Status = ResponseStatusCodes.Success;
                     response.Message = "Webcam background blur setting is not supported on 32-bit operating systems.";
                     response.Data = new SettingData
                     {
@@ -1805,7 +1805,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var webcamManager = (WCManager?)_controller?.GetManager(_ccmSessionId, ManagerCategory.Webcam);
                 if (webcamManager == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Webcam manager not found for session {_ccmSessionId}.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1828,7 +1828,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     settingEnabledState = false;
                 }
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Webcam background blur setting retrieved successfully: {backgroundEffectEnabled}";
                 response.Data = new SettingData
                 {
@@ -1841,7 +1841,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             }
             catch (Exception ex)
             {
-                response.Status = 1;
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1860,7 +1860,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 // Policy: ignore this setting on 32-bit OS
                 if (Environment.Is64BitOperatingSystem == false)
                 {
-                    response.Status = 0; // Success
+                    response.Status = ResponseStatusCodes.Success;
                     response.Message = "Webcam background blur setting is not supported on 32-bit operating systems.";
                     response.Data = new SettingData
                     {
@@ -1875,7 +1875,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 var webcamManager = (WCManager?)_controller?.GetManager(_ccmSessionId, ManagerCategory.Webcam);
                 if (webcamManager == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Webcam manager not found for session {_ccmSessionId}.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1885,7 +1885,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if (value is not bool enabled)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Invalid value for setting '{settingKey}': {value}";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1895,7 +1895,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 webcamManager.SetBEffectEnable(enabled);
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Webcam background blur setting updated successfully to value: {enabled}";
                 response.Data = new SettingData
                 {
@@ -1908,7 +1908,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             }
             catch (Exception ex)
             {
-                response.Status = 1;
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1928,7 +1928,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if (string.IsNullOrEmpty(_sessionName_Webcam))
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error retrieving setting '{settingKey}': Session name is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -1938,7 +1938,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if (!WebcamSelectionEnabled())
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = "Webcam selection is disabled.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceInformation(TC._L(), response.Message);
@@ -1973,7 +1973,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 // embed the list of webcam devices in the json structure
                 string jsonValue = JsonConvert.SerializeObject(dropdownOptions);
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Retrieved '{settingKey}' with a value: {jsonValue}.";
                 response.Data = new SettingData
                 {
@@ -1986,7 +1986,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             }
             catch (Exception ex)
             {
-                response.Status = 1;
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -2007,7 +2007,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 if (string.IsNullOrEmpty(_sessionName_Webcam))
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': Session name is not available.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -2017,7 +2017,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if (!WebcamSelectionEnabled())
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = "Webcam selection is disabled.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceInformation(TC._L(), response.Message);
@@ -2028,7 +2028,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                 using RegistryKey? key = Registry.CurrentUser.CreateSubKey(RegKey_WebcamDevices);
                 if (key == null)
                 {
-                    response.Status = 1; // Failure
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Error setting '{settingKey}': Failed to create or open registry key '{RegKey_WebcamDevices}'.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -2038,7 +2038,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 if (value is not string stringValue)
                 {
-                    response.Status = 1;
+                    response.Status = ResponseStatusCodes.Error;
                     response.Message = $"Invalid value type for setting '{settingKey}'.";
                     response.Data = null;
                     TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);
@@ -2056,7 +2056,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     key.SetValue(_sessionName_Webcam, stringValue);
                 }
 
-                response.Status = 0; // Success
+                response.Status = ResponseStatusCodes.Success;
                 response.Message = $"Set '{settingKey}' to value: '{stringValue}'.";
                 response.Data = new SettingData
                 {
@@ -2070,7 +2070,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             catch (Exception ex)
             {
                 // Set error response
-                response.Status = 1; // Failure
+                response.Status = ResponseStatusCodes.Error;
                 response.Message = $"Error setting '{settingKey}': {ex.Message}";
                 response.Data = null;
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);

@@ -12,7 +12,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
         {
             var response = new SettingResponse
             {
-                Status = 1, // Failure
+                Status = ResponseStatusCodes.Error,
                 Message = "Setting 'devices-info' is read-only: a device is redirected through 'device-redirect'.",
                 Data = null
             };
