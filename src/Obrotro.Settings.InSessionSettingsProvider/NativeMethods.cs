@@ -25,7 +25,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
         [DllImport(AppRLibShim, EntryPoint = "EnumerateWebCams_GetName")]
         [DefaultDllImportSearchPaths(DllImportSearchPath.AssemblyDirectory)]
-        public static extern IntPtr EnumerateWebCams_GetName(int x);
+        public static extern IntPtr EnumerateWebCams_GetName(int index);
 
         [DllImport(AppRLibShim, EntryPoint = "EnumerateWebCams_Start")]
         [DefaultDllImportSearchPaths(DllImportSearchPath.AssemblyDirectory)]
