@@ -225,7 +225,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
 
                 foreach (var device in devices)
                 {
-                    usbDevices.Add(item: new UsbDevice
+                    usbDevices.Add(new UsbDevice
                     {
                         deviceId = device.DeviceId,
                         deviceName = device.DisplayName,
@@ -315,7 +315,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
                     return response;
                 }
                 var devices = usbManager.ListDevices();
-                var device = Enumerable.FirstOrDefault(devices, d => d.DeviceId == uds.deviceId);
+                var device = devices.FirstOrDefault(d => d.DeviceId == uds.deviceId);
                 if (device == null)
                 {
                     response.Status = ResponseStatusCodes.Error;
