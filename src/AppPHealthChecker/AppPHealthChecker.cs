@@ -436,11 +436,11 @@ public class AppPHealthCheckerPlugin : IChecker
         string lowerFiltersValue = "LowerFilters";
         try
         {
-            using (RegistryKey diskKey = Registry.LocalMachine.OpenSubKey(UsbClassRegistryKeyPath))
+            using (RegistryKey usbClassKey = Registry.LocalMachine.OpenSubKey(UsbClassRegistryKeyPath))
             {
-                if (diskKey != null)
+                if (usbClassKey != null)
                 {
-                    if (diskKey.GetValue(lowerFiltersValue) is object lowerFiltersObj)
+                    if (usbClassKey.GetValue(lowerFiltersValue) is object lowerFiltersObj)
                     {
                         var lowerFilters = lowerFiltersObj switch
                         {
@@ -475,11 +475,11 @@ public class AppPHealthCheckerPlugin : IChecker
         string upperFiltersValue = "UpperFilters";
         try
         {
-            using (RegistryKey diskKey = Registry.LocalMachine.OpenSubKey(UsbClassRegistryKeyPath))
+            using (RegistryKey usbClassKey = Registry.LocalMachine.OpenSubKey(UsbClassRegistryKeyPath))
             {
-                if (diskKey != null)
+                if (usbClassKey != null)
                 {
-                    object upperFiltersObj = diskKey.GetValue(upperFiltersValue);
+                    object upperFiltersObj = usbClassKey.GetValue(upperFiltersValue);
                     if (upperFiltersObj != null)
                     {
                         return AppPHealthCheckerTestResult.PassedWithIssues("Upper filter driver is configured.");
