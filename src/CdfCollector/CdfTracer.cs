@@ -75,7 +75,7 @@ namespace CdfCollector
         /// <param name="traceSessionName">a parameter of CdfTracer constructor</param>
         public CdfTracer(string traceFilePath, string traceSessionName, string ctlFilePath)
             : this(traceFilePath, traceSessionName, ctlFilePath,
-            (short)5, 1000)
+            5, 1000)
         {
         }
 
