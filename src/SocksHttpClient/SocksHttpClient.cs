@@ -272,9 +272,7 @@ namespace libquavelioWinDotNet
             _logger.LogInfo($"Contacting {url.Host}:{url.Port} (NO proxy)");
 
             var tcpClient = new TcpClient(url.Host, url.Port);
-            var networkStream = tcpClient.GetStream();
-
-            return networkStream;
+            return tcpClient.GetStream();
         }
 
         /// <summary>
