@@ -181,11 +181,11 @@ namespace libquavelioWinDotNet
         /// </summary>
         private List<TEnum> GetAllowedProtocols<TEnum>()
         {
-            string TLSEnv = "tls12,tls13";
+            string protocolNames = "tls12,tls13";
 
             var enumValues = new HashSet<string>(Enum.GetNames(typeof(TEnum)).Select(p => p.ToLowerInvariant()));
 
-            var protocols = (from p in (TLSEnv ?? "").Split( [','], StringSplitOptions.RemoveEmptyEntries)
+            var protocols = (from p in (protocolNames ?? "").Split( [','], StringSplitOptions.RemoveEmptyEntries)
                             from s in enumValues
                             where p.ToLowerInvariant() == s
                             select(TEnum) Enum.Parse(typeof(TEnum), p, true)).ToList();
