@@ -305,8 +305,7 @@ namespace Obrotro.Settings.SupportSettingsProvider.Services
                 return latestZip.FullName;
 
             // if DiagnosticTool is still running, we can wait a bit for the zip to appear before giving up
-            bool bFileAvailable = zipReady.Wait(60000);
-            if (!bFileAvailable)
+            if (!zipReady.Wait(60000))
             {
                 Logger.Instance?.Warning("LogCollectionService: timed out waiting for log file to appear");
                 return null;
