@@ -38,7 +38,7 @@ public class ConfigCheckerRunner
     private delegate int RunTest(int testNum);
 
     /// <summary>All checker names found in registry, excluding <paramref name="excludedNames"/>.</summary>
-    public System.Collections.Generic.IEnumerable<string> EnumerateCheckers(IEnumerable<string> excludedNames = null)
+    public IEnumerable<string> EnumerateCheckers(IEnumerable<string> excludedNames = null)
     {
         var excluded = new HashSet<string>(
             excludedNames ?? Enumerable.Empty<string>(),
@@ -105,7 +105,7 @@ public class ConfigCheckerRunner
     public IReadOnlyList<CheckerTestResult> RunCheckers(IEnumerable<string> checkerNames, IProgress<CheckerTestResult> progress = null)
     {
         var all = new List<CheckerTestResult>();
-        IList<string> names = (checkerNames != null) ? checkerNames.ToList() : null ?? new List<string>();
+        IList<string> names = (checkerNames != null) ? checkerNames.ToList() : new List<string>();
 
         RunManagedCheckers(names, progress, all);
         RunUnmanagedCheckers(names, progress, all);
@@ -120,7 +120,7 @@ public class ConfigCheckerRunner
     /// </summary>
     public static string RunCheckersAsJson(IEnumerable<string> checkerNames)
     {
-        IList<string> names = (checkerNames != null) ? checkerNames.ToList() : null ?? new List<string>();
+        IList<string> names = (checkerNames != null) ? checkerNames.ToList() : new List<string>();
         Logger.Instance?.Debug($"RunCheckersAsJson: {names.Count} checker(s): [{string.Join(", ", names)}]");
         var runner = new ConfigCheckerRunner();
         IReadOnlyList<CheckerTestResult> all = runner.RunCheckers(names);
@@ -224,7 +224,7 @@ public class ConfigCheckerRunner
                     {
                         // Some types in the assembly could not be loaded (missing optional
                         // dependencies, etc.). Use only the types that did load successfully.
-                        Logger.Instance?.Warning($"RunManagedCheckers: partial type load for '{checker}': {string.Join("; ", rtle.LoaderExceptions?.Select(e => e?.Message) ?? System.Array.Empty<string>())}");
+                        Logger.Instance?.Warning($"RunManagedCheckers: partial type load for '{checker}': {string.Join("; ", rtle.LoaderExceptions?.Select(e => e?.Message) ?? Array.Empty<string>())}");
                         types = rtle.Types.Where(t => t != null).ToArray();
                     }
 
