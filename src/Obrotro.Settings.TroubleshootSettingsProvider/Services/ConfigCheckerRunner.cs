@@ -76,8 +76,8 @@ public class ConfigCheckerRunner
         {
             if (policyKey != null)
             {
-                _ = int.TryParse(policyKey.GetValue("DisableConfigChecker", "0").ToString(), out int num);
-                if (num == 1)
+                _ = int.TryParse(policyKey.GetValue("DisableConfigChecker", "0").ToString(), out int disableConfigChecker);
+                if (disableConfigChecker == 1)
                     return false;
             }
         }
