@@ -144,10 +144,10 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
             // Frontend calls this to discover which checkers are available.
             if (key == "support-check-configuration-available-checkers")
             {
-                var forcedCheckers = FeatureFlagHelper.isAppProtectionHealthCheckerEnabled()
+                var excludedCheckers = FeatureFlagHelper.isAppProtectionHealthCheckerEnabled()
                     ? Array.Empty<string>()
                     : new[] { "AppPHealthChecker" };
-                var names = _configCheckerRunner.EnumerateCheckers(forcedCheckers).ToList();
+                var names = _configCheckerRunner.EnumerateCheckers(excludedCheckers).ToList();
                 Logger.Instance?.Info($"TroubleshootSettingsProvider: GetSetting('{key}') — returning [{string.Join(", ", names)}]");
                 return new SettingData
                 {
@@ -163,18 +163,18 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
         private SettingData SetSettingInternal(string key, object value)
         {
             IEnumerable<string> checkerNameList;
-            string requestedChecker;
+            string checkersRequest;
 
             switch (key)
             {
                 case "support-check-configuration-run":
                     checkerNameList = Enumerable.Empty<string>();
-                    requestedChecker = value?.ToString();
-                    if (!string.IsNullOrWhiteSpace(requestedChecker))
+                    checkersRequest = value?.ToString();
+                    if (!string.IsNullOrWhiteSpace(checkersRequest))
                     {
                         try
                         {
-                            var checkers = JObject.Parse(requestedChecker);
+                            var checkers = JObject.Parse(checkersRequest);
                             var namesToken = checkers["checkers"];
                             var names = namesToken?.ToObject<List<string>>();
                             checkerNameList = names ?? Enumerable.Empty<string>();
