@@ -29,13 +29,13 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
 
         private static readonly IReadOnlyList<string> _supportedKeys = new[]
         {
-            "support-check-configuration",
-            "support-check-configuration-run",
-            "support-check-configuration-report",
-            "support-check-configuration-available-checkers",
-            "support-save-configuration-check-report",
-            "support-reset-galrizo",
-            "support-help-documentation",
+            SettingKeys.CheckConfiguration,
+            SettingKeys.CheckConfigurationRun,
+            SettingKeys.CheckConfigurationReport,
+            SettingKeys.CheckConfigurationAvailableCheckers,
+            SettingKeys.SaveConfigurationCheckReport,
+            SettingKeys.ResetGalrizo,
+            SettingKeys.HelpDocumentation,
         };
 
         public TroubleshootSettingsProvider(ISettingsHelperServicesFactory settingsHelperServicesFactory)
@@ -104,7 +104,7 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
                 return null;
             }
 
-            if (key == "support-reset-galrizo")
+            if (key == SettingKeys.ResetGalrizo)
             {
                 var canReset = _galrizoResetService.CanReset();
 
@@ -117,7 +117,7 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
             }
 
             // Return the check results JSON to the frontend.
-            if (key == "support-check-configuration-report")
+            if (key == SettingKeys.CheckConfigurationReport)
             {
                 var json = _lastCheckResultsJson;
                 Logger.Instance?.Info($"TroubleshootSettingsProvider: GetSetting('{key}') — returning {(json != null ? $"{json.Length} chars" : "null")}");
@@ -129,20 +129,20 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
                 };
             }
 
-            if (key == "support-check-configuration"
-                || key == "support-help-documentation")
+            if (key == SettingKeys.CheckConfiguration
+                || key == SettingKeys.HelpDocumentation)
             {
                 return new SettingData
                 {
                     SettingKey = key,
                     SettingValue = null,
                     Enabled = true,
-                    Hidden = key == "support-check-configuration" && !_configCheckerRunner.ConfigCheckersPresent(),
+                    Hidden = key == SettingKeys.CheckConfiguration && !_configCheckerRunner.ConfigCheckersPresent(),
                 };
             }
 
             // Frontend calls this to discover which checkers are available.
-            if (key == "support-check-configuration-available-checkers")
+            if (key == SettingKeys.CheckConfigurationAvailableCheckers)
             {
                 var excludedCheckers = FeatureFlagHelper.isAppProtectionHealthCheckerEnabled()
                     ? Array.Empty<string>()
@@ -167,7 +167,7 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
 
             switch (key)
             {
-                case "support-check-configuration-run":
+                case SettingKeys.CheckConfigurationRun:
                     checkerNameList = Enumerable.Empty<string>();
                     checkersRequest = value?.ToString();
                     if (!string.IsNullOrWhiteSpace(checkersRequest))
@@ -200,7 +200,7 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
                             var json = ConfigCheckerRunner.RunCheckersAsJson(nameList);
                             _lastCheckResultsJson = json;
                             Logger.Instance?.Info("TroubleshootSettingsProvider: checkers finished, notifying frontend");
-                            _callbacks.RefreshSetting("support-check-configuration-report");
+                            _callbacks.RefreshSetting(SettingKeys.CheckConfigurationReport);
                         }
                         catch (Exception ex)
                         {
@@ -215,7 +215,7 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
                         Enabled = true,
                     };
 
-                case "support-save-configuration-check-report":
+                case SettingKeys.SaveConfigurationCheckReport:
                     // Use the results already cached from the last run.
                     var reportText = _lastCheckResultsJson ?? string.Empty;
                     var fileName = $"ObrotroConfigCheckReport_{DateTime.Now:yyyyMMdd_HHmmss}.txt";
@@ -247,7 +247,7 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
                         Enabled = true,
                     };
 
-                case "support-reset-galrizo":
+                case SettingKeys.ResetGalrizo:
                     _galrizoResetService.Execute(true);
 
                     return new SettingData
