@@ -785,7 +785,7 @@ internal partial class Module1
 		frg((std.vv*)s);
 	}
 
-	internal static MeldeTo.GacsChannel ewy(MeldeTo.CLI.GacsChannelCLI managedType)
+	internal static MeldeTo.GacsChannel ToNativeChannel(MeldeTo.CLI.GacsChannelCLI managedType)
 	{
 		return managedType switch
 		{
@@ -795,7 +795,7 @@ internal partial class Module1
 		};
 	}
 
-	internal static MeldeTo.GacsDocumentsSyncType ewz(MeldeTo.CLI.GacsDocumentsSyncTypeCLI syncType)
+	internal static MeldeTo.GacsDocumentsSyncType ToNativeDocumentsSyncType(MeldeTo.CLI.GacsDocumentsSyncTypeCLI syncType)
 	{
 		switch (syncType)
 		{
@@ -810,7 +810,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static MeldeTo.GacsEnvironment exa(MeldeTo.CLI.GacsEnvironmentCLI managedType)
+	internal static MeldeTo.GacsEnvironment ToNativeEnvironment(MeldeTo.CLI.GacsEnvironmentCLI managedType)
 	{
 		return managedType switch
 		{

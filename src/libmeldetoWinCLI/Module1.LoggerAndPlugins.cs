@@ -106,7 +106,7 @@ internal partial class Module1 {
     internal static unsafe void* @new(uint __unnamed000, void* _Where, global::o.__clr_placement_new_t __unnamed002) {
         return _Where;
     }
-    internal static global::MeldeTo.CLI.GacsGetSettingDocumentTypeCLI eja(global::MeldeTo.GacsGetSettingDocumentType nativeType) {
+    internal static global::MeldeTo.CLI.GacsGetSettingDocumentTypeCLI GacsCLR(global::MeldeTo.GacsGetSettingDocumentType nativeType) {
         switch (nativeType) {
         case global::MeldeTo.GacsGetSettingDocumentType.GACS_GET_SETTING_DOCUMENT_TYPE_PUBLIC:
             return global::MeldeTo.CLI.GacsGetSettingDocumentTypeCLI.Public;
