@@ -26,11 +26,10 @@ namespace MeldeTo.CLI
         {
             ClearCachedWrappers();
 
-            std.DiscoveryDocumentResponseSharedPtr* s = m_pNativeResponse;
-            if (s != null)
+            if (m_pNativeResponse != null)
             {
-                NativeModule.ReleaseDiscoveryDocumentResponsePtr((std.DiscoveryDocumentResponsePtrBase*)s);
-                NativeModule.delete((void*)s, 8u);
+                NativeModule.ReleaseDiscoveryDocumentResponsePtr((std.DiscoveryDocumentResponsePtrBase*)m_pNativeResponse);
+                NativeModule.delete(m_pNativeResponse, 8u);
             }
 
             m_pNativeResponse = null;

@@ -70,12 +70,8 @@ namespace QuaveLio.CLI
         {
             if (m_nativeAdapter != null)
             {
-                std.LoggerAdapterSharedPtr* s = m_nativeAdapter;
-                if (s != null)
-                {
-                    NativeModule.ReleaseSharedPtr((std.LoggerAdapterPtrBase*)s);
-                    NativeModule.delete((void*)s, 8u);
-                }
+                NativeModule.ReleaseSharedPtr((std.LoggerAdapterPtrBase*)m_nativeAdapter);
+                NativeModule.delete(m_nativeAdapter, 8u);
                 m_nativeAdapter = null;
             }
             m_managedLogger = null;
