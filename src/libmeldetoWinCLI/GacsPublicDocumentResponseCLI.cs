@@ -73,16 +73,7 @@ namespace MeldeTo.CLI
             {
                 throw new ArgumentNullException(nameof(migrationUrls));
             }
-            string nameToUse;
-            if (name != null)
-            {
-                nameToUse = name;
-            }
-            else
-            {
-                nameToUse = string.Empty;
-            }
-            m_name = nameToUse;
+            m_name = name ?? string.Empty;
             m_migrationUrls = migrationUrls;
         }
 
@@ -92,10 +83,7 @@ namespace MeldeTo.CLI
         // Override ToString for debugging purposes
         public override string ToString()
         {
-            string name;
-            int migrationUrlsCount = m_migrationUrls.Count;
-            name = m_name;
-            string result = string.Format("GacsUrlInfo: Name={0}, MigrationUrls.Count={1}", name, migrationUrlsCount);
+            string result = string.Format("GacsUrlInfo: Name={0}, MigrationUrls.Count={1}", m_name, m_migrationUrls.Count);
             GC.KeepAlive(this);
             return result;
         }
@@ -103,7 +91,6 @@ namespace MeldeTo.CLI
         // Override Equals for value equality
         public override bool Equals(object? obj)
         {
-            MigrationUrlCLI otherUrl;
             GacsUrlInfoCLI? other = obj as GacsUrlInfoCLI;
             if (other == null)
             {
@@ -116,8 +103,7 @@ namespace MeldeTo.CLI
                 return false;
             }
 
-            List<MigrationUrlCLI> otherMigrationUrls = other.m_migrationUrls;
-            if (m_migrationUrls.Count != otherMigrationUrls.Count)
+            if (m_migrationUrls.Count != other.m_migrationUrls.Count)
             {
                 GC.KeepAlive(this);
                 return false;
@@ -125,9 +111,7 @@ namespace MeldeTo.CLI
 
             for (int i = 0; i < m_migrationUrls.Count; i++)
             {
-                MigrationUrlCLI currentUrl = m_migrationUrls[i];
-                otherUrl = other.m_migrationUrls[i];
-                if (!currentUrl.Equals(otherUrl))
+                if (!m_migrationUrls[i].Equals(other.m_migrationUrls[i]))
                 {
                     return false;
                 }
@@ -140,13 +124,12 @@ namespace MeldeTo.CLI
         // Override GetHashCode for consistent hashing
         public override int GetHashCode()
         {
-            int migrationUrlHash;
             int nameHash = (m_name != null) ? m_name.GetHashCode() : 0;
             int hashCode = m_migrationUrls.Count + (391 + nameHash) * 23;
             int itemsToHash = Math.Min(3, m_migrationUrls.Count);
             for (int i = 0; i < itemsToHash; i++)
             {
-                migrationUrlHash = (m_migrationUrls[i] != null) ? m_migrationUrls[i].GetHashCode() : 0;
+                int migrationUrlHash = (m_migrationUrls[i] != null) ? m_migrationUrls[i].GetHashCode() : 0;
                 hashCode = hashCode * 23 + migrationUrlHash;
             }
 
@@ -188,11 +171,10 @@ namespace MeldeTo.CLI
         private unsafe void ReleaseNative()
         {
             ClearCachedWrappers();
-            std.PublicDocumentResponseSharedPtr* s = m_pNativeResponse;
-            if (s != null)
+            if (m_pNativeResponse != null)
             {
-                NativeModule.ReleasePublicDocumentResponsePtr((std.PublicDocumentResponsePtrBase*)s);
-                NativeModule.delete((void*)s, 8u);
+                NativeModule.ReleasePublicDocumentResponsePtr((std.PublicDocumentResponsePtrBase*)m_pNativeResponse);
+                NativeModule.delete(m_pNativeResponse, 8u);
             }
 
             m_pNativeResponse = null;
