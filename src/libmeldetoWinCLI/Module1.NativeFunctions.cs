@@ -1,4 +1,4 @@
-// Native functions of the GACS client library and the C++ runtime that the decompiled code calls.
+// Native functions of the GACS client library and the C++ runtime that Module1 calls.
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;

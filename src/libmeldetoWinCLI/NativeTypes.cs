@@ -1,4 +1,4 @@
-// Native C++ types of the GACS client library that the decompiled code only points at or names.
+// Native C++ types of the GACS client library that Module1 only points at or names.
 
 namespace Concurrency
 {
