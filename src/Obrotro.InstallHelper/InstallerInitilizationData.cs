@@ -77,12 +77,12 @@ namespace WelmeNex
             Dispose(false);
         }
 
-        public bool IsSystemInDomain() { return (bool)m_bSystemInDomain; }
-        public bool IsUserAdmin() { return (bool)m_bUserAdmin; }
-        public bool IsCleanBeforeInstall() { return (bool)m_bCleanBeforeInstall; }
-        public bool IsRTMEPackaged() { return (bool)m_bIsRTMEPackaged; }
-        public bool IsInstallCEFBinary() { return (bool)m_bInstallCEFBinary; }
-        public bool IsUpgrade() { return (bool)m_bIsUpgrade; }
+        public bool IsSystemInDomain() { return m_bSystemInDomain; }
+        public bool IsUserAdmin() { return m_bUserAdmin; }
+        public bool IsCleanBeforeInstall() { return m_bCleanBeforeInstall; }
+        public bool IsRTMEPackaged() { return m_bIsRTMEPackaged; }
+        public bool IsInstallCEFBinary() { return m_bInstallCEFBinary; }
+        public bool IsUpgrade() { return m_bIsUpgrade; }
         public string GetInstalledGalrizoVersion() { return m_installedGalrizoVersion; }
 
         public string GetOldInstallProductNameString()
@@ -90,11 +90,11 @@ namespace WelmeNex
             return m_strOldInstallProductName;
         }
 
-        public bool IsWin32StoreApp() { return (bool)m_bIsWin32StoreApp; }
-        public bool IsInstallEPAClient() { return (bool)m_bInstallEPAClient; }
+        public bool IsWin32StoreApp() { return m_bIsWin32StoreApp; }
+        public bool IsInstallEPAClient() { return m_bInstallEPAClient; }
         public bool IsAutoAppShutdownPolicyChanged()
         {
-            return (bool)m_DisableAutoAppShutdownPolicyChanged;
+            return m_DisableAutoAppShutdownPolicyChanged;
         }
 
         public int GetDisabledAppKey() { return m_DisableAppKey; }
@@ -107,12 +107,12 @@ namespace WelmeNex
 
         public bool IsPreInstallRebootRequired()
         {
-            return (bool)m_PreInstall_RebootRequire;
+            return m_PreInstall_RebootRequire;
         }
 
         public bool GetAddInstallHelperInShortcut()
         {
-            return (bool)m_bAddInstallHelperInShortcut;
+            return m_bAddInstallHelperInShortcut;
         }
 
         public int GetProgressPercentage()
@@ -125,43 +125,43 @@ namespace WelmeNex
 
         public bool IsAppPDormantInstall()
         {
-            return (bool)m_bIsAppPDormantInstall;
+            return m_bIsAppPDormantInstall;
         }
 
         public bool IsAppDataProtectionDormantInstall()
         {
-            return (bool)m_bIsAppDataProtectionDormantInstall;
+            return m_bIsAppDataProtectionDormantInstall;
         }
 
         public bool IsAppPActiveInstallCheckBoxSelected()
         {
-            return (bool)m_bIsAppPActiveInstallCheckBoxSelected;
+            return m_bIsAppPActiveInstallCheckBoxSelected;
         }
 
         public bool IsSsonInstallCheckBoxSelected()
         {
-            return (bool)m_bIsSsonInstallCheckBoxSelected;
+            return m_bIsSsonInstallCheckBoxSelected;
         }
 
         public bool IsMSTeamsPluginInstallCheckBoxSelected()
         {
-            return (bool)m_bIsMsTeamsPluginInstallCheckBoxSelected;
+            return m_bIsMsTeamsPluginInstallCheckBoxSelected;
         }
 
         public bool IsZoomVDIPluginInstallCheckBoxSelected()
         {
-            return (bool)m_bIsZoomVDIPluginInstallCheckBoxSelected;
+            return m_bIsZoomVDIPluginInstallCheckBoxSelected;
         }
 
         public bool IsCiscoWebexVDIPluginInstallCheckBoxSelected()
         {
-            return (bool)m_bIsCiscoWebexVDIPluginInstallCheckBoxSelected;
+            return m_bIsCiscoWebexVDIPluginInstallCheckBoxSelected;
         }
 
         public bool IsAnyThirdPartyAddOnSelected()
         {
-            return (bool)(m_bIsMsTeamsPluginInstallCheckBoxSelected || m_bIsZoomVDIPluginInstallCheckBoxSelected
-                || m_bIsCiscoWebexVDIPluginInstallCheckBoxSelected);
+            return m_bIsMsTeamsPluginInstallCheckBoxSelected || m_bIsZoomVDIPluginInstallCheckBoxSelected
+                || m_bIsCiscoWebexVDIPluginInstallCheckBoxSelected;
         }
 
         public string GetLanguageName()
@@ -176,7 +176,7 @@ namespace WelmeNex
 
         public bool IsBrowserInstaller()
         {
-            return (bool)m_bIsBrowserInstaller;
+            return m_bIsBrowserInstaller;
         }
 
         public int GetFailedInstallerExitCode()
@@ -189,13 +189,13 @@ namespace WelmeNex
             lock (m_LockMsiState)
             {
                 GC.KeepAlive(this);
-                return (bool)m_bIsWaitingForMsiCompletion;
+                return m_bIsWaitingForMsiCompletion;
             }
         }
 
         public bool IsDTInstallationNeeded()
         {
-            return (bool)m_bDTInstallationNeeded;
+            return m_bDTInstallationNeeded;
         }
 
         public string GetComponentName()
@@ -215,12 +215,12 @@ namespace WelmeNex
 
         public bool IsMigrationFrom32To64()
         {
-            return (bool)m_bIsMigrationFrom32To64;
+            return m_bIsMigrationFrom32To64;
         }
 
         public bool IsRetryInstallAfterReboot()
         {
-            return (bool)m_bRetryInstallAfterReboot;
+            return m_bRetryInstallAfterReboot;
         }
 
         public void SetSystemInDomain(bool A_0)
