@@ -223,78 +223,78 @@ namespace WelmeNex
             return m_bRetryInstallAfterReboot;
         }
 
-        public void SetSystemInDomain(bool A_0)
+        public void SetSystemInDomain(bool value)
         {
-            m_bSystemInDomain = A_0;
+            m_bSystemInDomain = value;
         }
 
-        public void SetUserAdmin(bool A_0)
+        public void SetUserAdmin(bool value)
         {
-            m_bUserAdmin = A_0;
+            m_bUserAdmin = value;
         }
 
-        public void SetCleanBeforeInstall(bool A_0)
+        public void SetCleanBeforeInstall(bool value)
         {
-            m_bCleanBeforeInstall = A_0;
+            m_bCleanBeforeInstall = value;
         }
 
-        public void SetRTMEPackaged(bool A_0)
+        public void SetRTMEPackaged(bool value)
         {
-            m_bIsRTMEPackaged = A_0;
+            m_bIsRTMEPackaged = value;
         }
 
-        public void SetInstallCEFBinary(bool A_0)
+        public void SetInstallCEFBinary(bool value)
         {
-            m_bInstallCEFBinary = A_0;
+            m_bInstallCEFBinary = value;
         }
 
-        public void SetInstallEPAClient(bool A_0)
+        public void SetInstallEPAClient(bool value)
         {
-            m_bInstallEPAClient = A_0;
+            m_bInstallEPAClient = value;
         }
 
-        public void SetUpgrade(bool A_0)
+        public void SetUpgrade(bool value)
         {
-            m_bIsUpgrade = A_0;
+            m_bIsUpgrade = value;
         }
 
-        public void SetOldInstallProductName(string A_0)
+        public void SetOldInstallProductName(string value)
         {
-            m_strOldInstallProductName = A_0;
+            m_strOldInstallProductName = value;
         }
 
-        public void SetBrandName(string A_0)
+        public void SetBrandName(string value)
         {
-            if (!string.IsNullOrEmpty(A_0))
+            if (!string.IsNullOrEmpty(value))
             {
-                m_strBrandName = A_0;
+                m_strBrandName = value;
             }
         }
 
-        public void SetWin32StoreApp(bool A_0)
+        public void SetWin32StoreApp(bool value)
         {
-            m_bIsWin32StoreApp = A_0;
+            m_bIsWin32StoreApp = value;
         }
 
-        public void SetDiabledAppKey(int A_0)
+        public void SetDiabledAppKey(int value)
         {
-            m_DisableAppKey = A_0;
+            m_DisableAppKey = value;
         }
 
-        public void SetInitialDisableAutoRestartValue(int A_0)
+        public void SetInitialDisableAutoRestartValue(int value)
         {
-            m_InitialDisableAutoRestartValue = A_0;
+            m_InitialDisableAutoRestartValue = value;
         }
 
-        public void SetAutoAppShutdownPolicyChange(bool A_0)
+        public void SetAutoAppShutdownPolicyChange(bool value)
         {
-            m_DisableAutoAppShutdownPolicyChanged = A_0;
+            m_DisableAutoAppShutdownPolicyChanged = value;
         }
 
-        public void SetExitCode(int A_0)
+        public void SetExitCode(int value)
         {
-            m_Exit_Code = A_0;
-            if (A_0 > 0)
+            m_Exit_Code = value;
+            if (value > 0)
             {
                 lock (m_LockProgress)
                 {
@@ -303,100 +303,100 @@ namespace WelmeNex
             }
         }
 
-        public void SetPreInstallRebootRequired(bool A_0)
+        public void SetPreInstallRebootRequired(bool value)
         {
-            m_PreInstall_RebootRequire = A_0;
+            m_PreInstall_RebootRequire = value;
         }
 
-        public void SetAddInstallHelperInShortcut(bool A_0)
+        public void SetAddInstallHelperInShortcut(bool value)
         {
-            m_bAddInstallHelperInShortcut = A_0;
+            m_bAddInstallHelperInShortcut = value;
         }
 
-        public void SetProgressPercentage(int A_0)
+        public void SetProgressPercentage(int value)
         {
             lock (m_LockProgress)
             {
-                m_ProgressPercentage = A_0;
+                m_ProgressPercentage = value;
             }
         }
 
-        public void SetAppPDormantInstall(bool A_0)
+        public void SetAppPDormantInstall(bool value)
         {
-            m_bIsAppPDormantInstall = A_0;
+            m_bIsAppPDormantInstall = value;
         }
 
-        public void SetAppDataProtectionDormantInstall(bool A_0)
+        public void SetAppDataProtectionDormantInstall(bool value)
         {
-            m_bIsAppDataProtectionDormantInstall = A_0;
+            m_bIsAppDataProtectionDormantInstall = value;
         }
 
-        public void SetAppPActiveInstallCheckBoxSelected(bool A_0)
+        public void SetAppPActiveInstallCheckBoxSelected(bool value)
         {
-            m_bIsAppPActiveInstallCheckBoxSelected = A_0;
+            m_bIsAppPActiveInstallCheckBoxSelected = value;
         }
 
-        public void SetSsonInstallCheckBoxSelected(bool A_0)
+        public void SetSsonInstallCheckBoxSelected(bool value)
         {
-            m_bIsSsonInstallCheckBoxSelected = A_0;
+            m_bIsSsonInstallCheckBoxSelected = value;
         }
 
-        public void SetMsTeamsPluginInstallCheckBoxSelected(bool A_0)
+        public void SetMsTeamsPluginInstallCheckBoxSelected(bool value)
         {
-            m_bIsMsTeamsPluginInstallCheckBoxSelected = A_0;
+            m_bIsMsTeamsPluginInstallCheckBoxSelected = value;
         }
 
-        public void SetZoomVDIPluginInstallCheckBoxSelected(bool A_0)
+        public void SetZoomVDIPluginInstallCheckBoxSelected(bool value)
         {
-            m_bIsZoomVDIPluginInstallCheckBoxSelected = A_0;
+            m_bIsZoomVDIPluginInstallCheckBoxSelected = value;
         }
 
-        public void SetCiscoWebexVDIPluginInstallCheckBoxSelected(bool A_0)
+        public void SetCiscoWebexVDIPluginInstallCheckBoxSelected(bool value)
         {
-            m_bIsCiscoWebexVDIPluginInstallCheckBoxSelected = A_0;
+            m_bIsCiscoWebexVDIPluginInstallCheckBoxSelected = value;
         }
 
-        public void SetFailedInstallerExitCode(int A_0)
+        public void SetFailedInstallerExitCode(int value)
         {
-            m_FailedInstallerExitCode = A_0;
+            m_FailedInstallerExitCode = value;
         }
 
-        public void SetInstalledGalrizoVersion(string A_0)
+        public void SetInstalledGalrizoVersion(string value)
         {
-            m_installedGalrizoVersion = A_0;
+            m_installedGalrizoVersion = value;
         }
 
-        public void SetMsiWaitingState(bool A_0)
+        public void SetMsiWaitingState(bool value)
         {
             lock (m_LockMsiState)
             {
-                m_bIsWaitingForMsiCompletion = A_0;
+                m_bIsWaitingForMsiCompletion = value;
             }
         }
 
-        public void SetInstallDT(bool A_0)
+        public void SetInstallDT(bool value)
         {
-            m_bDTInstallationNeeded = A_0;
+            m_bDTInstallationNeeded = value;
         }
 
-        public void SetCommandlineParamsForCleanInstall(string A_0)
+        public void SetCommandlineParamsForCleanInstall(string value)
         {
-            m_CommandLineParamsCleanInstall = A_0;
+            m_CommandLineParamsCleanInstall = value;
         }
 
-        public void SetLastFailedInstallerExitCode(int A_0)
+        public void SetLastFailedInstallerExitCode(int value)
         {
-            m_LastFailedInstallerExitCode = A_0;
+            m_LastFailedInstallerExitCode = value;
         }
 
-        public void SetMigrationFrom32To64(bool A_0)
+        public void SetMigrationFrom32To64(bool value)
         {
-            m_bIsMigrationFrom32To64 = A_0;
+            m_bIsMigrationFrom32To64 = value;
         }
 
-        public void SetRetryInstallAfterReboot(bool A_0)
+        public void SetRetryInstallAfterReboot(bool value)
         {
-            m_bRetryInstallAfterReboot = A_0;
+            m_bRetryInstallAfterReboot = value;
         }
 
         protected virtual void Dispose(bool disposing)
