@@ -1,6 +1,6 @@
 internal class InstallerOSConfiguration
 {
-    public static void ProcessRestart(bool isDebug, bool isNoReboot, bool m_bUninstall)
+    public static void ProcessRestart(bool isDebug, bool isNoReboot, bool isUninstall)
     {
     }
 
