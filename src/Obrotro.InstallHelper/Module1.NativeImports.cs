@@ -1,5 +1,5 @@
-// Native functions that the decompiled Module1 calls: Win32 and C/C++ runtime functions, and the functions of the
-// module's own native code, which the decompiler did not turn into C#. Declared here as the library they live in exports them.
+// Native functions that Module1 calls: Win32 and C/C++ runtime functions, and the functions of the module's own
+// native code. Declared here as the library they live in exports them.
 using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1

@@ -1,4 +1,4 @@
-// Native types of the C++/CLI code that the decompiled Module1 names only as pointees, tags and enums: the
+// Native types of the C++/CLI code that Module1 names only as pointees, tags and enums: the
 // native headers (STL, ATL, the installer's own libraries) are not here, so each stands as an empty declaration.
 global using FragmentEntry = std.FragmentEntry;
 
