@@ -13,52 +13,52 @@ using System.Security;
 internal unsafe partial class Module1
 {
     internal static unsafe void SetViewHandle(
-        CMsiDataReader* a,
+        CMsiDataReader* self,
         uint viewHandle)
     {
-        if (*(int*)((nint)a + 8) != 0)
+        if (*(int*)((nint)self + 8) != 0)
         {
-            MsiCloseHandle((uint)(*(int*)((nint)a + 8)));
-            *(int*)((nint)a + 8) = 0;
+            MsiCloseHandle((uint)(*(int*)((nint)self + 8)));
+            *(int*)((nint)self + 8) = 0;
         }
-        *(int*)((nint)a + 8) = (int)viewHandle;
+        *(int*)((nint)self + 8) = (int)viewHandle;
     }
 
     internal static unsafe void ResetRecordHandles(
-        CMsiDataReader* a)
+        CMsiDataReader* self)
     {
-        if (*(int*)((nint)a + 8) != 0)
+        if (*(int*)((nint)self + 8) != 0)
         {
-            MsiCloseHandle((uint)(*(int*)((nint)a + 8)));
-            *(int*)((nint)a + 8) = 0;
+            MsiCloseHandle((uint)(*(int*)((nint)self + 8)));
+            *(int*)((nint)self + 8) = 0;
         }
-        *(int*)((nint)a + 8) = 0;
-        if (*(int*)((nint)a + 16) != 0)
+        *(int*)((nint)self + 8) = 0;
+        if (*(int*)((nint)self + 16) != 0)
         {
-            MsiCloseHandle((uint)(*(int*)((nint)a + 16)));
-            *(int*)((nint)a + 16) = 0;
+            MsiCloseHandle((uint)(*(int*)((nint)self + 16)));
+            *(int*)((nint)self + 16) = 0;
         }
-        *(int*)((nint)a + 16) = 0;
+        *(int*)((nint)self + 16) = 0;
     }
 
     internal static unsafe int FetchViewRecord(
-        CMsiDataReader* a,
+        CMsiDataReader* self,
         int* recordExists)
     {
         int result;
         int num;
 
-        if ((byte)((*(int*)((nint)a + 8) != 0) ? 1 : 0) != 0)
+        if ((byte)((*(int*)((nint)self + 8) != 0) ? 1 : 0) != 0)
         {
             *recordExists = 0;
-            CMsiHandle* recordHandle = (CMsiHandle*)((nint)a + 12);
+            CMsiHandle* recordHandle = (CMsiHandle*)((nint)self + 12);
             if (*(int*)((nint)recordHandle + 4) != 0)
             {
                 MsiCloseHandle((uint)(*(int*)((nint)recordHandle + 4)));
                 *(int*)((nint)recordHandle + 4) = 0;
             }
             num = (int)MsiViewFetch(
-                (uint)(*(int*)((nint)a + 8)),
+                (uint)(*(int*)((nint)self + 8)),
                 (uint*)((nint)recordHandle + 4));
             if (unchecked(num != 0))
             {
@@ -78,15 +78,15 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe int ApplyDatabaseTransform(
-        CMsiDatabase* a,
+        CMsiDatabase* self,
         char* transformPath)
     {
         int num;
         int result;
 
-        if ((byte)((*(int*)((nint)a + 8) != 0) ? 1 : 0) != 0)
+        if ((byte)((*(int*)((nint)self + 8) != 0) ? 1 : 0) != 0)
         {
-            if (unchecked(MsiDatabaseApplyTransformW((uint)(*(int*)((nint)a + 8))
+            if (unchecked(MsiDatabaseApplyTransformW((uint)(*(int*)((nint)self + 8))
                 , transformPath,
                 0) == 0u))
             {
@@ -106,71 +106,71 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe NativeHandle* GetPackageNameBuffer(
-        CPackage* a)
+        CPackage* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 3u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 3u));
     }
 
     internal static unsafe NativeHandle* GetPackagePathBuffer(
-        CPackage* a)
+        CPackage* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 4u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 4u));
     }
 
     internal static unsafe CVersion* GetPackageVersion(
-        CPackage* a)
+        CPackage* self)
     {
-        return (CVersion*)((nint)a + checked((nint)(uint)sizeof(uint) * 5u));
+        return (CVersion*)((nint)self + checked((nint)(uint)sizeof(uint) * 5u));
     }
 
     internal static unsafe NativeHandle* GetPackageTagBuffer(
-        CPackage* a)
+        CPackage* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 10u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 10u));
     }
 
     internal static unsafe NativeHandle* GetPackageCodeBuffer(
-        CPackage* a)
+        CPackage* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 11u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 11u));
     }
 
     internal static unsafe NativeHandle* GetPackageLabelBuffer(
-        CPackage* a)
+        CPackage* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 12u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 12u));
     }
 
     internal static unsafe CVersion* GetInstalledVersion(
-        CInstalledClientPkg* a)
+        CInstalledClientPkg* self)
     {
-        return (CVersion*)((nint)a + checked((nint)(uint)sizeof(uint) * 4u));
+        return (CVersion*)((nint)self + checked((nint)(uint)sizeof(uint) * 4u));
     }
 
     internal static unsafe CVersion* GetInstalledTargetVersion(
-        CInstalledClientPkg* a)
+        CInstalledClientPkg* self)
     {
-        return (CVersion*)((nint)a + checked((nint)(uint)sizeof(uint) * 9u));
+        return (CVersion*)((nint)self + checked((nint)(uint)sizeof(uint) * 9u));
     }
 
     internal static unsafe CVersion* GetInstalledLatestVersion(
-        CInstalledClientPkg* a)
+        CInstalledClientPkg* self)
     {
-        return (CVersion*)((nint)a + checked((nint)(uint)sizeof(uint) * 14u));
+        return (CVersion*)((nint)self + checked((nint)(uint)sizeof(uint) * 14u));
     }
 
     internal static unsafe int GetInstalledFlags(
-        CInstalledClientPkg* a)
+        CInstalledClientPkg* self)
     {
-        return *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 19u));
+        return *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 19u));
     }
 
     internal static unsafe void ThrowIfThreadJoinable(
-        thread* a)
+        thread* self)
     {
         int num;
 
-        if (unchecked(*(int*)((nint)a + unchecked(sizeof(uint))) == 0))
+        if (unchecked(*(int*)((nint)self + unchecked(sizeof(uint))) == 0))
         {
             num = 0;
         }
@@ -186,11 +186,11 @@ internal unsafe partial class Module1
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsThreadJoinable(
-        thread* a)
+        thread* self)
     {
         int num;
 
-        if (unchecked(*(int*)((nint)a + unchecked(sizeof(uint))) == 0))
+        if (unchecked(*(int*)((nint)self + unchecked(sizeof(uint))) == 0))
         {
             num = 0;
         }
@@ -202,134 +202,134 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe NativeHandle* GetComponentTitleBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint)));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint)));
     }
 
     internal static unsafe NativeHandle* GetComponentKeyBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 2u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 2u));
     }
 
     internal static unsafe NativeHandle* GetComponentDirBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 3u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 3u));
     }
 
     internal static unsafe NativeHandle* GetComponentSourceBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 4u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 4u));
     }
 
     internal static unsafe CVersion* GetComponentVersion(
-        CComponent* a)
+        CComponent* self)
     {
-        return (CVersion*)((nint)a + checked((nint)(uint)sizeof(uint) * 5u));
+        return (CVersion*)((nint)self + checked((nint)(uint)sizeof(uint) * 5u));
     }
 
     internal static unsafe NativeHandle* GetComponentCommandBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 21u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 21u));
     }
 
     internal static unsafe NativeHandle* GetComponentStateBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 10u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 10u));
     }
 
     internal static unsafe NativeHandle* GetComponentStatusBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 11u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 11u));
     }
 
     internal static unsafe NativeHandle* GetComponentPathBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 12u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 12u));
     }
 
     internal static unsafe NativeHandle* GetComponentUrlBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 13u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 13u));
     }
 
     internal static unsafe NativeHandle* GetComponentArgsBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 14u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 14u));
     }
 
     internal static unsafe NativeHandle* GetComponentListBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 16u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 16u));
     }
 
     internal static unsafe NativeHandle* GetComponentMapBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 15u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 15u));
     }
 
     internal static unsafe int ReadComponentField72(
-        CComponent* a)
+        CComponent* self)
     {
-        return *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 18u));
+        return *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 18u));
     }
 
     internal static unsafe int ReadComponentField68(
-        CComponent* a)
+        CComponent* self)
     {
-        return *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 17u));
+        return *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 17u));
     }
 
     internal static unsafe NativeHandle* GetComponentRecordsBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 19u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 19u));
     }
 
     internal static unsafe NativeHandle* GetComponentSetBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 20u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 20u));
     }
 
     internal static unsafe NativeHandle* GetComponentRegBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 22u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 22u));
     }
 
     internal static unsafe NativeHandle* GetComponentOptionsBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 23u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 23u));
     }
 
     internal static unsafe NativeHandle* GetComponentExtraBuffer(
-        CComponent* a)
+        CComponent* self)
     {
-        return (NativeHandle*)((nint)a + checked((nint)(uint)sizeof(uint) * 24u));
+        return (NativeHandle*)((nint)self + checked((nint)(uint)sizeof(uint) * 24u));
     }
 
     internal static unsafe int HasAnyNonZeroSlot(
-        CComponent* a)
+        CComponent* self)
     {
         int num;
 
-        if (unchecked(*(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 26u)) != 0u
-                        || *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 27u)) != 0u
-                        || *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 28u)) != 0u
-                        || *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 29u)) != 0u))
+        if (unchecked(*(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 26u)) != 0u
+                        || *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 27u)) != 0u
+                        || *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 28u)) != 0u
+                        || *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 29u)) != 0u))
         {
             num = 1;
         }
@@ -341,19 +341,19 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe int CompareComponentVersion(
-        CComponent* a)
+        CComponent* self)
     {
         int n4 = 0;
         int result = 0;
 
         do
         {
-            if (*(int*)((nint)a + 104 + n4 * 4) < *(int*)((nint)a + 24 + n4 * 4))
+            if (*(int*)((nint)self + 104 + n4 * 4) < *(int*)((nint)self + 24 + n4 * 4))
             {
                 result = -1 - n4;
                 break;
             }
-            if (*(int*)((nint)a + 104 + n4 * 4) > *(int*)((nint)a + 24 + n4 * 4))
+            if (*(int*)((nint)self + 104 + n4 * 4) > *(int*)((nint)self + 24 + n4 * 4))
             {
                 result = n4 + 1;
                 break;
@@ -374,141 +374,141 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe CVersion* GetComponentInstalledVersion(
-        CComponent* a)
+        CComponent* self)
     {
-        return (CVersion*)((nint)a + checked((nint)(uint)sizeof(uint) * 25u));
+        return (CVersion*)((nint)self + checked((nint)(uint)sizeof(uint) * 25u));
     }
 
     internal static unsafe CVersion* GetComponentTargetVersion(
-        CComponent* a)
+        CComponent* self)
     {
-        return (CVersion*)((nint)a + checked((nint)(uint)sizeof(uint) * 35u));
+        return (CVersion*)((nint)self + checked((nint)(uint)sizeof(uint) * 35u));
     }
 
     internal static unsafe CVersion* GetComponentPreviousVersion(
-        CComponent* a)
+        CComponent* self)
     {
-        return (CVersion*)((nint)a + checked((nint)(uint)sizeof(uint) * 30u));
+        return (CVersion*)((nint)self + checked((nint)(uint)sizeof(uint) * 30u));
     }
 
     internal static unsafe int GetComponentSelected(
-        CComponent* a)
+        CComponent* self)
     {
-        return *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 41u));
+        return *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 41u));
     }
 
     internal static unsafe uint GetComponentInstallResult(
-        CComponent* a)
+        CComponent* self)
     {
-        return (uint)(*(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 42u)));
+        return (uint)(*(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 42u)));
     }
 
     internal static unsafe void SetComponentInstallResult(
-        CComponent* a,
+        CComponent* self,
         uint installResult)
     {
-        *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 42u)) = (int)installResult;
+        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 42u)) = (int)installResult;
     }
 
     internal static unsafe uint GetComponentDebugInstallResult(
-        CComponent* a)
+        CComponent* self)
     {
-        return (uint)(*(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 43u)));
+        return (uint)(*(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 43u)));
     }
 
     internal static unsafe void SetComponentSelected(
-        CComponent* a,
+        CComponent* self,
         int selected)
     {
-        *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 41u)) = selected;
+        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 41u)) = selected;
     }
 
     internal static unsafe void SetComponentDebugInstallResult(
-        CComponent* a,
+        CComponent* self,
         uint debugInstallResult)
     {
-        *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 43u)) = (int)debugInstallResult;
+        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 43u)) = (int)debugInstallResult;
     }
 
     internal static unsafe void SetComponentType(
-        CComponent* a,
+        CComponent* self,
         CComponent.Type A_0)
     {
-        *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 46u)) = (int)A_0;
+        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 46u)) = (int)A_0;
     }
 
     internal static unsafe void SetComponentField72(
-        CComponent* a,
+        CComponent* self,
         int A_0)
     {
-        *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 18u)) = A_0;
+        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 18u)) = A_0;
     }
 
     internal static unsafe void SetComponentField68(
-        CComponent* a,
+        CComponent* self,
         int A_0)
     {
-        *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 17u)) = A_0;
+        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 17u)) = A_0;
     }
 
     internal static unsafe int IsComponentInstallSuccessful(
-        CComponent* a)
+        CComponent* self)
     {
         int result;
 
-        if (unchecked(*(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 44u)) != 0))
+        if (unchecked(*(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 44u)) != 0))
         {
             result = 0;
         }
         else
         {
-            result = ((unchecked(*(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 42u)) == 0)
-                            || unchecked(*(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 42u)) == 3010)) ? 1 : 0);
+            result = ((unchecked(*(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 42u)) == 0)
+                            || unchecked(*(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 42u)) == 3010)) ? 1 : 0);
         }
         return result;
     }
 
     internal static unsafe int IsRebootRequired(
-        CComponent* a)
+        CComponent* self)
     {
-        return ((unchecked(*(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 42u)) == 3010)) ? 1 : 0);
+        return ((unchecked(*(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 42u)) == 3010)) ? 1 : 0);
     }
 
     internal static unsafe int GetComponentSkipped(
-        CComponent* a)
+        CComponent* self)
     {
-        return *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 44u));
+        return *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 44u));
     }
 
     internal static unsafe void SetComponentSkipped(
-        CComponent* a,
+        CComponent* self,
         int installSkipped)
     {
-        *(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 44u)) = installSkipped;
+        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 44u)) = installSkipped;
     }
 
     internal static unsafe CComponent.Type GetComponentType(
-        CComponent* a)
+        CComponent* self)
     {
-        return (CComponent.Type)(*(int*)((nint)a + checked((nint)(uint)sizeof(uint) * 46u)));
+        return (CComponent.Type)(*(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 46u)));
     }
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsComponentIgnoringResult(
-        CComponent* a)
+        CComponent* self)
     {
-        return *(byte*)((nint)a + checked((nint)(uint)sizeof(uint) * 45u)) != 0;
+        return *(byte*)((nint)self + checked((nint)(uint)sizeof(uint) * 45u)) != 0;
     }
 
     internal static unsafe void SetComponentIgnoreResult(
-        CComponent* a,
+        CComponent* self,
         [MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool ignoreInstallResult)
     {
-        *(bool*)((nint)a + checked((nint)(uint)sizeof(uint) * 45u)) = ignoreInstallResult;
+        *(bool*)((nint)self + checked((nint)(uint)sizeof(uint) * 45u)) = ignoreInstallResult;
     }
 
     internal static unsafe thread* InitThreadWithArgs(
-        thread* a,
+        thread* self,
         ame* _Fx,
         CComponent** b,
         char** c,
@@ -516,62 +516,62 @@ internal unsafe partial class Module1
         char** h,
         int* j)
     {
-        leg(a, _Fx, b, c, e, h, j);
-        return a;
+        leg(self, _Fx, b, c, e, h, j);
+        return self;
     }
 
     internal static unsafe AgzHandle* ResetAgzHandle(
-        AgzHandle* a,
+        AgzHandle* self,
         int @null)
     {
-        *(int*)a = 0;
-        return a;
+        *(int*)self = 0;
+        return self;
     }
 
     internal static unsafe void ReleaseSbBuffer(
-        SbVector* a)
+        SbVector* self)
     {
-        ClearSbVector(a);
+        ClearSbVector(self);
     }
 
     internal static unsafe SbVector* InitSbBuffer(
-        SbVector* a)
+        SbVector* self)
     {
-        *(int*)a = 0;
-        *(int*)((nint)a + 4) = 0;
-        *(int*)((nint)a + 8) = 0;
-        return a;
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
     }
 
     internal static unsafe void ReleaseScBuffer(
-        ScVector* a)
+        ScVector* self)
     {
-        ClearScVector(a);
+        ClearScVector(self);
     }
 
     internal static unsafe ScVector* InitScBuffer(
-        ScVector* a)
+        ScVector* self)
     {
-        *(int*)a = 0;
-        *(int*)((nint)a + 4) = 0;
-        *(int*)((nint)a + 8) = 0;
-        return a;
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
     }
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsSeEmpty(
-        ContextHandleB* a,
+        ContextHandleB* self,
         int @null)
     {
-        return (byte)(((*(int*)a == 0) ? 1 : 0)) != 0;
+        return (byte)(((*(int*)self == 0) ? 1 : 0)) != 0;
     }
 
     internal static unsafe ContextHandleB* InitSe(
-        ContextHandleB* a,
+        ContextHandleB* self,
         int @null)
     {
-        *(int*)a = 0;
-        return a;
+        *(int*)self = 0;
+        return self;
     }
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -613,35 +613,35 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe uu* InitUuZero(
-        uu* a,
+        uu* self,
         _Zero_then_variadic_args_t _0)
     {
-        *(int*)a = 0;
-        *(int*)((nint)a + 4) = 0;
-        *(int*)((nint)a + 8) = 0;
-        return a;
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
     }
 
     internal static unsafe uw* InitUwZero(
-        uw* a,
+        uw* self,
         _Zero_then_variadic_args_t _0)
     {
-        *(int*)a = 0;
-        *(int*)((nint)a + 4) = 0;
-        *(int*)((nint)a + 8) = 0;
-        return a;
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
     }
 
     internal static unsafe uv* CastSbToUv(
-        SbVector* a)
+        SbVector* self)
     {
-        return (uv*)a;
+        return (uv*)self;
     }
 
     internal static unsafe void ClearSbVector(
-        SbVector* a)
+        SbVector* self)
     {
-        if (*(int*)a != 0)
+        if (*(int*)self != 0)
         {
             ContextHandleC* b;
             ContextHandleC* c;
@@ -649,8 +649,8 @@ internal unsafe partial class Module1
             uint e;
             uint n;
 
-            d = (ContextHandleC*)(*(int*)((nint)a + 4));
-            b = (ContextHandleC*)(*(int*)a);
+            d = (ContextHandleC*)(*(int*)((nint)self + 4));
+            b = (ContextHandleC*)(*(int*)self);
             if ((b != d))
             {
                 do
@@ -659,8 +659,8 @@ internal unsafe partial class Module1
                     b = (ContextHandleC*)((nint)b + 4);
                 } while ((b != d));
             }
-            e = ((uint)(*(int*)((nint)a + 8) - *(int*)a) >> 2 << 2);
-            c = (ContextHandleC*)(*(int*)a);
+            e = ((uint)(*(int*)((nint)self + 8) - *(int*)self) >> 2 << 2);
+            c = (ContextHandleC*)(*(int*)self);
             if (e >= 4096u)
             {
                 e += 35u;
@@ -675,22 +675,22 @@ internal unsafe partial class Module1
                 }
             }
             delete(c, e);
-            *(int*)a = 0;
-            *(int*)((nint)a + 4) = 0;
-            *(int*)((nint)a + 8) = 0;
+            *(int*)self = 0;
+            *(int*)((nint)self + 4) = 0;
+            *(int*)((nint)self + 8) = 0;
         }
     }
 
     internal static unsafe ux* CastScToUx(
-        ScVector* a)
+        ScVector* self)
     {
-        return (ux*)a;
+        return (ux*)self;
     }
 
     internal static unsafe void ClearScVector(
-        ScVector* a)
+        ScVector* self)
     {
-        if (*(int*)a != 0)
+        if (*(int*)self != 0)
         {
             ContextHandleD* b;
             ContextHandleD* c;
@@ -698,8 +698,8 @@ internal unsafe partial class Module1
             uint e;
             uint n;
 
-            d = (ContextHandleD*)(*(int*)((nint)a + 4));
-            b = (ContextHandleD*)(*(int*)a);
+            d = (ContextHandleD*)(*(int*)((nint)self + 4));
+            b = (ContextHandleD*)(*(int*)self);
             if ((b != d))
             {
                 do
@@ -708,8 +708,8 @@ internal unsafe partial class Module1
                     b = (ContextHandleD*)((nint)b + 4);
                 } while ((b != d));
             }
-            e = ((uint)(*(int*)((nint)a + 8) - *(int*)a) >> 2 << 2);
-            c = (ContextHandleD*)(*(int*)a);
+            e = ((uint)(*(int*)((nint)self + 8) - *(int*)self) >> 2 << 2);
+            c = (ContextHandleD*)(*(int*)self);
             if (e >= 4096u)
             {
                 e += 35u;
@@ -724,22 +724,22 @@ internal unsafe partial class Module1
                 }
             }
             delete(c, e);
-            *(int*)a = 0;
-            *(int*)((nint)a + 4) = 0;
-            *(int*)((nint)a + 8) = 0;
+            *(int*)self = 0;
+            *(int*)((nint)self + 4) = 0;
+            *(int*)((nint)self + 8) = 0;
         }
     }
 
     internal static unsafe amf* MoveAssignAmf(
-        amf* a,
+        amf* self,
         amf* _Right)
     {
         amg* b;
 
         b = (amg*)(*(int*)_Right);
         *(int*)_Right = 0;
-        *(int*)a = (int)b;
-        return a;
+        *(int*)self = (int)b;
+        return self;
     }
 
     internal static unsafe void DestroyRangeSf(
@@ -773,68 +773,68 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe amg* ReleaseAmfPointer(
-        amf* a)
+        amf* self)
     {
         int b;
 
-        b = *(int*)a;
-        *(int*)a = 0;
+        b = *(int*)self;
+        *(int*)self = 0;
         return (amg*)b;
     }
 
     internal static unsafe amg* GetAmfPointer(
-        amf* a)
+        amf* self)
     {
-        return (amg*)(*(int*)a);
+        return (amg*)(*(int*)self);
     }
 
     internal static unsafe void DeleteAmfBuffer(
-        amf* a)
+        amf* self)
     {
-        if (*(int*)a != 0)
+        if (*(int*)self != 0)
         {
-            delete((void*)(*(int*)a), 24u);
+            delete((void*)(*(int*)self), 24u);
         }
     }
 
     internal static unsafe CPackage* GetCDataPackage(
-        ContextHandleB.CData* a)
+        ContextHandleB.CData* self)
     {
-        return (CPackage*)(*(int*)((nint)a + 4));
+        return (CPackage*)(*(int*)((nint)self + 4));
     }
 
     internal static unsafe uv* CastUuToUv(
-        uu* a)
+        uu* self)
     {
-        return (uv*)a;
+        return (uv*)self;
     }
 
     internal static unsafe wg* InitWgZero(
-        wg* a)
+        wg* self)
     {
-        *(int*)a = 0;
-        *(int*)((nint)a + 4) = 0;
-        *(int*)((nint)a + 8) = 0;
-        return a;
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
     }
 
     internal static unsafe ux* CastUwToUx(
-        uw* a)
+        uw* self)
     {
-        return (ux*)a;
+        return (ux*)self;
     }
 
     internal static unsafe wh* InitWhZero(
-        wh* a)
+        wh* self)
     {
-        *(int*)a = 0;
-        *(int*)((nint)a + 4) = 0;
-        *(int*)((nint)a + 8) = 0;
-        return a;
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
     }
 
     internal static unsafe void DeallocateUvBuffer(
-        uv* a,
+        uv* self,
         ContextHandleC* _Ptr,
         uint _Count)
     {
@@ -861,13 +861,13 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe uv* IdentityUv(
-        uv* a)
+        uv* self)
     {
-        return a;
+        return self;
     }
 
     internal static unsafe void DeallocateUxBuffer(
-        ux* a,
+        ux* self,
         ContextHandleD* _Ptr,
         uint _Count)
     {
@@ -894,13 +894,13 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe ux* IdentityUx(
-        ux* a)
+        ux* self)
     {
-        return a;
+        return self;
     }
 
     internal static unsafe amg* InitAmgExact(
-        amg* a,
+        amg* self,
         ame* _This_arg,
         CComponent** b,
         char** c,
@@ -910,16 +910,16 @@ internal unsafe partial class Module1
     {
         _Exact_args_t _12;
 
-        lgm(a, _12, _This_arg, b, c, e, h, j);
-        return a;
+        lgm(self, _12, _This_arg, b, c, e, h, j);
+        return self;
     }
 
     internal static unsafe amf* AssignAmfPointer(
-        amf* a,
+        amf* self,
         amg* _Ptr)
     {
-        *(int*)a = (int)_Ptr;
-        return a;
+        *(int*)self = (int)_Ptr;
+        return self;
     }
 
     internal static unsafe amh* IdentityAmh(
@@ -929,13 +929,13 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe ami* InitAmiOne(
-        ami* a,
+        ami* self,
         _One_then_variadic_args_t _0,
         amh* _Val1,
         amg** b)
     {
-        *(int*)a = *(int*)b;
-        return a;
+        *(int*)self = *(int*)b;
+        return self;
     }
 
     internal static unsafe ame* GetTupleAmeAt20(
@@ -1032,31 +1032,31 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe amh* CastAmiToAmh(
-        ami* a)
+        ami* self)
     {
-        return (amh*)a;
+        return (amh*)self;
     }
 
     internal static unsafe amh* CastAmfToAmh(
-        amf* a)
+        amf* self)
     {
-        return (amh*)a;
+        return (amh*)self;
     }
 
     internal static unsafe void DeallocateAmhNode(
-        amh* a,
+        amh* self,
         amg* _Ptr)
     {
         delete((void*)_Ptr, 24u);
     }
 
     internal static unsafe ami* InitAmiZero(
-        ami* a,
+        ami* self,
         _Zero_then_variadic_args_t _0,
         amg** b)
     {
-        *(int*)a = *(int*)b;
-        return a;
+        *(int*)self = *(int*)b;
+        return self;
     }
 
     internal static unsafe amg** IdentityAmgPtrPtr(
@@ -1066,7 +1066,7 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe amj* InitAmjExact(
-        amj* a,
+        amj* self,
         _Exact_args_t _0,
         CComponent** _This_arg,
         char** b,
@@ -1076,12 +1076,12 @@ internal unsafe partial class Module1
     {
         _Exact_args_t _10;
 
-        InitAmqFromInt((amq*)a, _10, h);
-        *(int*)((nint)a + 4) = *(int*)e;
-        *(int*)((nint)a + 8) = *(int*)c;
-        *(int*)((nint)a + 12) = *(int*)b;
-        *(int*)((nint)a + 16) = *(int*)_This_arg;
-        return a;
+        InitAmqFromInt((amq*)self, _10, h);
+        *(int*)((nint)self + 4) = *(int*)e;
+        *(int*)((nint)self + 8) = *(int*)c;
+        *(int*)((nint)self + 12) = *(int*)b;
+        *(int*)((nint)self + 16) = *(int*)_This_arg;
+        return self;
     }
 
     internal static unsafe amg** IdentityAmgPtrRef(
@@ -1091,82 +1091,82 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe aml* InitAmlExact(
-        aml* a,
+        aml* self,
         _Exact_args_t _0,
         char** _This_arg,
         char** b,
         char** c,
         int* e)
     {
-        *(int*)a = *e;
-        *(int*)((nint)a + 4) = *(int*)c;
-        *(int*)((nint)a + 8) = *(int*)b;
-        *(int*)((nint)a + 12) = *(int*)_This_arg;
-        return a;
+        *(int*)self = *e;
+        *(int*)((nint)self + 4) = *(int*)c;
+        *(int*)((nint)self + 8) = *(int*)b;
+        *(int*)((nint)self + 12) = *(int*)_This_arg;
+        return self;
     }
 
     internal static unsafe amm* InitAmmFromComponent(
-        amm* a,
+        amm* self,
         CComponent** _Arg)
     {
-        *(int*)a = *(int*)_Arg;
-        return a;
+        *(int*)self = *(int*)_Arg;
+        return self;
     }
 
     internal static unsafe amn* InitAmnExact(
-        amn* a,
+        amn* self,
         _Exact_args_t _0,
         char** _This_arg,
         char** b,
         int* c)
     {
-        *(int*)a = *c;
-        *(int*)((nint)a + 4) = *(int*)b;
-        *(int*)((nint)a + 8) = *(int*)_This_arg;
-        return a;
+        *(int*)self = *c;
+        *(int*)((nint)self + 4) = *(int*)b;
+        *(int*)((nint)self + 8) = *(int*)_This_arg;
+        return self;
     }
 
     internal static unsafe FormatRef* InitAmoFromChar(
-        FormatRef* a,
+        FormatRef* self,
         char** _Arg)
     {
-        *(int*)a = *(int*)_Arg;
-        return a;
+        *(int*)self = *(int*)_Arg;
+        return self;
     }
 
     internal static unsafe amp* InitAmpExact(
-        amp* a,
+        amp* self,
         _Exact_args_t _0,
         char** _This_arg,
         int* b)
     {
-        *(int*)a = *b;
-        *(int*)((nint)a + 4) = *(int*)_This_arg;
-        return a;
+        *(int*)self = *b;
+        *(int*)((nint)self + 4) = *(int*)_This_arg;
+        return self;
     }
 
     internal static unsafe amq* InitAmqFromInt(
-        amq* a,
+        amq* self,
         _Exact_args_t _0,
         int* _This_arg)
     {
-        *(int*)a = *_This_arg;
-        return a;
+        *(int*)self = *_This_arg;
+        return self;
     }
 
     internal static unsafe fe* ReturnFe(
-        fe* a,
+        fe* self,
         _Exact_args_t _0)
     {
-        return a;
+        return self;
     }
 
     internal static unsafe amr* InitAmrFromInt(
-        amr* a,
+        amr* self,
         int* _Arg)
     {
-        *(int*)a = *_Arg;
-        return a;
+        *(int*)self = *_Arg;
+        return self;
     }
 
     internal static unsafe void* PlacementNew(
@@ -1196,7 +1196,7 @@ internal unsafe partial class Module1
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool CompareStringNoCase(
-        CCompareHelpers.CStringLessNoCase* a,
+        CCompareHelpers.CStringLessNoCase* self,
         NativeHandle* string1,
         NativeHandle* string2)
     {
@@ -1204,24 +1204,24 @@ internal unsafe partial class Module1
     }
 
     internal static unsafe aol* GetAolFromManager(
-        CComponentManager* a)
+        CComponentManager* self)
     {
-        return (aol*)((nint)a + checked((nint)(uint)sizeof(int) * 2u));
+        return (aol*)((nint)self + checked((nint)(uint)sizeof(int) * 2u));
     }
 
     internal static unsafe int InitComponentManager(
-        CComponentManager* a)
+        CComponentManager* self)
     {
-        llo(a);
-        llq(a);
+        llo(self);
+        llq(self);
         return 1;
     }
 
     internal static unsafe void SetPackagedFlag(
-        CComponentManager* a,
+        CComponentManager* self,
         int bIsRTMEPachaged)
     {
-        *(int*)((nint)a + 4) = bIsRTMEPachaged;
+        *(int*)((nint)self + 4) = bIsRTMEPachaged;
     }
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1234,187 +1234,187 @@ internal unsafe partial class Module1
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool NotEqualApa(
-        ListIterator* a,
+        ListIterator* self,
         ListIterator* _Right)
     {
-        return (byte)((((((*(int*)a == *(int*)_Right) ? 1 : 0)) == 0) ? 1 : 0)) != 0;
+        return (byte)((((((*(int*)self == *(int*)_Right) ? 1 : 0)) == 0) ? 1 : 0)) != 0;
     }
 
     internal static unsafe AgzHandle* GetAgzFromApa(
-        ListIterator* a)
+        ListIterator* self)
     {
-        return (AgzHandle*)(*(int*)a);
+        return (AgzHandle*)(*(int*)self);
     }
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool EqualApb(
-        apb* a,
+        apb* self,
         apb* _Right)
     {
-        return (byte)(((*(int*)a == *(int*)_Right) ? 1 : 0)) != 0;
+        return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0)) != 0;
     }
 
     internal static unsafe OwnedBlock8Alt* GetAoqFromApb(
-        apb* a)
+        apb* self)
     {
-        return (OwnedBlock8Alt*)(*(int*)a + 16);
+        return (OwnedBlock8Alt*)(*(int*)self + 16);
     }
 
     internal static unsafe apc* InitApcFromKey(
-        ProxyBase24* a,
+        ProxyBase24* self,
         apc* b,
         NativeHandle* _Keyval)
     {
-        *(int*)b = (int)loj(a, _Keyval);
+        *(int*)b = (int)loj(self, _Keyval);
         return b;
     }
 
     internal static unsafe apc* CopyApc(
-        ProxyBase24* a,
+        ProxyBase24* self,
         apc* b)
     {
-        *(int*)b = *(int*)a;
+        *(int*)b = *(int*)self;
         return b;
     }
 
     internal static unsafe OwnedBlock8* GetAooFromAob(
-        aob* a)
+        aob* self)
     {
-        return (OwnedBlock8*)(*(int*)a + 16);
+        return (OwnedBlock8*)(*(int*)self + 16);
     }
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool NotEqualApd(
-        apd* a,
+        apd* self,
         apd* _Right)
     {
-        return (byte)((((((*(int*)a == *(int*)_Right) ? 1 : 0)) == 0) ? 1 : 0)) != 0;
+        return (byte)((((((*(int*)self == *(int*)_Right) ? 1 : 0)) == 0) ? 1 : 0)) != 0;
     }
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool EqualApd(
-        apd* a,
+        apd* self,
         apd* _Right)
     {
-        return (byte)(((*(int*)a == *(int*)_Right) ? 1 : 0)) != 0;
+        return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0)) != 0;
     }
 
     internal static unsafe OwnedBlock8* GetAooFromApd(
-        apd* a)
+        apd* self)
     {
-        return (OwnedBlock8*)(*(int*)a + 16);
+        return (OwnedBlock8*)(*(int*)self + 16);
     }
 
     internal static unsafe aob* InitAobFromKey(
-        ProxyBase24Alt* a,
+        ProxyBase24Alt* self,
         aob* b,
         NativeHandle* _Keyval)
     {
-        *(int*)b = (int)lol(a, _Keyval);
+        *(int*)b = (int)lol(self, _Keyval);
         return b;
     }
 
     internal static unsafe void ClearAorTree(
-        ProxyBase24Alt* a)
+        ProxyBase24Alt* self)
     {
         Element24Alt* b;
 
-        b = (Element24Alt*)(*(int*)a);
-        lom((VectorHeaderAlt*)a, (Allocator24Alt*)a, *(int*)((nint)b + 4));
+        b = (Element24Alt*)(*(int*)self);
+        lom((VectorHeaderAlt*)self, (Allocator24Alt*)self, *(int*)((nint)b + 4));
         *(int*)((nint)b + 4) = (int)b;
         *(int*)b = (int)b;
         *(int*)((nint)b + 8) = (int)b;
-        *(int*)((nint)a + 4) = 0;
+        *(int*)((nint)self + 4) = 0;
     }
 
     internal static unsafe uint GetAorSize(
-        ProxyBase24Alt* a)
+        ProxyBase24Alt* self)
     {
-        return (uint)(*(int*)((nint)a + 4));
+        return (uint)(*(int*)((nint)self + 4));
     }
 
     internal static unsafe apd* CopyApdHandle(
-        ProxyBase24Alt* a,
+        ProxyBase24Alt* self,
         apd* b)
     {
-        *(int*)b = *(int*)a;
+        *(int*)b = *(int*)self;
         return b;
     }
 
     internal static unsafe aob* CopyAobHandle(
-        ProxyBase24Alt* a,
+        ProxyBase24Alt* self,
         aob* b)
     {
-        *(int*)b = *(int*)a;
+        *(int*)b = *(int*)self;
         return b;
     }
 
     [SecuritySafeCritical]
     internal static unsafe InstallerInitilizationData GetInstallerInitData(
-        GcHandleHolder* a)
+        GcHandleHolder* self)
     {
         nint pointerValue;
         GCHandle handleWrapperTarget;
 
-        pointerValue = new IntPtr(*(int*)a);
+        pointerValue = new IntPtr(*(int*)self);
         handleWrapperTarget = (GCHandle)pointerValue;
         return (InstallerInitilizationData)handleWrapperTarget.Target;
     }
 
     [SecuritySafeCritical]
     internal static unsafe DataContextWrapper GetDataContextWrapper(
-        NativeBlock* a)
+        NativeBlock* self)
     {
         nint pointerValue;
         GCHandle handleWrapperTarget;
 
-        pointerValue = new IntPtr(*(int*)a);
+        pointerValue = new IntPtr(*(int*)self);
         handleWrapperTarget = (GCHandle)pointerValue;
         return (DataContextWrapper)handleWrapperTarget.Target;
     }
 
     internal static unsafe ListIterator* GetNuSecondApa(
-        IndexedVector* a,
+        IndexedVector* self,
         ListIterator* b)
     {
-        *(int*)b = *(int*)((nint)a + 4);
+        *(int*)b = *(int*)((nint)self + 4);
         return b;
     }
 
     internal static unsafe ape* GetNuSecondApe(
-        IndexedVector* a,
+        IndexedVector* self,
         ape* b)
     {
-        *(int*)b = *(int*)((nint)a + 4);
+        *(int*)b = *(int*)((nint)self + 4);
         return b;
     }
 
     internal static unsafe ListIterator* GetNuFirstApa(
-        IndexedVector* a,
+        IndexedVector* self,
         ListIterator* b)
     {
-        *(int*)b = *(int*)a;
+        *(int*)b = *(int*)self;
         return b;
     }
 
     internal static unsafe ape* GetNuFirstApe(
-        IndexedVector* a,
+        IndexedVector* self,
         ape* b)
     {
-        *(int*)b = *(int*)a;
+        *(int*)b = *(int*)self;
         return b;
     }
 
     internal static unsafe void ClearNuRange(
-        IndexedVector* a)
+        IndexedVector* self)
     {
         AgzHandle* b;
         AgzHandle* c;
 
-        if (*(int*)a != *(int*)((nint)a + 4))
+        if (*(int*)self != *(int*)((nint)self + 4))
         {
-            c = (AgzHandle*)(*(int*)((nint)a + 4));
-            b = (AgzHandle*)(*(int*)a);
+            c = (AgzHandle*)(*(int*)((nint)self + 4));
+            b = (AgzHandle*)(*(int*)self);
             if ((b != c))
             {
                 do
@@ -1423,48 +1423,48 @@ internal unsafe partial class Module1
                     b = (AgzHandle*)((nint)b + 4);
                 } while ((b != c));
             }
-            *(int*)((nint)a + 4) = *(int*)a;
+            *(int*)((nint)self + 4) = *(int*)self;
         }
     }
 
     internal static unsafe void SetNuValue(
-        IndexedVector* a,
+        IndexedVector* self,
         AgzHandle* _Val)
     {
-        los(a, _Val);
+        los(self, _Val);
     }
 
     internal static unsafe void ClearNu(
-        IndexedVector* a)
+        IndexedVector* self)
     {
-        lpw(a);
+        lpw(self);
     }
 
     internal static unsafe IndexedVector* InitNuZero(
-        IndexedVector* a)
+        IndexedVector* self)
     {
-        *(int*)a = 0;
-        *(int*)((nint)a + 4) = 0;
-        *(int*)((nint)a + 8) = 0;
-        return a;
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
     }
 
     [SpecialName]
     internal static unsafe aom* InitAomCopy(
-        aom* a,
+        aom* self,
         aom* autoPointer)
     {
-        *(int*)a = 0;
-        lqa(a, autoPointer);
-        return a;
+        *(int*)self = 0;
+        lqa(self, autoPointer);
+        return self;
     }
 
     internal static unsafe aom* InitAomNull(
-        aom* a,
+        aom* self,
         int @null)
     {
-        *(int*)a = 0;
-        return a;
+        *(int*)self = 0;
+        return self;
     }
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]

@@ -32,16 +32,16 @@ internal partial class Module1
         jqh();
     }
 
-    internal unsafe static char* GetStringPointer(StringPointer* a) => *(char**)a;
+    internal unsafe static char* GetStringPointer(StringPointer* self) => *(char**)self;
 
-    internal unsafe static void ReleaseStringPointer(StringPointer* a)
+    internal unsafe static void ReleaseStringPointer(StringPointer* self)
     {
     }
 
-    internal unsafe static StringPointer* SetStringPointer(StringPointer* a, char* psz)
+    internal unsafe static StringPointer* SetStringPointer(StringPointer* self, char* psz)
     {
-        *(char**)a = psz;
-        return a;
+        *(char**)self = psz;
+        return self;
     }
 
     internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, bj.__clr_placement_new_t __unnamed002)
@@ -64,7 +64,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal unsafe static bool IsHelperFlagSet(ObrotroUtility.GALRIZOHelper* a) => *(byte*)((nint)a + 49) != 0;
+    internal unsafe static bool IsHelperFlagSet(ObrotroUtility.GALRIZOHelper* self) => *(byte*)((nint)self + 49) != 0;
 
     internal unsafe static char* GetWideBufferData(WideBuffer2* _Array) => (char*)((nint)_Array + 42);
 
@@ -108,17 +108,17 @@ internal partial class Module1
         jqh();
     }
 
-    internal unsafe static int CompareVersions(GalretiaHLib.CVersion* a, GalretiaHLib.CVersion* version)
+    internal unsafe static int CompareVersions(GalretiaHLib.CVersion* self, GalretiaHLib.CVersion* version)
     {
         int i = 0;
         do
         {
-            if (((int*)a)[1 + i] < ((int*)version)[1 + i])
+            if (((int*)self)[1 + i] < ((int*)version)[1 + i])
             {
                 return -1 - i < 0 ? 1 : 0;
             }
 
-            if (((int*)a)[1 + i] > ((int*)version)[1 + i])
+            if (((int*)self)[1 + i] > ((int*)version)[1 + i])
             {
                 break;
             }
@@ -128,104 +128,104 @@ internal partial class Module1
         return 0;
     }
 
-    internal unsafe static VectorRange* InitVectorRange(VectorRange* a, OldClientsHandler._MSIDetail* _First_arg, OldClientsHandler._MSIDetail* _Last_arg)
+    internal unsafe static VectorRange* InitVectorRange(VectorRange* self, OldClientsHandler._MSIDetail* _First_arg, OldClientsHandler._MSIDetail* _Last_arg)
     {
-        *(OldClientsHandler._MSIDetail**)a = _First_arg;
-        ((OldClientsHandler._MSIDetail**)a)[1] = _Last_arg;
-        return a;
+        *(OldClientsHandler._MSIDetail**)self = _First_arg;
+        ((OldClientsHandler._MSIDetail**)self)[1] = _Last_arg;
+        return self;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal unsafe static bool IteratorNotEqual(VectorIterator* a, VectorIterator* _Right) => ((*(OldClientsHandler._MSIDetail**)a == *(OldClientsHandler._MSIDetail**)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+    internal unsafe static bool IteratorNotEqual(VectorIterator* self, VectorIterator* _Right) => ((*(OldClientsHandler._MSIDetail**)self == *(OldClientsHandler._MSIDetail**)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
 
-    internal unsafe static VectorPointer* AdvancePointer(VectorPointer* a)
+    internal unsafe static VectorPointer* AdvancePointer(VectorPointer* self)
     {
-        *(OldClientsHandler._MSIDetail**)a = (OldClientsHandler._MSIDetail*)((nint)(*(OldClientsHandler._MSIDetail**)a) + 12);
-        return a;
+        *(OldClientsHandler._MSIDetail**)self = (OldClientsHandler._MSIDetail*)((nint)(*(OldClientsHandler._MSIDetail**)self) + 12);
+        return self;
     }
 
-    internal unsafe static OldClientsHandler._MSIDetail* GetPointerTarget(VectorPointer* a) => *(OldClientsHandler._MSIDetail**)a;
+    internal unsafe static OldClientsHandler._MSIDetail* GetPointerTarget(VectorPointer* self) => *(OldClientsHandler._MSIDetail**)self;
 
-    internal unsafe static VectorPointer* GetStorageEnd(VectorStorage* a, VectorPointer* b)
+    internal unsafe static VectorPointer* GetStorageEnd(VectorStorage* self, VectorPointer* b)
     {
-        *(OldClientsHandler._MSIDetail**)b = ((OldClientsHandler._MSIDetail**)a)[1];
+        *(OldClientsHandler._MSIDetail**)b = ((OldClientsHandler._MSIDetail**)self)[1];
         return b;
     }
 
-    internal unsafe static VectorPointer* GetStorageBegin(VectorStorage* a, VectorPointer* b)
+    internal unsafe static VectorPointer* GetStorageBegin(VectorStorage* self, VectorPointer* b)
     {
-        *(OldClientsHandler._MSIDetail**)b = *(OldClientsHandler._MSIDetail**)a;
+        *(OldClientsHandler._MSIDetail**)b = *(OldClientsHandler._MSIDetail**)self;
         return b;
     }
 
-    internal unsafe static void DestroyStorage(VectorStorage* a)
+    internal unsafe static void DestroyStorage(VectorStorage* self)
     {
-        pvm(a);
+        pvm(self);
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal unsafe static VectorStorage* CopyConstructStorage(VectorStorage* a, VectorStorage* _Right)
+    internal unsafe static VectorStorage* CopyConstructStorage(VectorStorage* self, VectorStorage* _Right)
     {
-        *(OldClientsHandler._MSIDetail**)a = null;
-        ((OldClientsHandler._MSIDetail**)a)[1] = null;
-        ((OldClientsHandler._MSIDetail**)a)[2] = null;
-        pvb(a, (uint)((int)((nint)((OldClientsHandler._MSIDetail**)_Right)[1] - (nint)(*(OldClientsHandler._MSIDetail**)_Right)) / 12), (OldClientsHandler._MSIDetail**)_Right, ((OldClientsHandler._MSIDetail**)_Right) + 1);
-        return a;
+        *(OldClientsHandler._MSIDetail**)self = null;
+        ((OldClientsHandler._MSIDetail**)self)[1] = null;
+        ((OldClientsHandler._MSIDetail**)self)[2] = null;
+        pvb(self, (uint)((int)((nint)((OldClientsHandler._MSIDetail**)_Right)[1] - (nint)(*(OldClientsHandler._MSIDetail**)_Right)) / 12), (OldClientsHandler._MSIDetail**)_Right, ((OldClientsHandler._MSIDetail**)_Right) + 1);
+        return self;
     }
 
-    internal unsafe static AllocatorBase* GetAllocator(AllocatorBase* a) => a;
+    internal unsafe static AllocatorBase* GetAllocator(AllocatorBase* self) => self;
 
-    internal unsafe static VectorPointer* InitPointer(VectorPointer* a, OldClientsHandler._MSIDetail* A_0, std._Container_base0* A_1)
+    internal unsafe static VectorPointer* InitPointer(VectorPointer* self, OldClientsHandler._MSIDetail* A_0, std._Container_base0* A_1)
     {
-        *(OldClientsHandler._MSIDetail**)a = A_0;
-        return a;
+        *(OldClientsHandler._MSIDetail**)self = A_0;
+        return self;
     }
 
     internal unsafe static ValueHolder* ForwardValueHolder(ValueHolder* _Val) => _Val;
 
-    internal unsafe static VariadicVector* InitVariadicVectorA(VariadicVector* a, std._One_then_variadic_args_t __unnamed000, AllocatorBase* _Val1)
+    internal unsafe static VariadicVector* InitVariadicVectorA(VariadicVector* self, std._One_then_variadic_args_t __unnamed000, AllocatorBase* _Val1)
     {
-        *(OldClientsHandler._MSIDetail**)a = null;
-        ((OldClientsHandler._MSIDetail**)a)[1] = null;
-        ((OldClientsHandler._MSIDetail**)a)[2] = null;
-        return a;
+        *(OldClientsHandler._MSIDetail**)self = null;
+        ((OldClientsHandler._MSIDetail**)self)[1] = null;
+        ((OldClientsHandler._MSIDetail**)self)[2] = null;
+        return self;
     }
 
-    internal unsafe static VariadicVector* InitVariadicVectorB(VariadicVector* a, std._One_then_variadic_args_t __unnamed000, AllocatorBase* _Val1)
+    internal unsafe static VariadicVector* InitVariadicVectorB(VariadicVector* self, std._One_then_variadic_args_t __unnamed000, AllocatorBase* _Val1)
     {
-        *(OldClientsHandler._MSIDetail**)a = null;
-        ((OldClientsHandler._MSIDetail**)a)[1] = null;
-        ((OldClientsHandler._MSIDetail**)a)[2] = null;
-        return a;
+        *(OldClientsHandler._MSIDetail**)self = null;
+        ((OldClientsHandler._MSIDetail**)self)[1] = null;
+        ((OldClientsHandler._MSIDetail**)self)[2] = null;
+        return self;
     }
 
-    internal unsafe static uint GetRangeCount(VectorRange* a) => (uint)((int)((nint)((OldClientsHandler._MSIDetail**)a)[1] - (nint)(*(OldClientsHandler._MSIDetail**)a)) / 12);
+    internal unsafe static uint GetRangeCount(VectorRange* self) => (uint)((int)((nint)((OldClientsHandler._MSIDetail**)self)[1] - (nint)(*(OldClientsHandler._MSIDetail**)self)) / 12);
 
-    internal unsafe static OldClientsHandler._MSIDetail* GetRangeEnd(VectorRange* a) => ((OldClientsHandler._MSIDetail**)a)[1];
+    internal unsafe static OldClientsHandler._MSIDetail* GetRangeEnd(VectorRange* self) => ((OldClientsHandler._MSIDetail**)self)[1];
 
-    internal unsafe static OldClientsHandler._MSIDetail* GetRangeBegin(VectorRange* a) => *(OldClientsHandler._MSIDetail**)a;
+    internal unsafe static OldClientsHandler._MSIDetail* GetRangeBegin(VectorRange* self) => *(OldClientsHandler._MSIDetail**)self;
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal unsafe static bool IteratorEquals(VectorIterator* a, VectorIterator* _Right) => (*(OldClientsHandler._MSIDetail**)a == *(OldClientsHandler._MSIDetail**)_Right ? 1 : 0) != 0;
+    internal unsafe static bool IteratorEquals(VectorIterator* self, VectorIterator* _Right) => (*(OldClientsHandler._MSIDetail**)self == *(OldClientsHandler._MSIDetail**)_Right ? 1 : 0) != 0;
 
-    internal unsafe static VectorIterator* AdvanceIterator(VectorIterator* a)
+    internal unsafe static VectorIterator* AdvanceIterator(VectorIterator* self)
     {
-        *(OldClientsHandler._MSIDetail**)a = (OldClientsHandler._MSIDetail*)((nint)(*(OldClientsHandler._MSIDetail**)a) + 12);
-        return a;
+        *(OldClientsHandler._MSIDetail**)self = (OldClientsHandler._MSIDetail*)((nint)(*(OldClientsHandler._MSIDetail**)self) + 12);
+        return self;
     }
 
-    internal unsafe static VectorIterator* InitIterator(VectorIterator* a, OldClientsHandler._MSIDetail* _Parg, std._Container_base0* _Pvector)
+    internal unsafe static VectorIterator* InitIterator(VectorIterator* self, OldClientsHandler._MSIDetail* _Parg, std._Container_base0* _Pvector)
     {
-        *(OldClientsHandler._MSIDetail**)a = _Parg;
-        return a;
+        *(OldClientsHandler._MSIDetail**)self = _Parg;
+        return self;
     }
 
-    internal unsafe static AllocatorBase* AssignAllocator(AllocatorBase* a, AllocatorBase* _Al) => a;
+    internal unsafe static AllocatorBase* AssignAllocator(AllocatorBase* self, AllocatorBase* _Al) => self;
 
-    internal unsafe static AllocatorBase* StorageAsAllocator(VectorStorage* a) => (AllocatorBase*)a;
+    internal unsafe static AllocatorBase* StorageAsAllocator(VectorStorage* self) => (AllocatorBase*)self;
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal unsafe static AllocatorBase* CopyAllocator(AllocatorBase* a, AllocatorBase* A_0) => a;
+    internal unsafe static AllocatorBase* CopyAllocator(AllocatorBase* self, AllocatorBase* A_0) => self;
 
     internal unsafe static AllocatorBase* ForwardAllocator(AllocatorBase* _Arg) => _Arg;
 
@@ -239,41 +239,41 @@ internal partial class Module1
 
     internal unsafe static OldClientsHandler._MSIDetail* DereferenceIteratorRef(OldClientsHandler._MSIDetail** _It) => *(OldClientsHandler._MSIDetail**)_It;
 
-    internal unsafe static AllocatorBase* AsAllocator(VariadicVector* a) => (AllocatorBase*)a;
+    internal unsafe static AllocatorBase* AsAllocator(VariadicVector* self) => (AllocatorBase*)self;
 
-    internal unsafe static void NoOpIteratorAssign(VectorIterator* a, VectorIterator* _Right)
+    internal unsafe static void NoOpIteratorAssign(VectorIterator* self, VectorIterator* _Right)
     {
     }
 
-    internal unsafe static ValueHolder* InitValueHolder(ValueHolder* a)
+    internal unsafe static ValueHolder* InitValueHolder(ValueHolder* self)
     {
-        *(OldClientsHandler._MSIDetail**)a = null;
-        ((OldClientsHandler._MSIDetail**)a)[1] = null;
-        ((OldClientsHandler._MSIDetail**)a)[2] = null;
-        return a;
+        *(OldClientsHandler._MSIDetail**)self = null;
+        ((OldClientsHandler._MSIDetail**)self)[1] = null;
+        ((OldClientsHandler._MSIDetail**)self)[2] = null;
+        return self;
     }
 
-    internal unsafe static void ReleaseBufferHolder(PendingBufferHolder* a)
+    internal unsafe static void ReleaseBufferHolder(PendingBufferHolder* self)
     {
-        if (*(OldClientsHandler._MSIDetail**)a != null)
+        if (*(OldClientsHandler._MSIDetail**)self != null)
         {
-            pvm(*(OldClientsHandler._MSIDetail**)a);
+            pvm(*(OldClientsHandler._MSIDetail**)self);
         }
     }
 
-    internal unsafe static AllocatorBase* AsAllocatorView(VectorStorage* a) => (AllocatorBase*)a;
+    internal unsafe static AllocatorBase* AsAllocatorView(VectorStorage* self) => (AllocatorBase*)self;
 
-    internal unsafe static void ReserveStorage(VectorStorage* a, uint _Newcapacity)
+    internal unsafe static void ReserveStorage(VectorStorage* self, uint _Newcapacity)
     {
         if (_Newcapacity > 357913941)
         {
             pwm();
         }
 
-        AllocateStorage(a, _Newcapacity);
+        AllocateStorage(self, _Newcapacity);
     }
 
-    internal unsafe static void DeallocateBlock(AllocatorBase* a, OldClientsHandler._MSIDetail* _Ptr, uint _Count)
+    internal unsafe static void DeallocateBlock(AllocatorBase* self, OldClientsHandler._MSIDetail* _Ptr, uint _Count)
     {
         uint _Bytes = _Count * 12;
         uint buf_adjust_pointer;
@@ -301,28 +301,28 @@ internal partial class Module1
 
     internal unsafe static OldClientsHandler._MSIDetail* ForwardPointer(OldClientsHandler._MSIDetail* _Ptr) => _Ptr;
 
-    internal unsafe static OldClientsHandler._MSIDetail* AdvanceIteratorPair(IteratorPair* a)
+    internal unsafe static OldClientsHandler._MSIDetail* AdvanceIteratorPair(IteratorPair* self)
     {
-        *(OldClientsHandler._MSIDetail**)a = ((OldClientsHandler._MSIDetail**)a)[1];
-        return ((OldClientsHandler._MSIDetail**)a)[1];
+        *(OldClientsHandler._MSIDetail**)self = ((OldClientsHandler._MSIDetail**)self)[1];
+        return ((OldClientsHandler._MSIDetail**)self)[1];
     }
 
-    internal unsafe static IteratorPair* InitIteratorPair(IteratorPair* a, OldClientsHandler._MSIDetail* _Dest, AllocatorBase* _Al_)
+    internal unsafe static IteratorPair* InitIteratorPair(IteratorPair* self, OldClientsHandler._MSIDetail* _Dest, AllocatorBase* _Al_)
     {
-        *(OldClientsHandler._MSIDetail**)a = _Dest;
-        ((OldClientsHandler._MSIDetail**)a)[1] = _Dest;
-        ((AllocatorBase**)a)[2] = _Al_;
-        return a;
+        *(OldClientsHandler._MSIDetail**)self = _Dest;
+        ((OldClientsHandler._MSIDetail**)self)[1] = _Dest;
+        ((AllocatorBase**)self)[2] = _Al_;
+        return self;
     }
 
-    internal unsafe static AllocatorBase* AsAllocatorView2(VariadicVector* a) => (AllocatorBase*)a;
+    internal unsafe static AllocatorBase* AsAllocatorView2(VariadicVector* self) => (AllocatorBase*)self;
 
-    internal unsafe static void AllocateStorage(VectorStorage* a, uint _Newcapacity)
+    internal unsafe static void AllocateStorage(VectorStorage* self, uint _Newcapacity)
     {
         void* _Ptr_container;
         uint _Bytes;
-        OldClientsHandler._MSIDetail** _Last_ptr = ((OldClientsHandler._MSIDetail**)a) + 1;
-        OldClientsHandler._MSIDetail** _End_ptr = ((OldClientsHandler._MSIDetail**)a) + 2;
+        OldClientsHandler._MSIDetail** _Last_ptr = ((OldClientsHandler._MSIDetail**)self) + 1;
+        OldClientsHandler._MSIDetail** _End_ptr = ((OldClientsHandler._MSIDetail**)self) + 2;
         if (_Newcapacity > 357913941)
         {
             jhe();
@@ -345,12 +345,12 @@ internal partial class Module1
             }
         }
 
-        *(void**)a = _Ptr_container;
+        *(void**)self = _Ptr_container;
         *_Last_ptr = (OldClientsHandler._MSIDetail*)_Ptr_container;
         *_End_ptr = (OldClientsHandler._MSIDetail*)((int)_Newcapacity * 12 + (nint)_Ptr_container);
     }
 
-    internal unsafe static uint GetMaxStorageSize(VectorStorage* a) => 357913941;
+    internal unsafe static uint GetMaxStorageSize(VectorStorage* self) => 357913941;
 
     internal unsafe static OldClientsHandler._MSIDetail* ForwardPointerB(OldClientsHandler._MSIDetail* _Arg) => _Arg;
 
@@ -388,7 +388,7 @@ internal partial class Module1
 
     internal unsafe static uint GetMaxAllocCount(AllocatorBase* A_0) => 357913941;
 
-    internal unsafe static OldClientsHandler._MSIDetail* AllocateCount(AllocatorBase* a, uint _Count)
+    internal unsafe static OldClientsHandler._MSIDetail* AllocateCount(AllocatorBase* self, uint _Count)
     {
         if (_Count > 357913941)
         {
@@ -435,114 +435,114 @@ internal partial class Module1
         jqh();
     }
 
-    internal unsafe static void ReleaseRefCount(std._Ref_count_base* a)
+    internal unsafe static void ReleaseRefCount(std._Ref_count_base* self)
     {
     }
 
-    internal unsafe static void* GetRefCountTarget(std._Ref_count_base* a, type_info* A_0) => null;
+    internal unsafe static void* GetRefCountTarget(std._Ref_count_base* self, type_info* A_0) => null;
 
-    internal unsafe static std._Ref_count_base* InitRefCount(std._Ref_count_base* a)
+    internal unsafe static std._Ref_count_base* InitRefCount(std._Ref_count_base* self)
     {
-        *(int*)((nint)a + 4) = 1;
-        *(int*)((nint)a + 8) = 1;
-        return a;
+        *(int*)((nint)self + 4) = 1;
+        *(int*)((nint)self + 8) = 1;
+        return self;
     }
 
-    internal unsafe static void ReleaseCommunication(UpdateServiceCommunication* a)
+    internal unsafe static void ReleaseCommunication(UpdateServiceCommunication* self)
     {
-        qbz((MoveVectorPairD*)a);
+        qbz((MoveVectorPairD*)self);
     }
 
-    internal unsafe static MoveVectorA* MoveAssignVectorA(MoveVectorA* a, MoveVectorB* _Right)
+    internal unsafe static MoveVectorA* MoveAssignVectorA(MoveVectorA* self, MoveVectorB* _Right)
     {
-        ((CFileOperation**)a)[1] = null;
-        *(CFileOperation**)a = *(CFileOperation**)_Right;
-        ((std._Ref_count_base**)a)[1] = ((std._Ref_count_base**)_Right)[1];
+        ((CFileOperation**)self)[1] = null;
+        *(CFileOperation**)self = *(CFileOperation**)_Right;
+        ((std._Ref_count_base**)self)[1] = ((std._Ref_count_base**)_Right)[1];
         *(CFileOperation**)_Right = null;
         ((std._Ref_count_base**)_Right)[1] = null;
-        return a;
+        return self;
     }
 
     internal unsafe static AgzHandle* GetListNodeValue(ListIterator* _It) => *(AgzHandle**)_It;
 
-    internal unsafe static void ReleaseVectorB(MoveVectorB* a)
+    internal unsafe static void ReleaseVectorB(MoveVectorB* self)
     {
-        qby((MoveVectorPairC*)a);
+        qby((MoveVectorPairC*)self);
     }
 
-    internal unsafe static void ReleaseVectorA(MoveVectorA* a)
+    internal unsafe static void ReleaseVectorA(MoveVectorA* self)
     {
-        qbz((MoveVectorPairD*)a);
+        qbz((MoveVectorPairD*)self);
     }
 
-    internal unsafe static MoveVectorA* MoveAssignVectorAlt(MoveVectorA* a, MoveVectorA* _Right)
+    internal unsafe static MoveVectorA* MoveAssignVectorAlt(MoveVectorA* self, MoveVectorA* _Right)
     {
-        ((CFileOperation**)a)[1] = null;
-        *(CFileOperation**)a = *(CFileOperation**)_Right;
-        ((std._Ref_count_base**)a)[1] = ((std._Ref_count_base**)_Right)[1];
+        ((CFileOperation**)self)[1] = null;
+        *(CFileOperation**)self = *(CFileOperation**)_Right;
+        ((std._Ref_count_base**)self)[1] = ((std._Ref_count_base**)_Right)[1];
         *(CFileOperation**)_Right = null;
         ((std._Ref_count_base**)_Right)[1] = null;
-        return a;
+        return self;
     }
 
-    internal unsafe static GcHandleHolder* AllocGcHandle(GcHandleHolder* a, WelmeNex.InstallerInitilizationData t)
+    internal unsafe static GcHandleHolder* AllocGcHandle(GcHandleHolder* self, WelmeNex.InstallerInitilizationData t)
     {
         nint ptr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(t);
-        *(void**)a = ptr.ToPointer();
-        return a;
+        *(void**)self = ptr.ToPointer();
+        return self;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal unsafe static bool IsFragmentListEmpty(FragmentList* a) => (*(sbyte**)a == *(sbyte**)((nint)a + 4) ? 1 : 0) != 0;
+    internal unsafe static bool IsFragmentListEmpty(FragmentList* self) => (*(sbyte**)self == *(sbyte**)((nint)self + 4) ? 1 : 0) != 0;
 
-    internal unsafe static void AppendFragment(FragmentList* a, FragmentEntry* _Val)
+    internal unsafe static void AppendFragment(FragmentList* self, FragmentEntry* _Val)
     {
-        PushFragment(a, _Val);
+        PushFragment(self, _Val);
     }
 
-    internal unsafe static FragmentList* InitFragmentList(FragmentList* a)
+    internal unsafe static FragmentList* InitFragmentList(FragmentList* self)
     {
-        *(FragmentEntry**)a = null;
-        ((FragmentEntry**)a)[1] = null;
-        ((FragmentEntry**)a)[2] = null;
-        return a;
+        *(FragmentEntry**)self = null;
+        ((FragmentEntry**)self)[1] = null;
+        ((FragmentEntry**)self)[2] = null;
+        return self;
     }
 
-    internal unsafe static MoveVectorB* InitVectorPairB(MoveVectorB* a)
+    internal unsafe static MoveVectorB* InitVectorPairB(MoveVectorB* self)
     {
-        *(CFileOperation**)a = null;
-        ((std._Ref_count_base**)a)[1] = null;
-        return a;
+        *(CFileOperation**)self = null;
+        ((std._Ref_count_base**)self)[1] = null;
+        return self;
     }
 
-    internal unsafe static MoveVectorPairC* InitVectorPairC(MoveVectorPairC* a)
+    internal unsafe static MoveVectorPairC* InitVectorPairC(MoveVectorPairC* self)
     {
-        *(BufferHeader**)a = null;
-        ((BufferHeader**)a)[1] = null;
-        return a;
+        *(BufferHeader**)self = null;
+        ((BufferHeader**)self)[1] = null;
+        return self;
     }
 
-    internal unsafe static MoveVectorPairD* InitVectorPairD(MoveVectorPairD* a)
+    internal unsafe static MoveVectorPairD* InitVectorPairD(MoveVectorPairD* self)
     {
-        *(ListIterator**)a = null;
-        ((ListIterator**)a)[1] = null;
-        return a;
+        *(ListIterator**)self = null;
+        ((ListIterator**)self)[1] = null;
+        return self;
     }
 
     internal unsafe static CFileOperation* ForwardFileOperation(CFileOperation* _Val) => _Val;
 
-    internal unsafe static void InitFileOperationHolder(MoveVectorB* a, CFileOperation* _Px, std._Ref_count_base* _Rx)
+    internal unsafe static void InitFileOperationHolder(MoveVectorB* self, CFileOperation* _Px, std._Ref_count_base* _Rx)
     {
-        ((CFileOperation**)a)[0] = _Px;
-        ((std._Ref_count_base**)a)[1] = _Rx;
+        ((CFileOperation**)self)[0] = _Px;
+        ((std._Ref_count_base**)self)[1] = _Rx;
     }
 
     internal unsafe static MoveVectorB* ForwardVectorPair(MoveVectorB* _Arg) => _Arg;
 
-    internal unsafe static void MoveAssignPairC(MoveVectorPairD* a, MoveVectorPairC* _Right)
+    internal unsafe static void MoveAssignPairC(MoveVectorPairD* self, MoveVectorPairC* _Right)
     {
-        *(BufferHeader**)a = *(BufferHeader**)_Right;
-        ((BufferHeader**)a)[1] = ((BufferHeader**)_Right)[1];
+        *(BufferHeader**)self = *(BufferHeader**)_Right;
+        ((BufferHeader**)self)[1] = ((BufferHeader**)_Right)[1];
         *(BufferHeader**)_Right = null;
         ((BufferHeader**)_Right)[1] = null;
     }
@@ -553,58 +553,58 @@ internal partial class Module1
 
     internal unsafe static MoveVectorA* ForwardVectorA(MoveVectorA* _Arg) => _Arg;
 
-    internal unsafe static void MoveAssignPairD(MoveVectorPairD* a, MoveVectorPairD* _Right)
+    internal unsafe static void MoveAssignPairD(MoveVectorPairD* self, MoveVectorPairD* _Right)
     {
-        *(ListIterator**)a = *(ListIterator**)_Right;
-        ((ListIterator**)a)[1] = ((ListIterator**)_Right)[1];
+        *(ListIterator**)self = *(ListIterator**)_Right;
+        ((ListIterator**)self)[1] = ((ListIterator**)_Right)[1];
         *(ListIterator**)_Right = null;
         ((ListIterator**)_Right)[1] = null;
     }
 
-    internal unsafe static FragmentEntry* PushFragment(FragmentList* a, FragmentEntry* b)
+    internal unsafe static FragmentEntry* PushFragment(FragmentList* self, FragmentEntry* b)
     {
-        if (*(FragmentEntry**)((nint)a + 4) != ((FragmentEntry**)a)[2])
+        if (*(FragmentEntry**)((nint)self + 4) != ((FragmentEntry**)self)[2])
         {
-            MoveFragment(((FragmentEntry**)a)[1], b);
-            FragmentEntry* _Result = ((FragmentEntry**)a)[1];
-            ((FragmentEntry**)a)[1] = (FragmentEntry*)((nint)((FragmentEntry**)a)[1] + 24);
+            MoveFragment(((FragmentEntry**)self)[1], b);
+            FragmentEntry* _Result = ((FragmentEntry**)self)[1];
+            ((FragmentEntry**)self)[1] = (FragmentEntry*)((nint)((FragmentEntry**)self)[1] + 24);
             return _Result;
         }
 
-        return qce(a, ((FragmentEntry**)a)[1], b);
+        return qce(self, ((FragmentEntry**)self)[1], b);
     }
 
-    internal unsafe static EmptyBufferHolder* InitEmptyBuffer(EmptyBufferHolder* a, std._Zero_then_variadic_args_t A_0)
+    internal unsafe static EmptyBufferHolder* InitEmptyBuffer(EmptyBufferHolder* self, std._Zero_then_variadic_args_t A_0)
     {
-        *(FragmentEntry**)a = null;
-        ((FragmentEntry**)a)[1] = null;
-        ((FragmentEntry**)a)[2] = null;
-        return a;
+        *(FragmentEntry**)self = null;
+        ((FragmentEntry**)self)[1] = null;
+        ((FragmentEntry**)self)[2] = null;
+        return self;
     }
 
-    internal unsafe static void ReleaseCbwHolder(CbwHolder* a)
+    internal unsafe static void ReleaseCbwHolder(CbwHolder* self)
     {
     }
 
-    internal unsafe static AgzHandle* GetListNodeValueB(ListIterator* a) => *(AgzHandle**)a;
+    internal unsafe static AgzHandle* GetListNodeValueB(ListIterator* self) => *(AgzHandle**)self;
 
-    internal unsafe static MoveVectorB* MoveAssignVectorPair(MoveVectorB* a, MoveVectorB* _Right)
+    internal unsafe static MoveVectorB* MoveAssignVectorPair(MoveVectorB* self, MoveVectorB* _Right)
     {
-        ((CFileOperation**)a)[1] = null;
-        *(CFileOperation**)a = *(CFileOperation**)_Right;
-        ((std._Ref_count_base**)a)[1] = ((std._Ref_count_base**)_Right)[1];
+        ((CFileOperation**)self)[1] = null;
+        *(CFileOperation**)self = *(CFileOperation**)_Right;
+        ((std._Ref_count_base**)self)[1] = ((std._Ref_count_base**)_Right)[1];
         *(CFileOperation**)_Right = null;
         ((std._Ref_count_base**)_Right)[1] = null;
-        return a;
+        return self;
     }
 
     internal unsafe static FragmentEntry* ForwardFragment(FragmentEntry* _Arg) => _Arg;
 
-    internal unsafe static FragmentEntry* EmplaceFragment(FragmentList* a, FragmentEntry* b)
+    internal unsafe static FragmentEntry* EmplaceFragment(FragmentList* self, FragmentEntry* b)
     {
-        tbs(((FragmentEntry**)a)[1], b);
-        FragmentEntry* _Result = ((FragmentEntry**)a)[1];
-        ((FragmentEntry**)a)[1] = (FragmentEntry*)((nint)((FragmentEntry**)a)[1] + 24);
+        tbs(((FragmentEntry**)self)[1], b);
+        FragmentEntry* _Result = ((FragmentEntry**)self)[1];
+        ((FragmentEntry**)self)[1] = (FragmentEntry*)((nint)((FragmentEntry**)self)[1] + 24);
         return _Result;
     }
 
@@ -614,27 +614,27 @@ internal partial class Module1
 
     internal unsafe static AgzHandle* ForwardResourceNode(AgzHandle* _Ptr) => _Ptr;
 
-    internal unsafe static void MoveAssignPairB(MoveVectorPairC* a, MoveVectorPairC* _Right)
+    internal unsafe static void MoveAssignPairB(MoveVectorPairC* self, MoveVectorPairC* _Right)
     {
-        *(BufferHeader**)a = *(BufferHeader**)_Right;
-        ((BufferHeader**)a)[1] = ((BufferHeader**)_Right)[1];
+        *(BufferHeader**)self = *(BufferHeader**)_Right;
+        ((BufferHeader**)self)[1] = ((BufferHeader**)_Right)[1];
         *(BufferHeader**)_Right = null;
         ((BufferHeader**)_Right)[1] = null;
     }
 
-    internal unsafe static BufferHeader* InitBufferHeader(BufferHeader* a)
+    internal unsafe static BufferHeader* InitBufferHeader(BufferHeader* self)
     {
-        *(AgzHandle**)a = null;
-        ((AgzHandle**)a)[1] = null;
-        ((AgzHandle**)a)[2] = null;
-        return a;
+        *(AgzHandle**)self = null;
+        ((AgzHandle**)self)[1] = null;
+        ((AgzHandle**)self)[2] = null;
+        return self;
     }
 
-    internal unsafe static FragmentAllocator* ForwardFragmentAllocator(FragmentAllocator* a) => a;
+    internal unsafe static FragmentAllocator* ForwardFragmentAllocator(FragmentAllocator* self) => self;
 
-    internal unsafe static void MoveFragment(FragmentEntry* _Obj, FragmentEntry* a)
+    internal unsafe static void MoveFragment(FragmentEntry* _Obj, FragmentEntry* source)
     {
-        tbs(_Obj, a);
+        tbs(_Obj, source);
     }
 
     internal unsafe static FragmentEntry* AllocateFragmentsFromRef(FragmentAllocator* _Al, uint* _Count)
@@ -667,20 +667,20 @@ internal partial class Module1
         return (FragmentEntry*)_Ptr_container;
     }
 
-    internal unsafe static void ConstructFragment(FragmentAllocator* __unnamed000, FragmentEntry* _Ptr, FragmentEntry* a)
+    internal unsafe static void ConstructFragment(FragmentAllocator* __unnamed000, FragmentEntry* _Ptr, FragmentEntry* source)
     {
-        tbs(_Ptr, a);
+        tbs(_Ptr, source);
     }
 
     internal unsafe static FragmentEntry* DereferenceFragmentIter(FragmentEntry** _It) => *(FragmentEntry**)_It;
 
-    internal unsafe static void ReleaseFragmentRange(FragmentList* a, FragmentEntry* A_0, FragmentEntry* A_1)
+    internal unsafe static void ReleaseFragmentRange(FragmentList* self, FragmentEntry* A_0, FragmentEntry* A_1)
     {
     }
 
-    internal unsafe static uint ComputeGrowth(FragmentList* a, uint _Newsize)
+    internal unsafe static uint ComputeGrowth(FragmentList* self, uint _Newsize)
     {
-        uint _Oldcapacity = (uint)((int)((nint)((FragmentEntry**)a)[2] - (nint)(*(FragmentEntry**)a)) / 24);
+        uint _Oldcapacity = (uint)((int)((nint)((FragmentEntry**)self)[2] - (nint)(*(FragmentEntry**)self)) / 24);
         if (_Oldcapacity > 178956970 - (_Oldcapacity >> 1))
         {
             return 178956970;
@@ -700,35 +700,35 @@ internal partial class Module1
         return _Ideal;
     }
 
-    internal unsafe static uint GetMaxFragmentCount(FragmentList* a) => 178956970;
+    internal unsafe static uint GetMaxFragmentCount(FragmentList* self) => 178956970;
 
-    internal unsafe static void AppendCursorFragment(FragmentCursor* a, FragmentEntry* b)
+    internal unsafe static void AppendCursorFragment(FragmentCursor* self, FragmentEntry* b)
     {
-        tbs(((FragmentEntry**)a)[1], b);
-        ((FragmentEntry**)a)[1] = (FragmentEntry*)((nint)((FragmentEntry**)a)[1] + 24);
+        tbs(((FragmentEntry**)self)[1], b);
+        ((FragmentEntry**)self)[1] = (FragmentEntry*)((nint)((FragmentEntry**)self)[1] + 24);
     }
 
-    internal unsafe static FragmentEntry* GetCursorBegin(FragmentCursor* a)
+    internal unsafe static FragmentEntry* GetCursorBegin(FragmentCursor* self)
     {
-        *(FragmentEntry**)a = ((FragmentEntry**)a)[1];
-        return ((FragmentEntry**)a)[1];
+        *(FragmentEntry**)self = ((FragmentEntry**)self)[1];
+        return ((FragmentEntry**)self)[1];
     }
 
-    internal unsafe static FragmentCursor* InitFragmentCursor(FragmentCursor* a, FragmentEntry* _Dest, FragmentAllocator* _Al_)
+    internal unsafe static FragmentCursor* InitFragmentCursor(FragmentCursor* self, FragmentEntry* _Dest, FragmentAllocator* _Al_)
     {
-        *(FragmentEntry**)a = _Dest;
-        ((FragmentEntry**)a)[1] = _Dest;
-        ((FragmentAllocator**)a)[2] = _Al_;
-        return a;
+        *(FragmentEntry**)self = _Dest;
+        ((FragmentEntry**)self)[1] = _Dest;
+        ((FragmentAllocator**)self)[2] = _Al_;
+        return self;
     }
 
     internal unsafe static uint GetMaxFragmentAlloc(FragmentAllocator* A_0) => 178956970;
 
-    internal unsafe static FragmentAllocator* AsFragmentAllocatorView(FragmentList* a) => (FragmentAllocator*)a;
+    internal unsafe static FragmentAllocator* AsFragmentAllocatorView(FragmentList* self) => (FragmentAllocator*)self;
 
-    internal unsafe static uint GetFragmentCount(FragmentList* a) => (uint)((int)((nint)((FragmentEntry**)a)[2] - (nint)(*(FragmentEntry**)a)) / 24);
+    internal unsafe static uint GetFragmentCount(FragmentList* self) => (uint)((int)((nint)((FragmentEntry**)self)[2] - (nint)(*(FragmentEntry**)self)) / 24);
 
-    internal unsafe static FragmentEntry* AllocateFragments(FragmentAllocator* a, uint _Count)
+    internal unsafe static FragmentEntry* AllocateFragments(FragmentAllocator* self, uint _Count)
     {
         if (_Count > 178956970)
         {
@@ -756,7 +756,7 @@ internal partial class Module1
         return (FragmentEntry*)_Ptr_container;
     }
 
-    internal unsafe static FragmentAllocator* AsFragmentAllocator(EmptyBufferHolder* a) => (FragmentAllocator*)a;
+    internal unsafe static FragmentAllocator* AsFragmentAllocator(EmptyBufferHolder* self) => (FragmentAllocator*)self;
 
     internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, bb.__clr_placement_new_t __unnamed002)
     {
@@ -779,16 +779,16 @@ internal partial class Module1
         jqh();
     }
 
-    internal unsafe static int RunProcessExecution(CProcess_Execution_help* a, NativeBuffer* processes, ProcessManager.WorkspaceProcessExitOptions* exit_options)
+    internal unsafe static int RunProcessExecution(CProcess_Execution_help* self, NativeBuffer* processes, ProcessManager.WorkspaceProcessExitOptions* exit_options)
     {
-        return syi((ObrotroUtility.ProcessExecution*)((nint)a + 36), processes, exit_options);
+        return syi((ObrotroUtility.ProcessExecution*)((nint)self + 36), processes, exit_options);
     }
 
-    internal unsafe static CompactStringStorage* GetProcessListEnd(NativeBuffer* a) => *(CompactStringStorage**)((nint)a + 4);
+    internal unsafe static CompactStringStorage* GetProcessListEnd(NativeBuffer* self) => *(CompactStringStorage**)((nint)self + 4);
 
-    internal unsafe static CompactStringStorage* GetProcessListBegin(NativeBuffer* a) => *(CompactStringStorage**)a;
+    internal unsafe static CompactStringStorage* GetProcessListBegin(NativeBuffer* self) => *(CompactStringStorage**)self;
 
-    internal unsafe static CompactStringStorage* AssignStringImpl(CompactStringStorage* a, CompactStringStorage* _Right)
+    internal unsafe static CompactStringStorage* AssignStringImpl(CompactStringStorage* self, CompactStringStorage* _Right)
     {
         char* _Ptr = (char*)_Right;
         if (((uint*)_Right)[5] > 7)
@@ -796,16 +796,16 @@ internal partial class Module1
             _Ptr = *(char**)_Right;
         }
 
-        return kqt(a, _Ptr, (uint)((int*)_Right)[4]);
+        return kqt(self, _Ptr, (uint)((int*)_Right)[4]);
     }
 
-    internal unsafe static void SetStringLength(CompactStringStorage* a, uint _New_size)
+    internal unsafe static void SetStringLength(CompactStringStorage* self, uint _New_size)
     {
-        ((uint*)a)[4] = _New_size;
-        char* _Ptr = (char*)a;
-        if (((uint*)a)[5] > 7)
+        ((uint*)self)[4] = _New_size;
+        char* _Ptr = (char*)self;
+        if (((uint*)self)[5] > 7)
         {
-            _Ptr = *(char**)a;
+            _Ptr = *(char**)self;
         }
 
         *(ushort*)((sbyte*)_Ptr + (_New_size * 2)) = 0;
@@ -827,20 +827,20 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal unsafe static bool IsRebootPending(RebootManager* a) => ((byte)((!qkn(a) && !qkp(a) ? 0 : 1) != 0 ? 1 : 0)) != 0;
+    internal unsafe static bool IsRebootPending(RebootManager* self) => ((byte)((!qkn(self) && !qkp(self) ? 0 : 1) != 0 ? 1 : 0)) != 0;
 
-    internal unsafe static CetValue* GetCetValue(CetHolder* a) => *(CetValue**)a;
+    internal unsafe static CetValue* GetCetValue(CetHolder* self) => *(CetValue**)self;
 
-    internal unsafe static CesHolder* InitCesHolder(CesHolder* a)
+    internal unsafe static CesHolder* InitCesHolder(CesHolder* self)
     {
-        *(CetValue**)a = null;
-        return a;
+        *(CetValue**)self = null;
+        return self;
     }
 
-    internal unsafe static CetHolder* InitCetHolder(CetHolder* a)
+    internal unsafe static CetHolder* InitCetHolder(CetHolder* self)
     {
-        *(CetValue**)a = null;
-        return a;
+        *(CetValue**)self = null;
+        return self;
     }
 
     internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, aj.__clr_placement_new_t __unnamed002)
@@ -858,9 +858,9 @@ internal partial class Module1
         jqh();
     }
 
-    internal unsafe static CRebrandingHelper* ForwardRebrandingHelper(CRebrandingHelper* a) => a;
+    internal unsafe static CRebrandingHelper* ForwardRebrandingHelper(CRebrandingHelper* self) => self;
 
-    internal unsafe static void ReleaseRebrandingHelper(CRebrandingHelper* a)
+    internal unsafe static void ReleaseRebrandingHelper(CRebrandingHelper* self)
     {
     }
 
@@ -902,12 +902,12 @@ internal partial class Module1
         jqh();
     }
 
-    internal unsafe static NativeBlock* AssignGcHandleTarget(NativeBlock* a, NativeBlock* r)
+    internal unsafe static NativeBlock* AssignGcHandleTarget(NativeBlock* self, NativeBlock* r)
     {
         var data = GetDataContextWrapper(r);
-        var handle = (System.Runtime.InteropServices.GCHandle)(nint)(*(int*)a);
+        var handle = (System.Runtime.InteropServices.GCHandle)(nint)(*(int*)self);
         handle.Target = data;
-        return a;
+        return self;
     }
 
     internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, ay.__clr_placement_new_t __unnamed002)
@@ -968,21 +968,21 @@ internal partial class Module1
 
     internal static uint GetZeroUnsigned() => 0;
 
-    internal unsafe static DiyFloat* InitDiyFloat(DiyFloat* a, ulong f_, int e_)
+    internal unsafe static DiyFloat* InitDiyFloat(DiyFloat* self, ulong f_, int e_)
     {
-        *(ulong*)a = f_;
-        ((int*)a)[2] = e_;
-        return a;
+        *(ulong*)self = f_;
+        ((int*)self)[2] = e_;
+        return self;
     }
 
-    internal unsafe static DiyFloat* SubtractDiyFloat(DiyFloat* a, DiyFloat* x, DiyFloat* y)
+    internal unsafe static DiyFloat* SubtractDiyFloat(DiyFloat* self, DiyFloat* x, DiyFloat* y)
     {
-        *(ulong*)a = *(ulong*)x - *(ulong*)y;
-        ((int*)a)[2] = ((int*)x)[2];
-        return a;
+        *(ulong*)self = *(ulong*)x - *(ulong*)y;
+        ((int*)self)[2] = ((int*)x)[2];
+        return self;
     }
 
-    internal unsafe static DiyFloat* MultiplyDiyFloat(DiyFloat* a, DiyFloat* x, DiyFloat* y)
+    internal unsafe static DiyFloat* MultiplyDiyFloat(DiyFloat* self, DiyFloat* x, DiyFloat* y)
     {
         ulong crossLowHigh, crossHighLow, yHigh, yLow, xHigh;
 
@@ -992,16 +992,16 @@ internal partial class Module1
         yHigh = *(ulong*)y >> 32;
         crossHighLow = yHigh * xLow;
         crossLowHigh = yLow * xHigh;
-        *(ulong*)a = (((yLow * xLow >> 32) + (crossLowHigh & 4294967295UL) + (crossHighLow & 4294967295UL) + 2147483648UL) >> 32) + yHigh * xHigh + (crossLowHigh >> 32) + (crossHighLow >> 32);
-        ((int*)a)[2] = ((int*)y)[2] + ((int*)x)[2] + 64;
-        return a;
+        *(ulong*)self = (((yLow * xLow >> 32) + (crossLowHigh & 4294967295UL) + (crossHighLow & 4294967295UL) + 2147483648UL) >> 32) + yHigh * xHigh + (crossLowHigh >> 32) + (crossHighLow >> 32);
+        ((int*)self)[2] = ((int*)y)[2] + ((int*)x)[2] + 64;
+        return self;
     }
 
-    internal unsafe static DiyFloat* ScaleDiyFloat(DiyFloat* a, DiyFloat* x, int target_exponent)
+    internal unsafe static DiyFloat* ScaleDiyFloat(DiyFloat* self, DiyFloat* x, int target_exponent)
     {
-        *(ulong*)a = *(ulong*)x << (((int*)x)[2] - target_exponent);
-        ((int*)a)[2] = target_exponent;
-        return a;
+        *(ulong*)self = *(ulong*)x << (((int*)x)[2] - target_exponent);
+        ((int*)self)[2] = target_exponent;
+        return self;
     }
 
     internal unsafe static int CountDecimalDigits(uint n, uint* pow10)
