@@ -48,7 +48,7 @@ internal unsafe partial class Module1
         int result;
         int num;
 
-        if ((byte)((*(int*)((nint)self + 8) != 0) ? 1 : 0) != 0)
+        if (*(int*)((nint)self + 8) != 0)
         {
             *recordExists = 0;
             CMsiHandle* recordHandle = (CMsiHandle*)((nint)self + 12);
@@ -84,7 +84,7 @@ internal unsafe partial class Module1
         int num;
         int result;
 
-        if ((byte)((*(int*)((nint)self + 8) != 0) ? 1 : 0) != 0)
+        if (*(int*)((nint)self + 8) != 0)
         {
             if (unchecked(MsiDatabaseApplyTransformW((uint)(*(int*)((nint)self + 8))
                 , transformPath,
@@ -563,7 +563,7 @@ internal unsafe partial class Module1
         ContextHandleB* self,
         int @null)
     {
-        return (byte)(((*(int*)self == 0) ? 1 : 0)) != 0;
+        return *(int*)self == 0;
     }
 
     internal static unsafe ContextHandleB* InitSe(
@@ -579,7 +579,7 @@ internal unsafe partial class Module1
         NativeHandle* str1,
         char* psz2)
     {
-        return (byte)((suo(str1, psz2) == 0) ? 1 : 0) != 0;
+        return suo(str1, psz2) == 0;
     }
 
     internal static unsafe char** ForwardCharPtrPtr(
@@ -1200,7 +1200,7 @@ internal unsafe partial class Module1
         NativeHandle* string1,
         NativeHandle* string2)
     {
-        return (byte)(((svi(string1, sui((AtlCharUnit*)string2)) < 0) ? 1 : 0)) != 0;
+        return svi(string1, sui((AtlCharUnit*)string2)) < 0;
     }
 
     internal static unsafe aol* GetAolFromManager(
@@ -1229,7 +1229,7 @@ internal unsafe partial class Module1
         aot* _Left,
         aou* _Right)
     {
-        return (byte)((((((*(int*)_Left == *(int*)_Right) ? 1 : 0)) == 0) ? 1 : 0)) != 0;
+        return *(int*)_Left != *(int*)_Right;
     }
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1237,7 +1237,7 @@ internal unsafe partial class Module1
         ListIterator* self,
         ListIterator* _Right)
     {
-        return (byte)((((((*(int*)self == *(int*)_Right) ? 1 : 0)) == 0) ? 1 : 0)) != 0;
+        return *(int*)self != *(int*)_Right;
     }
 
     internal static unsafe AgzHandle* GetAgzFromApa(
@@ -1251,7 +1251,7 @@ internal unsafe partial class Module1
         apb* self,
         apb* _Right)
     {
-        return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0)) != 0;
+        return *(int*)self == *(int*)_Right;
     }
 
     internal static unsafe OwnedBlock8Alt* GetAoqFromApb(
@@ -1288,7 +1288,7 @@ internal unsafe partial class Module1
         apd* self,
         apd* _Right)
     {
-        return (byte)((((((*(int*)self == *(int*)_Right) ? 1 : 0)) == 0) ? 1 : 0)) != 0;
+        return *(int*)self != *(int*)_Right;
     }
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1296,7 +1296,7 @@ internal unsafe partial class Module1
         apd* self,
         apd* _Right)
     {
-        return (byte)(((*(int*)self == *(int*)_Right) ? 1 : 0)) != 0;
+        return *(int*)self == *(int*)_Right;
     }
 
     internal static unsafe OwnedBlock8* GetAooFromApd(

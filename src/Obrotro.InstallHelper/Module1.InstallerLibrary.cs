@@ -136,7 +136,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal unsafe static bool IteratorNotEqual(VectorIterator* self, VectorIterator* _Right) => ((*(OldClientsHandler._MSIDetail**)self == *(OldClientsHandler._MSIDetail**)_Right ? 1 : 0) == 0 ? 1 : 0) != 0;
+    internal unsafe static bool IteratorNotEqual(VectorIterator* self, VectorIterator* _Right) => *(OldClientsHandler._MSIDetail**)self != *(OldClientsHandler._MSIDetail**)_Right;
 
     internal unsafe static VectorPointer* AdvancePointer(VectorPointer* self)
     {
@@ -206,7 +206,7 @@ internal partial class Module1
     internal unsafe static OldClientsHandler._MSIDetail* GetRangeBegin(VectorRange* self) => *(OldClientsHandler._MSIDetail**)self;
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal unsafe static bool IteratorEquals(VectorIterator* self, VectorIterator* _Right) => (*(OldClientsHandler._MSIDetail**)self == *(OldClientsHandler._MSIDetail**)_Right ? 1 : 0) != 0;
+    internal unsafe static bool IteratorEquals(VectorIterator* self, VectorIterator* _Right) => *(OldClientsHandler._MSIDetail**)self == *(OldClientsHandler._MSIDetail**)_Right;
 
     internal unsafe static VectorIterator* AdvanceIterator(VectorIterator* self)
     {
@@ -493,7 +493,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal unsafe static bool IsFragmentListEmpty(FragmentList* self) => (*(sbyte**)self == *(sbyte**)((nint)self + 4) ? 1 : 0) != 0;
+    internal unsafe static bool IsFragmentListEmpty(FragmentList* self) => *(sbyte**)self == *(sbyte**)((nint)self + 4);
 
     internal unsafe static void AppendFragment(FragmentList* self, FragmentEntry* _Val)
     {
@@ -827,7 +827,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal unsafe static bool IsRebootPending(RebootManager* self) => ((byte)((!qkn(self) && !qkp(self) ? 0 : 1) != 0 ? 1 : 0)) != 0;
+    internal unsafe static bool IsRebootPending(RebootManager* self) => qkn(self) || qkp(self);
 
     internal unsafe static CetValue* GetCetValue(CetHolder* self) => *(CetValue**)self;
 
@@ -954,7 +954,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool signbit(double _X) => ((byte)((_dsign(_X) != 0 ? 1 : 0) != 0 ? 1 : 0)) != 0;
+    internal static bool signbit(double _X) => _dsign(_X) != 0;
 
     internal unsafe static void RegisterExitCleanupN()
     {

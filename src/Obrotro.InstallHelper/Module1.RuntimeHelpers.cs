@@ -121,7 +121,7 @@ internal partial class Module1 {
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsEmptyString(FragmentEntry* self) {
-        return (byte)(*(int*)((nint)self + 16) == 0 ? 1 : 0) != 0;
+        return *(int*)((nint)self + 16) == 0;
     }
     internal static unsafe FragmentEntry* AppendCString(FragmentEntry* self, sbyte* _Ptr) {
         sbyte* end = _Ptr;
@@ -135,7 +135,7 @@ internal partial class Module1 {
     }
     internal static unsafe FragmentEntry* AppendString(FragmentEntry* self, FragmentEntry* _Right) {
         sbyte* data = (sbyte*)_Right;
-        if ((byte)((uint)(*(int*)((nint)_Right + 20)) > 15u ? 1 : 0) != 0) {
+        if ((uint)(*(int*)((nint)_Right + 20)) > 15u) {
             data = (sbyte*)*(int*)_Right;
         }
         return AppendBuffer(self, data, (uint)(*(int*)((nint)_Right + 16)));
@@ -152,7 +152,7 @@ internal partial class Module1 {
     }
     internal static unsafe FragmentEntry* AssignString(FragmentEntry* self, FragmentEntry* _Right) {
         sbyte* data = (sbyte*)_Right;
-        if ((byte)((uint)(*(int*)((nint)_Right + 20)) > 15u ? 1 : 0) != 0) {
+        if ((uint)(*(int*)((nint)_Right + 20)) > 15u) {
             data = (sbyte*)*(int*)_Right;
         }
         return AssignChars(self, data, (uint)(*(int*)((nint)_Right + 16)));
@@ -216,7 +216,7 @@ internal partial class Module1 {
         return (StringAllocator*)self;
     }
     internal static unsafe void ResetString(FragmentEntry* self) {
-        if ((byte)((uint)(*(int*)((nint)self + 20)) > 15u ? 1 : 0) != 0) {
+        if ((uint)(*(int*)((nint)self + 20)) > 15u) {
             void* block;
             uint size = (uint)(*(int*)((nint)self + 20) + 1);
             block = (void*)*(int*)self;
@@ -330,7 +330,7 @@ internal partial class Module1 {
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsLongString(StringStorage* self) {
-        return (byte)((uint)(*(int*)((nint)self + 20)) > 15u ? 1 : 0) != 0;
+        return (uint)(*(int*)((nint)self + 20)) > 15u;
     }
     internal static unsafe uint MaxAllocationSize(StringAllocator* _Al) {
         return uint.MaxValue;
@@ -602,7 +602,7 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ATL.CComBSTR* AssignBstr(ATL.CComBSTR* self, ATL.CComBSTR* src) {
         char* copy;
-        if ((byte)(*(int*)src == 0 ? 1 : 0) != 0) {
+        if (*(int*)src == 0) {
             copy = null;
         } else if (*(int*)src != 0) {
             copy = SysAllocStringByteLen((sbyte*)*(int*)src, SysStringByteLen((char*)*(int*)src));
@@ -610,13 +610,13 @@ internal partial class Module1 {
             copy = SysAllocStringByteLen(null, 0u);
         }
         *(int*)self = (int)copy;
-        if ((byte)(*(int*)src == 0 ? 1 : 0) == 0 && (byte)((nint)copy == 0 ? 1 : 0) != 0) {
+        if (*(int*)src != 0 && (nint)copy == 0) {
             ThrowOleError(-2147024882);
         }
         return self;
     }
     internal static unsafe char* CopyBstr(ATL.CComBSTR* self) {
-        if ((byte)(*(int*)self == 0 ? 1 : 0) != 0) {
+        if (*(int*)self == 0) {
             return null;
         }
         if (*(int*)self != 0) {
@@ -626,7 +626,7 @@ internal partial class Module1 {
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsNullBstr(ATL.CComBSTR* self) {
-        return (byte)(*(int*)self == 0 ? 1 : 0) != 0;
+        return *(int*)self == 0;
     }
     internal static unsafe void FreeBstr(ATL.CComBSTR* self) {
         SysFreeString((char*)*(int*)self);
