@@ -432,23 +432,23 @@ internal unsafe partial class Module1
 
     internal static unsafe void SetComponentType(
         CComponent* self,
-        CComponent.Type A_0)
+        CComponent.Type type)
     {
-        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 46u)) = (int)A_0;
+        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 46u)) = (int)type;
     }
 
     internal static unsafe void SetComponentField72(
         CComponent* self,
-        int A_0)
+        int value)
     {
-        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 18u)) = A_0;
+        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 18u)) = value;
     }
 
     internal static unsafe void SetComponentField68(
         CComponent* self,
-        int A_0)
+        int value)
     {
-        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 17u)) = A_0;
+        *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 17u)) = value;
     }
 
     internal static unsafe int IsComponentInstallSuccessful(

@@ -13,12 +13,12 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsWindows10OrGreater() => IsWindowsVersionOrGreater(10, 0, 0);
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, aq.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, aq.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
 
-    internal unsafe static void delete(void* A_0, void* A_1, aq.__clr_placement_new_t A_2)
+    internal unsafe static void delete(void* _Ptr, void* _Where, aq.__clr_placement_new_t _Tag)
     {
     }
 
@@ -44,12 +44,12 @@ internal partial class Module1
         return self;
     }
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, bj.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, bj.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
 
-    internal unsafe static void delete(void* A_0, void* A_1, bj.__clr_placement_new_t A_2)
+    internal unsafe static void delete(void* _Ptr, void* _Where, bj.__clr_placement_new_t _Tag)
     {
     }
 
@@ -74,7 +74,7 @@ internal partial class Module1
 
     internal unsafe static char* GetCharIteratorValue(char** _It) => *(char**)_It;
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, k.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, k.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
@@ -89,12 +89,12 @@ internal partial class Module1
         jqh();
     }
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, ax.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, ax.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
 
-    internal unsafe static void delete(void* A_0, void* A_1, ax.__clr_placement_new_t A_2)
+    internal unsafe static void delete(void* _Ptr, void* _Where, ax.__clr_placement_new_t _Tag)
     {
     }
 
@@ -175,15 +175,15 @@ internal partial class Module1
 
     internal unsafe static AllocatorBase* GetAllocator(AllocatorBase* self) => self;
 
-    internal unsafe static VectorPointer* InitPointer(VectorPointer* self, OldClientsHandler._MSIDetail* A_0, std._Container_base0* A_1)
+    internal unsafe static VectorPointer* InitPointer(VectorPointer* self, OldClientsHandler._MSIDetail* _Parg, std._Container_base0* _Pvector)
     {
-        *(OldClientsHandler._MSIDetail**)self = A_0;
+        *(OldClientsHandler._MSIDetail**)self = _Parg;
         return self;
     }
 
     internal unsafe static ValueHolder* ForwardValueHolder(ValueHolder* _Val) => _Val;
 
-    internal unsafe static VariadicVector* InitVariadicVectorA(VariadicVector* self, std._One_then_variadic_args_t __unnamed000, AllocatorBase* _Val1)
+    internal unsafe static VariadicVector* InitVariadicVectorA(VariadicVector* self, std._One_then_variadic_args_t _Tag, AllocatorBase* _Val1)
     {
         *(OldClientsHandler._MSIDetail**)self = null;
         ((OldClientsHandler._MSIDetail**)self)[1] = null;
@@ -191,7 +191,7 @@ internal partial class Module1
         return self;
     }
 
-    internal unsafe static VariadicVector* InitVariadicVectorB(VariadicVector* self, std._One_then_variadic_args_t __unnamed000, AllocatorBase* _Val1)
+    internal unsafe static VariadicVector* InitVariadicVectorB(VariadicVector* self, std._One_then_variadic_args_t _Tag, AllocatorBase* _Val1)
     {
         *(OldClientsHandler._MSIDetail**)self = null;
         ((OldClientsHandler._MSIDetail**)self)[1] = null;
@@ -225,7 +225,7 @@ internal partial class Module1
     internal unsafe static AllocatorBase* StorageAsAllocator(VectorStorage* self) => (AllocatorBase*)self;
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal unsafe static AllocatorBase* CopyAllocator(AllocatorBase* self, AllocatorBase* A_0) => self;
+    internal unsafe static AllocatorBase* CopyAllocator(AllocatorBase* self, AllocatorBase* _Right) => self;
 
     internal unsafe static AllocatorBase* ForwardAllocator(AllocatorBase* _Arg) => _Arg;
 
@@ -386,7 +386,7 @@ internal partial class Module1
         return (OldClientsHandler._MSIDetail*)_Ptr_container;
     }
 
-    internal unsafe static uint GetMaxAllocCount(AllocatorBase* A_0) => 357913941;
+    internal unsafe static uint GetMaxAllocCount(AllocatorBase* _Al) => 357913941;
 
     internal unsafe static OldClientsHandler._MSIDetail* AllocateCount(AllocatorBase* self, uint _Count)
     {
@@ -416,12 +416,12 @@ internal partial class Module1
         return (OldClientsHandler._MSIDetail*)_Ptr_container;
     }
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, ar.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, ar.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
 
-    internal unsafe static void delete(void* A_0, void* A_1, ar.__clr_placement_new_t A_2)
+    internal unsafe static void delete(void* _Ptr, void* _Where, ar.__clr_placement_new_t _Tag)
     {
     }
 
@@ -439,7 +439,7 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static void* GetRefCountTarget(std._Ref_count_base* self, type_info* A_0) => null;
+    internal unsafe static void* GetRefCountTarget(std._Ref_count_base* self, type_info* _Typeid) => null;
 
     internal unsafe static std._Ref_count_base* InitRefCount(std._Ref_count_base* self)
     {
@@ -574,7 +574,7 @@ internal partial class Module1
         return qce(self, ((FragmentEntry**)self)[1], b);
     }
 
-    internal unsafe static EmptyBufferHolder* InitEmptyBuffer(EmptyBufferHolder* self, std._Zero_then_variadic_args_t A_0)
+    internal unsafe static EmptyBufferHolder* InitEmptyBuffer(EmptyBufferHolder* self, std._Zero_then_variadic_args_t _Tag)
     {
         *(FragmentEntry**)self = null;
         ((FragmentEntry**)self)[1] = null;
@@ -667,14 +667,14 @@ internal partial class Module1
         return (FragmentEntry*)_Ptr_container;
     }
 
-    internal unsafe static void ConstructFragment(FragmentAllocator* __unnamed000, FragmentEntry* _Ptr, FragmentEntry* source)
+    internal unsafe static void ConstructFragment(FragmentAllocator* _Al, FragmentEntry* _Ptr, FragmentEntry* source)
     {
         tbs(_Ptr, source);
     }
 
     internal unsafe static FragmentEntry* DereferenceFragmentIter(FragmentEntry** _It) => *(FragmentEntry**)_It;
 
-    internal unsafe static void ReleaseFragmentRange(FragmentList* self, FragmentEntry* A_0, FragmentEntry* A_1)
+    internal unsafe static void ReleaseFragmentRange(FragmentList* self, FragmentEntry* _First, FragmentEntry* _Last)
     {
     }
 
@@ -722,7 +722,7 @@ internal partial class Module1
         return self;
     }
 
-    internal unsafe static uint GetMaxFragmentAlloc(FragmentAllocator* A_0) => 178956970;
+    internal unsafe static uint GetMaxFragmentAlloc(FragmentAllocator* _Al) => 178956970;
 
     internal unsafe static FragmentAllocator* AsFragmentAllocatorView(FragmentList* self) => (FragmentAllocator*)self;
 
@@ -758,12 +758,12 @@ internal partial class Module1
 
     internal unsafe static FragmentAllocator* AsFragmentAllocator(EmptyBufferHolder* self) => (FragmentAllocator*)self;
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, bb.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, bb.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
 
-    internal unsafe static void delete(void* A_0, void* A_1, bb.__clr_placement_new_t A_2)
+    internal unsafe static void delete(void* _Ptr, void* _Where, bb.__clr_placement_new_t _Tag)
     {
     }
 
@@ -811,7 +811,7 @@ internal partial class Module1
         *(ushort*)((sbyte*)_Ptr + (_New_size * 2)) = 0;
     }
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, af.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, af.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
@@ -843,7 +843,7 @@ internal partial class Module1
         return self;
     }
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, aj.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, aj.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
@@ -864,12 +864,12 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, ab.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, ab.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
 
-    internal unsafe static void delete(void* A_0, void* A_1, ab.__clr_placement_new_t A_2)
+    internal unsafe static void delete(void* _Ptr, void* _Where, ab.__clr_placement_new_t _Tag)
     {
     }
 
@@ -883,12 +883,12 @@ internal partial class Module1
         jqh();
     }
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, bh.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, bh.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
 
-    internal unsafe static void delete(void* A_0, void* A_1, bh.__clr_placement_new_t A_2)
+    internal unsafe static void delete(void* _Ptr, void* _Where, bh.__clr_placement_new_t _Tag)
     {
     }
 
@@ -910,12 +910,12 @@ internal partial class Module1
         return self;
     }
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, ay.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, ay.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
 
-    internal unsafe static void delete(void* A_0, void* A_1, ay.__clr_placement_new_t A_2)
+    internal unsafe static void delete(void* _Ptr, void* _Where, ay.__clr_placement_new_t _Tag)
     {
     }
 
@@ -929,12 +929,12 @@ internal partial class Module1
         jqh();
     }
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, ak.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, ak.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
 
-    internal unsafe static void delete(void* A_0, void* A_1, ak.__clr_placement_new_t A_2)
+    internal unsafe static void delete(void* _Ptr, void* _Where, ak.__clr_placement_new_t _Tag)
     {
     }
 
@@ -948,7 +948,7 @@ internal partial class Module1
         jqh();
     }
 
-    internal unsafe static void* PlacementNew(uint __unnamed000, void* _Where, l.__clr_placement_new_t __unnamed002)
+    internal unsafe static void* PlacementNew(uint _Size, void* _Where, l.__clr_placement_new_t _Tag)
     {
         return _Where;
     }
