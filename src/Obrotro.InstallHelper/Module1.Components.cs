@@ -46,7 +46,7 @@ internal unsafe partial class Module1
         int* recordExists)
     {
         int result;
-        int num;
+        int error;
 
         if (*(int*)((nint)self + 8) != 0)
         {
@@ -57,12 +57,12 @@ internal unsafe partial class Module1
                 MsiCloseHandle((uint)(*(int*)((nint)recordHandle + 4)));
                 *(int*)((nint)recordHandle + 4) = 0;
             }
-            num = (int)MsiViewFetch(
+            error = (int)MsiViewFetch(
                 (uint)(*(int*)((nint)self + 8)),
                 (uint*)((nint)recordHandle + 4));
-            if (unchecked(num != 0))
+            if (unchecked(error != 0))
             {
-                result = ((unchecked(num == 259)) ? 1 : 0);
+                result = ((unchecked(error == 259)) ? 1 : 0);
             }
             else
             {
@@ -81,7 +81,7 @@ internal unsafe partial class Module1
         CMsiDatabase* self,
         char* transformPath)
     {
-        int num;
+        int applied;
         int result;
 
         if (*(int*)((nint)self + 8) != 0)
@@ -90,13 +90,13 @@ internal unsafe partial class Module1
                 , transformPath,
                 0) == 0u))
             {
-                num = 1;
+                applied = 1;
             }
             else
             {
-                num = 0;
+                applied = 0;
             }
-            result = num;
+            result = applied;
         }
         else
         {
@@ -168,17 +168,17 @@ internal unsafe partial class Module1
     internal static unsafe void ThrowIfThreadJoinable(
         thread* self)
     {
-        int num;
+        int joinable;
 
         if (unchecked(*(int*)((nint)self + unchecked(sizeof(uint))) == 0))
         {
-            num = 0;
+            joinable = 0;
         }
         else
         {
-            num = 1;
+            joinable = 1;
         }
-        if ((byte)num != 0)
+        if ((byte)joinable != 0)
         {
             terminate();
         }
@@ -188,17 +188,17 @@ internal unsafe partial class Module1
     internal static unsafe bool IsThreadJoinable(
         thread* self)
     {
-        int num;
+        int joinable;
 
         if (unchecked(*(int*)((nint)self + unchecked(sizeof(uint))) == 0))
         {
-            num = 0;
+            joinable = 0;
         }
         else
         {
-            num = 1;
+            joinable = 1;
         }
-        return (byte)num != 0;
+        return (byte)joinable != 0;
     }
 
     internal static unsafe NativeHandle* GetComponentTitleBuffer(
@@ -324,20 +324,20 @@ internal unsafe partial class Module1
     internal static unsafe int HasAnyNonZeroSlot(
         CComponent* self)
     {
-        int num;
+        int anyNonZero;
 
         if (unchecked(*(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 26u)) != 0u
                         || *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 27u)) != 0u
                         || *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 28u)) != 0u
                         || *(int*)((nint)self + checked((nint)(uint)sizeof(uint) * 29u)) != 0u))
         {
-            num = 1;
+            anyNonZero = 1;
         }
         else
         {
-            num = 0;
+            anyNonZero = 0;
         }
-        return num;
+        return anyNonZero;
     }
 
     internal static unsafe int CompareComponentVersion(
@@ -1468,20 +1468,20 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool StringsEqualFlag(
+    internal static unsafe bool StringsNotEqual(
         NativeHandle* str1,
         char* psz2)
     {
-        int num;
+        int notEqual;
 
         if (suo(str1, psz2) == 0)
         {
-            num = 0;
+            notEqual = 0;
         }
         else
         {
-            num = 1;
+            notEqual = 1;
         }
-        return (byte)num != 0;
+        return (byte)notEqual != 0;
     }
 }
