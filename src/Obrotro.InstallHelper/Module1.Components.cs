@@ -178,7 +178,7 @@ internal unsafe partial class Module1
         {
             joinable = 1;
         }
-        if ((byte)joinable != 0)
+        if (joinable != 0)
         {
             terminate();
         }
@@ -198,7 +198,7 @@ internal unsafe partial class Module1
         {
             joinable = 1;
         }
-        return (byte)joinable != 0;
+        return joinable != 0;
     }
 
     internal static unsafe NativeHandle* GetComponentTitleBuffer(
@@ -1482,6 +1482,6 @@ internal unsafe partial class Module1
         {
             notEqual = 1;
         }
-        return (byte)notEqual != 0;
+        return notEqual != 0;
     }
 }

@@ -101,7 +101,7 @@ internal partial class Module1 {
         } else {
             valid = 0;
         }
-        return (byte)valid != 0;
+        return valid != 0;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool isValidConfig(configParams* config) {
@@ -111,7 +111,7 @@ internal partial class Module1 {
         } else {
             valid = 0;
         }
-        return (byte)valid != 0;
+        return valid != 0;
     }
     internal static unsafe FragmentEntry* GetElementAt(FragmentList* self, uint _Pos) {
         return (FragmentEntry*)((int)(_Pos * 24u) + *(int*)self);
