@@ -43,5 +43,5 @@ namespace WelmeNex
             Dispose(true);
             GC.SuppressFinalize(this);
         }
-    };
+    }
 }

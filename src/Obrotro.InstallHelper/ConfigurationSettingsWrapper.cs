@@ -47,5 +47,5 @@ namespace WelmeNex
             Dispose(true);
             GC.SuppressFinalize(this);
         }
-    };
+    }
 }

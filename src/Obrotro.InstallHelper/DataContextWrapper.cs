@@ -73,5 +73,5 @@ namespace WelmeNex
             Dispose(true);
             GC.SuppressFinalize(this);
         }
-    };
+    }
 }

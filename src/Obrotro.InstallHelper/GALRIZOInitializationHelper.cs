@@ -31,5 +31,5 @@ namespace WelmeNex
         {
             Module1.Revert_DisableAutomatic_App_Shutdown_Policy(InitializationData);
         }
-    };
+    }
 }

@@ -410,5 +410,5 @@ namespace WelmeNex
             Dispose(true);
             GC.SuppressFinalize(this);
         }
-    };
+    }
 }

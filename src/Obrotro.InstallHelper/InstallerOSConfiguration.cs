@@ -12,4 +12,4 @@ internal class InstallerOSConfiguration
 
     [System.Runtime.InteropServices.DllImport("user32.dll")]
     internal static extern int ExitWindowsEx(uint uFlags, uint dwReason);
-};
+}

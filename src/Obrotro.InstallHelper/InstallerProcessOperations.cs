@@ -31,4 +31,4 @@ internal class InstallerProcessOperations
         }
         return result;
     }
-};
+}

@@ -4,4 +4,4 @@ internal class ProcessDetails
     public string installRegKeyName;
     public string installRegValueName;
     public string cmdLineArgs;
-};
+}
