@@ -1,6 +1,6 @@
 internal class InstallerOSConfiguration
 {
-    public static void ProcessRestart(bool isDebug, bool isNoReboot, bool m_bUninstall)
+    public static void ProcessRestart(bool isDebug, bool isNoReboot, bool isUninstall)
     {
     }
 
@@ -12,4 +12,4 @@ internal class InstallerOSConfiguration
 
     [System.Runtime.InteropServices.DllImport("user32.dll")]
     internal static extern int ExitWindowsEx(uint uFlags, uint dwReason);
-};
+}
