@@ -1,4 +1,4 @@
-// Plays the installer's part for the installer helper (001_cpp): builds the wrappers from its arguments and calls
+// Plays the installer's part for the installer helper (WelmeNex): builds the wrappers from its arguments and calls
 // the jobs of GALRIZOInitializationHelper in the order given.
 //   installer-helper [/Param[=Value] ...] [Setting=Value ...] init|running|appx|reboot|kill|revert ...
 // "/Name=Value" is an installer command-line parameter, "Name=Value" a configuration setting.
