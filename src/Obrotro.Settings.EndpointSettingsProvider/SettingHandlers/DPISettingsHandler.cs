@@ -41,8 +41,8 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingHandlers
 
             var eventArgs = new DPISettingChangedEventArgs 
             { 
-                OldValue = oldInt.HasValue ? (DPIScalingOption)ConvertToDPIOption(oldInt.Value) : DPIScalingOption.Disable, 
-                NewValue = newInt.HasValue ? (DPIScalingOption)ConvertToDPIOption(newInt.Value) : DPIScalingOption.Disable, 
+                OldValue = oldInt.HasValue ? ConvertToDPIOption(oldInt.Value) : DPIScalingOption.Disable, 
+                NewValue = newInt.HasValue ? ConvertToDPIOption(newInt.Value) : DPIScalingOption.Disable, 
                 IsModifiable = e.IsUserModifiable 
             };
             DPISettingChanged?.Invoke(this, eventArgs);
@@ -172,12 +172,12 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingHandlers
                     if (policyKey != null)
                     {
                         var v = policyKey.GetValue("Enable_DPI", NAValue);
-                        policyValue = (uint)(v != null ? uint.Parse(v.ToString()) : NAValue);
+                        policyValue = v != null ? uint.Parse(v.ToString()) : NAValue;
                         if (policyValue == NAValue)
                         {
                             // Fall back to DpiAware
                             var v2 = policyKey.GetValue("DpiAware", NAValue);
-                            policyValue = (uint)(v2 != null ? uint.Parse(v2.ToString()) : NAValue);
+                            policyValue = v2 != null ? uint.Parse(v2.ToString()) : NAValue;
                         }
                         if (policyValue != NAValue) isPolicyModifiable = false;
                     }
@@ -221,11 +221,11 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingHandlers
                     if (userKey != null)
                     {
                         var v = userKey.GetValue("Enable_DPI", NAValue);
-                        cspValue = (uint)(v != null ? uint.Parse(v.ToString()) : NAValue);
+                        cspValue = v != null ? uint.Parse(v.ToString()) : NAValue;
                         if (cspValue == NAValue)
                         {
                             var v2 = userKey.GetValue("DpiAware", NAValue);
-                            cspValue = (uint)(v2 != null ? uint.Parse(v2.ToString()) : NAValue);
+                            cspValue = v2 != null ? uint.Parse(v2.ToString()) : NAValue;
                         }
                     }
                 }
