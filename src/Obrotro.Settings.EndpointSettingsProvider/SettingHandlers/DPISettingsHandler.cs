@@ -158,10 +158,10 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingHandlers
         private void LoadDPISettings()
         {
             uint policyValue = NAValue;
-            uint ckspValue = NAValue;
-            uint cspValue = NAValue;
+            uint sharedValue = NAValue;
+            uint userValue = NAValue;
             bool isPolicyModifiable = true;
-            bool isCKSPEnabled = GALRIZOPlatformHelper.IsEnabledLdFeatureConfigManager();
+            bool isConfigManagerEnabled = GALRIZOPlatformHelper.IsEnabledLdFeatureConfigManager();
 
             // Read settings from Registry (Policy + User).
             try
@@ -188,7 +188,7 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingHandlers
             }
 
             // Shared feature settings — second precedence.
-            if (policyValue == NAValue && isCKSPEnabled)
+            if (policyValue == NAValue && isConfigManagerEnabled)
             {
                 try
                 {
@@ -196,7 +196,7 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingHandlers
                     if (result.IsSuccess)
                     {
                         // Shared is Bool, map to Enable/Disable (Disable=0, Enable=1)
-                        ckspValue = (uint)(result.SettingValue.Value ? 1 : 0);
+                        sharedValue = (uint)(result.SettingValue.Value ? 1 : 0);
                         
                         // Check overridability
                         var overrideResult = _gacsClientService.AreSettingsOverridableForCategory("ICA Client");
@@ -221,11 +221,11 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingHandlers
                     if (userKey != null)
                     {
                         var v = userKey.GetValue("Enable_DPI", NAValue);
-                        cspValue = v != null ? uint.Parse(v.ToString()) : NAValue;
-                        if (cspValue == NAValue)
+                        userValue = v != null ? uint.Parse(v.ToString()) : NAValue;
+                        if (userValue == NAValue)
                         {
                             var v2 = userKey.GetValue("DpiAware", NAValue);
-                            cspValue = v2 != null ? uint.Parse(v2.ToString()) : NAValue;
+                            userValue = v2 != null ? uint.Parse(v2.ToString()) : NAValue;
                         }
                     }
                 }
@@ -239,13 +239,13 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingHandlers
             {
                 finalValue = (int)policyValue;
             }
-            else if (ckspValue != NAValue)
+            else if (sharedValue != NAValue)
             {
-                finalValue = (int)ckspValue;
+                finalValue = (int)sharedValue;
             }
-            else if (cspValue != NAValue)
+            else if (userValue != NAValue)
             {
-                finalValue = (int)cspValue;
+                finalValue = (int)userValue;
             }
             
             SetInternalState(finalValue, isPolicyModifiable);
