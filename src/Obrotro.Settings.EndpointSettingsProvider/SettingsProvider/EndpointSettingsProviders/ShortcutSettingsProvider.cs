@@ -289,8 +289,8 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingsProvider.EndpointSet
         {
             if (GALRIZOPlatformHelper.IsEnabledLdFeatureConfigManager())
             {
-                ICtxErrorCLI ldapError = null;
-                _gacsClientService.SetUserOverrideBool(DAZZLE_CATEGORY, gacsKey, value, null, ref ldapError);
+                ICtxErrorCLI error = null;
+                _gacsClientService.SetUserOverrideBool(DAZZLE_CATEGORY, gacsKey, value, null, ref error);
             }
              _registryHelper.SetRegistryValue(Registry.CurrentUser, DAZZLE_SUBKEY, regValueName, value ? "true" : "false");
         }
@@ -299,8 +299,8 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingsProvider.EndpointSet
         {
             if (GALRIZOPlatformHelper.IsEnabledLdFeatureConfigManager())
             {
-                ICtxErrorCLI ldapError = null;
-                _gacsClientService.SetUserOverrideString(DAZZLE_CATEGORY, gacsKey, value, null, ref ldapError);
+                ICtxErrorCLI error = null;
+                _gacsClientService.SetUserOverrideString(DAZZLE_CATEGORY, gacsKey, value, null, ref error);
             }
             _registryHelper.SetRegistryValue(Registry.CurrentUser, DAZZLE_SUBKEY, regValueName, value);
         }
