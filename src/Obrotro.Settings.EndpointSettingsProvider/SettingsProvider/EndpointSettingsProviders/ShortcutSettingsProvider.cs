@@ -56,17 +56,17 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingsProvider.EndpointSet
         // Shortcut-related GACS keys used to detect a managed section
         private static readonly string[] GacsBoolShortcutKeys = new[]
         {
-            "putShortcutsInStartMenu",
-            "putShortcutsOnDesktop",
-            "useCategoryAsStartMenuPath",
-            "useCategoryAsDesktopPath",
-            "useDifferentPathsforStartMenuAndDesktop"
+            GACS_PUT_SHORTCUTS_IN_START_MENU,
+            GACS_PUT_SHORTCUTS_ON_DESKTOP,
+            GACS_USE_CATEGORY_AS_START_MENU_PATH,
+            GACS_USE_CATEGORY_AS_DESKTOP_PATH,
+            GACS_USE_DIFFERENT_PATHS
         };
 
         private static readonly string[] GacsStringShortcutKeys = new[]
         {
-            "startMenuDir",
-            "desktopDir"
+            GACS_START_MENU_DIR,
+            GACS_DESKTOP_DIR
         };
 
         #endregion
