@@ -346,7 +346,7 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingsProvider.EndpointSet
                 fromGacs = true;
                 nativeValue = _keyboardLayoutSyncConverter.Convert(gacsNative);
                 isManaged = gacsManaged;
-                Logger.Instance?.Info($"GetKeyboardLayoutSyncSetting: GACS LocalIME={gacsNative.Item1}, KeyboardLayout={gacsNative.Item2} → {nativeValue}");
+                Logger.Instance?.Info($"GetKeyboardLayoutSyncSetting: GACS LocalIME={gacsNative.localIme}, KeyboardLayout={gacsNative.keyboardLayout} → {nativeValue}");
             }
 
             // Priority 4: INI file (preferences, not managed)
