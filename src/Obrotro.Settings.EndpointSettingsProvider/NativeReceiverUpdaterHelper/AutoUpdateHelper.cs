@@ -108,7 +108,7 @@ namespace NativeReceiverUpdaterHelper
                 if (obj.MessageType.Equals(MessageType.InstallationTriggerStatus))
                 {
                     InstallationMessage message = JsonConvert.DeserializeObject<InstallationMessage>(serializedMsgFromService);
-                    exitCode = (uint)message.ExitCode;
+                    exitCode = message.ExitCode;
                     SendDisconnectMessage(writer);
                 }
                 else if (obj.MessageType.Equals(MessageType.Error))
