@@ -107,9 +107,9 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingsProvider.EndpointSet
 
         /// <summary>
         /// Triggers a fresh update check:
-        /// - Admin install  → AutoUpdaterHelperTool.CheckForUpdates()
+        /// - Admin install  → IAutoUpdateHelper.CheckForUpdates()
         /// - User install   → NativeUpdaterHelper.CopyAUBinariesToTempLoc() →
-        ///                    AutoUpdaterHelperTool.AdminCheckForUpdates(tempLocPath)
+        ///                    IAutoUpdateHelper.AdminCheckForUpdates(tempLocPath)
         /// </summary>
         private SettingData TriggerUpdateDownload(object value)
         {

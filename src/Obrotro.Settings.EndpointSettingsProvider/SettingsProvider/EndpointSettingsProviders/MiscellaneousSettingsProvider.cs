@@ -27,7 +27,7 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingsProvider.EndpointSet
 
         public bool SupportsKey(string key)
         {
-            // Currently handles miscellaneous miscellaneous settings we identified
+            // Currently handles the miscellaneous settings we identified
             return key switch
             {
                 "about" => true,
