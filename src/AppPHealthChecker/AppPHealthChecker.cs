@@ -222,7 +222,7 @@ public class AppPHealthCheckerPlugin : IChecker
         {
             return new TestResult
             {
-                Message = string.Format("unknown test", testName),
+                Message = string.Format("unknown test: {0}", testName),
                 Code = ResultCode.Unhealthy
             };
         }

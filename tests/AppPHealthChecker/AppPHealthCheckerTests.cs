@@ -126,6 +126,6 @@ public class AppPHealthCheckerTests : RegistryScope
     {
         var result = new Plugin().RunTest("No_Such_Test");
 
-        Assert.Equal(("unknown test", "Error"), (result.Message, result.Code.ToString()));
+        Assert.Equal(("unknown test: No_Such_Test", "Error"), (result.Message, result.Code.ToString()));
     }
 }
