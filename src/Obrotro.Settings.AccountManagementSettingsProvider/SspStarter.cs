@@ -28,8 +28,12 @@ namespace Obrotro.Settings.AccountManagementSettingsProvider
 
             lock (_lock)
             {
-                var running = Process.GetProcessesByName(SspProcessName)
-                                     .Any(p => p.SessionId == currentSessionId);
+                var processes = Process.GetProcessesByName(SspProcessName);
+                var running = processes.Any(p => p.SessionId == currentSessionId);
+                foreach (var process in processes)
+                {
+                    process.Dispose();
+                }
                 if (!running)
                 {
                     StartSsp();
@@ -57,7 +61,7 @@ namespace Obrotro.Settings.AccountManagementSettingsProvider
                 Process.Start(new ProcessStartInfo(sspPath, SspProcessArg)
                 {
                     UseShellExecute = false
-                });
+                })?.Dispose();
             }
             catch (Exception ex)
             {
