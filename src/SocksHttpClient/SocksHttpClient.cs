@@ -288,12 +288,13 @@ namespace libquavelioWinDotNet
                 return SetupStreamWithNoProxy(url);
             }
 
+            TcpClient? proxyClient = null;
             try
             {
                 _logger.LogInfo($"Contacting {url.Host}:{url.Port} (using proxy {proxyUrl.Host}:{proxyUrl.Port})");
 
                 // Establish a TCP connection to the proxy server
-                var proxyClient = new TcpClient(proxyUrl.Host, proxyUrl.Port);
+                proxyClient = new TcpClient(proxyUrl.Host, proxyUrl.Port);
                 var networkStream = proxyClient.GetStream();
 
                 // Prepare and send the HTTP CONNECT request
@@ -319,6 +320,7 @@ namespace libquavelioWinDotNet
             catch (Exception ex)
             {
                 _logger.LogError($"Failed to set up CONNECT proxy: {ex}");
+                proxyClient?.Dispose();
                 // Fall back to direct connection if HTTPS+proxy fails
                 return SetupStreamWithNoProxy(url);
             }

@@ -18,6 +18,7 @@ public class SocksHttpClientTests : IDisposable
     private readonly Gateway _gateway;
     private readonly X509Certificate2 _echoCertificate = CreateCertificate();
     private int _connections;
+    private string? _proxy;
 
     public SocksHttpClientTests()
     {
@@ -52,6 +53,8 @@ public class SocksHttpClientTests : IDisposable
         start.Environment["SSL_CERT_FILE"] = Path.Combine(_dir, "gateway.pem");
         foreach (string proxy in new[] { "https_proxy", "HTTPS_PROXY", "all_proxy", "ALL_PROXY" })
             start.Environment.Remove(proxy);
+        if (_proxy != null)
+            start.Environment["https_proxy"] = _proxy;
         using Process process = Process.Start(start)!;
         Task<string> log = process.StandardError.ReadToEndAsync();
         string output = process.StandardOutput.ReadToEnd();
@@ -98,6 +101,27 @@ public class SocksHttpClientTests : IDisposable
         Assert.Equal(1, exitCode);
         Assert.Contains("SOCKS error: RULESET_PROHIBITS", output);
         Assert.Equal(0, _connections);
+    }
+
+    [Fact]
+    public void ProxyRefusesConnect_ItsConnectionClosedBeforeTheDirectOne()
+    {
+        var proxy = new TcpListener(IPAddress.Loopback, 0);
+        proxy.Start();
+        _proxy = $"http://127.0.0.1:{Port(proxy)}";
+        Task<int> connectionsWhenClosed = Task.Run(() =>
+        {
+            using TcpClient client = proxy.AcceptTcpClient();
+            NetworkStream stream = client.GetStream();
+            stream.Write("HTTP/1.1 403 Forbidden\r\nContent-Length: 0\r\n\r\n"u8);
+            while (stream.Read(new byte[256]) > 0) { }
+            return _connections;
+        });
+
+        (int exitCode, _) = Run("T1", $"http://127.0.0.1:{Port(_http)}/a");
+        proxy.Stop();
+
+        Assert.Equal((0, 0), (exitCode, connectionsWhenClosed.Result));
     }
 
     private static X509Certificate2 CreateCertificate()
