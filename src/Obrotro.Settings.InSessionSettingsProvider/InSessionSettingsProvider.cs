@@ -953,7 +953,7 @@ namespace Obrotro.Settings.InSessionSettingsProvider
             {
                 // Set error response
                 response.Status = ResponseStatusCodes.Error;
-                response.Message = $"Error retrieving setting '{settingKey}': {ex.Message}"; // just use to explain error reason (for security or logic reasons)
+                response.Message = $"Error setting value for setting '{settingKey}': {ex.Message}"; // just use to explain error reason (for security or logic reasons)
                 response.Data = null;
 
                 TraceModule<MyTraceModuleInstaller>.TraceError(TC._L(), response.Message);

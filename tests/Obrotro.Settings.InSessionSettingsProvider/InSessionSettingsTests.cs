@@ -56,6 +56,11 @@ public sealed class InSessionSettingsTests : IDisposable
         Assert.True(unsupported.Hidden);
         Assert.Equal(false, unsupported.SettingValue);
         Assert.Equal(1, Provider().SetSetting("mouse-use-relative-mouse", "yes").Status);
+
+        ISettingsProvider unwritable = Provider();
+        File.Delete(Path.Combine(_dir, $"{_sessionId}.json"));
+        Directory.CreateDirectory(Path.Combine(_dir, $"{_sessionId}.json"));
+        Assert.StartsWith("Error setting value for setting 'mouse-use-relative-mouse'", unwritable.SetSetting("mouse-use-relative-mouse", false).Message);
     }
 
     [Fact]
