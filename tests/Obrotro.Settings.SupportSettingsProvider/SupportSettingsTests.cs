@@ -168,17 +168,20 @@ public class SupportSettingsTests : IDisposable
             key.SetValue(Constants.GALRIZOVersionRegistryValue, "25.3.1.12");
         string log = Input("logs.zip", "zip");
         string shot = Input("screen.png", "png");
+        string otherShot = Path.Combine(Directory.CreateDirectory(Path.Combine(_inputs, "other")).FullName, "screen.png");
+        File.WriteAllText(otherShot, "png 2");
         var provider = Provider();
 
         var report = (FeedbackReportResponse)Set(provider, SettingKeys.FeedbackCreateReport,
-            JObject.FromObject(new { title = "Freeze", description = "Stops after reconnect", logFile = log, attachments = new[] { shot } }))!;
+            JObject.FromObject(new { title = "Freeze", description = "Stops after reconnect", logFile = log, attachments = new[] { shot, otherShot } }))!;
 
         Assert.Equal(Path.Combine(Constants.FeedbackLocalAppData, "FeedbackPackage.zip"), report.ReportPath);
         Assert.Equal(Constants.FeedbackEmailAddress, report.EmailAddress);
         Assert.False(Directory.Exists(Constants.FeedbackStagingLocalAppData));
         string[] entries = Entries(report.ReportPath!);
-        Assert.Equal(3, entries.Length);
-        Assert.Equal(new[] { "logs.zip", "screen.png" }, entries.Where(e => !e.StartsWith("Feedback_")));
+        Assert.Equal(4, entries.Length);
+        Assert.Equal(new[] { "logs.zip", "screen (1).png", "screen.png" }, entries.Where(e => !e.StartsWith("Feedback_")));
+        Assert.Equal("png 2", ReadEntry(report.ReportPath!, "screen (1).png"));
         string text = ReadEntry(report.ReportPath!, entries.Single(e => e.StartsWith("Feedback_") && e.EndsWith(".txt")));
         Assert.Contains("Title: Freeze", text);
         Assert.Contains("Description: Stops after reconnect", text);

@@ -30,14 +30,12 @@ namespace Obrotro.Settings.SupportSettingsProvider.Services
 
             if (!string.IsNullOrWhiteSpace(request.LogFile))
             {
-                File.Copy(request.LogFile, Path.Combine(Constants.FeedbackStagingLocalAppData, Path.GetFileName(request.LogFile)), overwrite: true);
-                report.AppendLine($"Log file: {Path.GetFileName(request.LogFile)}");
+                report.AppendLine($"Log file: {Stage(request.LogFile)}");
             }
 
             foreach (var attachment in request.Attachments ?? [])
             {
-                File.Copy(attachment, Path.Combine(Constants.FeedbackStagingLocalAppData, Path.GetFileName(attachment)), overwrite: true);
-                report.AppendLine($"Attachment: {Path.GetFileName(attachment)}");
+                report.AppendLine($"Attachment: {Stage(attachment)}");
             }
 
             var reportFile = string.Format(Constants.FeedbackFileName, DateTime.Now.ToString("yyyyMMdd_HHmmss"));
@@ -51,6 +49,16 @@ namespace Obrotro.Settings.SupportSettingsProvider.Services
             Logger.Instance?.Info($"FeedbackReportBuilder: '{reportFile}' packaged into '{packagePath}'");
 
             return new FeedbackReportResponse { ReportPath = packagePath, EmailAddress = Constants.FeedbackEmailAddress };
+        }
+
+        // Copies a file into the staging folder under its name, or "name (n).ext" where an earlier file has that name.
+        private static string Stage(string file)
+        {
+            var name = Path.GetFileName(file);
+            for (var n = 1; File.Exists(Path.Combine(Constants.FeedbackStagingLocalAppData, name)); n++)
+                name = $"{Path.GetFileNameWithoutExtension(file)} ({n}){Path.GetExtension(file)}";
+            File.Copy(file, Path.Combine(Constants.FeedbackStagingLocalAppData, name));
+            return name;
         }
 
         private static string? GetAppVersion()
