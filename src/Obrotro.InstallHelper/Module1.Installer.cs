@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Net.NetworkInformation;
 using Microsoft.Win32;
 using WelmeNex;
 
@@ -42,7 +43,7 @@ internal partial class Module1
             }
 
             InitializationData.SetUserAdmin(Environment.IsPrivilegedProcess);
-            InitializationData.SetSystemInDomain(!string.Equals(Environment.UserDomainName, Environment.MachineName, StringComparison.OrdinalIgnoreCase));
+            InitializationData.SetSystemInDomain(IPGlobalProperties.GetIPGlobalProperties().DomainName.Length > 0);
             InitializationData.SetPreInstallRebootRequired(IsRebootPending());
             DisableAutomaticAppShutdownPolicy(InitializationData);
             return 1;
