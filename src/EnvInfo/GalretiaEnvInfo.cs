@@ -101,15 +101,15 @@ namespace EnvInfo
                                 switch (reader.GetAttribute("Text"))
                                 {
                                     case "Application Event Log":
-                                        Int32.TryParse(reader.GetAttribute("Days"), out daysAppEvntLog);
+                                        daysAppEvntLog = Int32.TryParse(reader.GetAttribute("Days"), out int appDays) ? appDays : daysAppEvntLog;
                                         TraceLogLine("ApplicationEventLog Days = " + daysAppEvntLog.ToString());
                                         break;
                                     case "System Event Log":
-                                        Int32.TryParse(reader.GetAttribute("Days"), out daysSysEvntLog);
+                                        daysSysEvntLog = Int32.TryParse(reader.GetAttribute("Days"), out int sysDays) ? sysDays : daysSysEvntLog;
                                         TraceLogLine("SystemEventLog Days = " + daysSysEvntLog.ToString());
                                         break;
                                     case "Security Event Log":
-                                        Int32.TryParse(reader.GetAttribute("Days"), out daysSecuEvntLog);
+                                        daysSecuEvntLog = Int32.TryParse(reader.GetAttribute("Days"), out int secuDays) ? secuDays : daysSecuEvntLog;
                                         TraceLogLine("SecurityEventLog Days = " + daysSecuEvntLog.ToString());
                                         break;
                                 }
@@ -133,9 +133,9 @@ namespace EnvInfo
                     TraceLogLine("SystemEventLog Days = " + daysSysEvntLog.ToString());
                     TraceLogLine("SecurityEventLog Days = " + daysSecuEvntLog.ToString());
                 }
-                mos = new ManagementObjectSearcher();
-                mc = new ManagementClass();
             }
+            mos = new ManagementObjectSearcher();
+            mc = new ManagementClass();
         }
 
         public string ConvertToCsv(string strTmp)
@@ -471,6 +471,7 @@ namespace EnvInfo
         private void GetWMIObjectsInOneCsvFile_v2(string dirPath, string csvFile, string strScope, string strSearch)
         {
             TraceLogLine( "GetWMIObjectsInOneCsvFile_v2 Enter: strScope:{0}, strSearch:{1} ", strScope, strSearch);
+            ManagementObjectCollection moc = null;
             StreamWriter sw = null;
 
             try
@@ -486,7 +487,6 @@ namespace EnvInfo
                 bool isFirstLine = true;
 
                 ManagementScope scope = new System.Management.ManagementScope(strScope);
-                ManagementObjectCollection moc;
                 System.Management.EnumerationOptions enumOptions = new System.Management.EnumerationOptions();
                 enumOptions.Rewindable = false;
                 enumOptions.ReturnImmediately = true;
@@ -545,6 +545,7 @@ namespace EnvInfo
                 TraceEx(ex, MethodBase.GetCurrentMethod().ToString());
                 TraceLogLine("strScope: {0}, strSearch: {1}", strScope, strSearch);
                 if (sw != null) { sw.Close(); }
+                if (moc != null) { moc.Dispose(); }
             }
             TraceLogLine( "GetWMIObjectsInOneCsvFile_v2 Exit: strScope:{0}, strSearch:{1} ", strScope, strSearch);
         }
@@ -632,7 +633,7 @@ namespace EnvInfo
                             TraceLogLine( "{0}, Start GetFiles", dir);
 
                             DirectoryInfo oDir = new DirectoryInfo(dir);
-                            FileInfo[] files = oDir.GetFiles(ext, SearchOption.AllDirectories);
+                            FileInfo[] files = oDir.GetFiles(ext, new System.IO.EnumerationOptions { RecurseSubdirectories = true, MatchType = MatchType.Win32, AttributesToSkip = 0, IgnoreInaccessible = true });
 
                             TraceLogLine( "{0}, End GetFiles", dir);
                             foreach (FileInfo f in files)
@@ -656,7 +657,7 @@ namespace EnvInfo
             catch (Exception ex)
             {
                 if (sw != null) { sw.Close(); }
-                System.Diagnostics.Trace.WriteLine(ex.Message);
+                TraceEx(ex, MethodBase.GetCurrentMethod().ToString());
             }
 
             TraceLogLine("GetBin Exit ");
@@ -1041,9 +1042,12 @@ namespace EnvInfo
 
                     if (log != null)
                     {
-                        string filename = ((FileStream)log.BaseStream).Name;
-                        log.Close();
-                        AddFileSecurity(filename);
+                        lock (lock_log)
+                        {
+                            string filename = ((FileStream)log.BaseStream).Name;
+                            log.Close();
+                            AddFileSecurity(filename);
+                        }
                     }
                 }
                 else

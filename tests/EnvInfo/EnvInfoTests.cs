@@ -151,6 +151,7 @@ public class EnvInfoTests : IDisposable
               <Item CommandType="API" Name="Policies" Text="NoKey" />
               <Item CommandType="WMI_EVENTLOG" Text="Application Event Log" Days="3" />
               <Item CommandType="WMI_EVENTLOG" Text="System Event Log" Days="x" />
+              <Item CommandType="WMI_EVENTLOG" Text="Security Event Log" />
             </EnvInfo>
             """);
 
@@ -167,11 +168,32 @@ public class EnvInfoTests : IDisposable
 
         string log = File.ReadAllText(Path.Combine(postDir, "EnvInfo_PostInstall.log"));
         Assert.Contains("Use Config", log);
-        // days counts today: 3 days start two days ago at local midnight, as UTC; an unreadable count is 0
+        // days counts today: 3 days start two days ago at local midnight, as UTC; an unreadable or missing count keeps the default 1
         string since = DateTime.Today.AddDays(-2).ToUniversalTime().ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
         Assert.Contains("LogFile='Application'  And TimeGenerated >='" + since + ".000000-000'", log);
-        since = DateTime.Today.AddDays(1).ToUniversalTime().ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+        since = DateTime.Today.ToUniversalTime().ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
         Assert.Contains("LogFile='System'  And TimeGenerated >='" + since + ".000000-000'", log);
+        Assert.Contains("SecurityEventLog Days = 1", log);
+    }
+
+    [Fact]
+    public void NoConfigPath_StillCollectsEnvironmentAndEventLogs()
+    {
+        Environment.SetEnvironmentVariable("ENVINFO_TEST_VARIABLE", "x");
+        File.WriteAllText(Path.Combine(_dir, "event-log.jsonl"),
+            "{\"Logfile\": \"Application\", \"RecordNumber\": 1, \"TimeGenerated\": \"" + DateTime.UtcNow.ToString("yyyyMMddHHmmss'.000000+000'") + "\", \"EventCode\": 1000}\n");
+        try
+        {
+            string outDir = Snapshot(false, null!);
+
+            Assert.Single(Lines(outDir, "EnvVariables", "EnvVariables.csv"), l => l.Contains(",ENVINFO_TEST_VARIABLE,"));
+            Assert.Contains(",1000,", Assert.Single(Lines(outDir, @"Event Logs\\Application Event Log", "Application Event Log.csv").Skip(1)));
+            Assert.DoesNotContain("Exception", File.ReadAllText(Path.Combine(outDir, "EnvInfo_PostInstall.log")));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("ENVINFO_TEST_VARIABLE", null);
+        }
     }
 
     [Fact]
