@@ -40,6 +40,10 @@ public sealed class EndpointSettingsProviderTests : IDisposable
         var layoutSync = EndpointEnvironment.Get(provider, "keyboard-layout-sync");
         Assert.Equal("syncDynamically", layoutSync.SettingValue);
         Assert.True(layoutSync.Enabled);
+
+        // A layout sync that APPSRV.INI can't take (its folder gone) is an error, not the old value.
+        Directory.Delete(Path.GetDirectoryName(_env.IniFile)!, true);
+        Assert.Equal(1, provider.SetSetting("keyboard-layout-sync", "doNotSync").Status);
     }
 
     [Fact]
@@ -129,6 +133,10 @@ public sealed class EndpointSettingsProviderTests : IDisposable
         Assert.Equal(1, Registry.GetValue(@"HKEY_CURRENT_USER\Software\Obrotro\ICA Client\CEIP", "Enable_CEIP", null));
         Assert.Equal("os-scaling", EndpointEnvironment.Set(provider, "session-resolution", "os-scaling").SettingValue);
         Assert.Equal("match-device", EndpointEnvironment.Set(provider, "session-resolution", "match-device").SettingValue);
+        var dpiKey = Path.Combine(_env.Root, "registry", "HKEY_CURRENT_USER", "Software", "Obrotro", "ICA Client", "DPI");
+        Directory.Delete(dpiKey, true);
+        File.WriteAllText(dpiKey, "");                                   // the user's DPI key can't be written
+        Assert.Equal(1, provider.SetSetting("session-resolution", "os-scaling").Status);
         Assert.Null(EndpointEnvironment.Get(provider, "about").SettingValue);
 
         var credentials = Path.Combine(_env.Root, "credentials.json");
@@ -141,6 +149,10 @@ public sealed class EndpointSettingsProviderTests : IDisposable
     public void CheckForUpdatesReachesTheUpdaterServiceAndTheUpdateSettingsAreKept()
     {
         var provider = EndpointEnvironment.Provider();
+        // A user install whose updater can't be copied (none in its folder) starts no updater.
+        Registry.SetValue(@"HKEY_CURRENT_USER\Software\Obrotro\Install\ICA Client", "InstallFolder", _env.Root);
+        Assert.Equal(false, (bool?)EndpointEnvironment.Json(EndpointEnvironment.Set(provider, "trigger-check-for-updates", true))["triggered"]);
+
         Registry.SetValue(@"HKEY_LOCAL_MACHINE\Software\Obrotro\Install\ICA Client", "InstallFolder", _env.Root);
         var log = new StringWriter();
         using var stop = new CancellationTokenSource(TimeSpan.FromSeconds(20));

@@ -21,7 +21,11 @@ namespace NativeReceiverUpdaterHelper
             else
             {
                 var tempPath = new StringBuilder("", 260);
-                NativeUpdaterHelper.CopyAUBinariesToTempLoc(tempPath);
+                if (NativeUpdaterHelper.CopyAUBinariesToTempLoc(tempPath) != 0)
+                {
+                    NativeUpdaterHelper.WriteUILog("Copying the updater to the temp location failed; updater not started.");
+                    return;
+                }
                 AdminCheckForUpdates(tempPath.ToString());
             }
         }

@@ -120,8 +120,10 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingHandlers
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.Instance?.Error($"[DPI Handler] ApplyDPIChange: Failed to write DPI value {value} to the user registry", ex);
+                throw;
             }
         }
 

@@ -135,7 +135,11 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingsProvider.EndpointSet
 
                 Logger.Instance?.Info("TriggerUpdateDownload: user install path — copying AU binaries to temp");
                 StringBuilder tempLocPath = new StringBuilder(string.Empty, 260);
-                _nativeUpdaterHelperStub.CopyAUBinariesToTempLoc(tempLocPath);
+                if (_nativeUpdaterHelperStub.CopyAUBinariesToTempLoc(tempLocPath) != 0)
+                {
+                    Logger.Instance?.Error("TriggerUpdateDownload: copying AU binaries to temp failed — updater not started");
+                    return new SettingData { SettingKey = "trigger-check-for-updates", SettingValue = JsonConvert.SerializeObject(new { triggered = false, isAdminInstall = false, reason = "Copying the updater failed" }), Enabled = true };
+                }
                 Logger.Instance?.Info($"TriggerUpdateDownload: tempLocPath='{tempLocPath}' — calling AdminCheckForUpdates");
                 _autoUpdateHelper.AdminCheckForUpdates(tempLocPath.ToString());
                 Logger.Instance?.Info("TriggerUpdateDownload: AdminCheckForUpdates returned");

@@ -391,8 +391,9 @@ namespace Obrotro.Settings.EndpointSettingsProvider.SettingsProvider.EndpointSet
                 var (localIme, keyboardLayout) = _keyboardLayoutSyncConverter.ConvertBack(syncValue);
 
                 Logger.Instance?.Info($"SetKeyboardLayoutSyncSetting: writing INI LocalIME={localIme}, KeyboardLayout={keyboardLayout}");
-                WritePrivateProfileString(WFCLIENT_SECTION_NAME, LOCAL_IME_NAME, localIme, _iniFilePath);
-                WritePrivateProfileString(WFCLIENT_SECTION_NAME, KEYBOARD_LAYOUT_NAME, keyboardLayout, _iniFilePath);
+                if (WritePrivateProfileString(WFCLIENT_SECTION_NAME, LOCAL_IME_NAME, localIme, _iniFilePath) == 0 ||
+                    WritePrivateProfileString(WFCLIENT_SECTION_NAME, KEYBOARD_LAYOUT_NAME, keyboardLayout, _iniFilePath) == 0)
+                    throw new IOException($"Writing {_iniFilePath} failed");
             }
             catch (Exception ex)
             {
