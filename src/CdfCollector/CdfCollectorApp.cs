@@ -126,9 +126,9 @@ namespace CdfCollector
 
                 string ctlFilePath = parameters.GetValue("ctl");
 
-                short logLevel = Convert.ToInt16(parameters.GetValue("level") ?? "16");
-                int maxFileSizeInMB = Convert.ToInt32(parameters.GetValue("size") ?? "1000");
-                if (!String.IsNullOrEmpty(traceSessionName) && !String.IsNullOrEmpty(logFilepath))
+                bool numbersValid = Int16.TryParse(parameters.GetValue("level") ?? "16", out short logLevel);
+                numbersValid &= Int32.TryParse(parameters.GetValue("size") ?? "1000", out int maxFileSizeInMB);
+                if (numbersValid && !String.IsNullOrEmpty(traceSessionName) && !String.IsNullOrEmpty(logFilepath))
                 {
                     CdfTracer tracer = new CdfTracer(logFilepath, traceSessionName, ctlFilePath, logLevel, maxFileSizeInMB);
                     if (!tracer.Start())
@@ -162,8 +162,9 @@ namespace CdfCollector
 
                 return Path.Combine(failureLocation, outputETLFileName);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Utility.TraceError(System.Reflection.MethodBase.GetCurrentMethod().Name, e.Message);
             }
             return null;
         }

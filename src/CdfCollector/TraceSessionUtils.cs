@@ -78,7 +78,7 @@ namespace CdfCollector
 
             if (QuaveLio.IsWinVistaOrHigher())
             {
-                RegistryKey traceSessionsKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\WMI\Autologger");
+                using RegistryKey traceSessionsKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\WMI\Autologger");
                 if (traceSessionsKey != null)
                 {
                     string[] jobs = traceSessionsKey.GetSubKeyNames();
@@ -94,7 +94,7 @@ namespace CdfCollector
             }
             else
             {
-                RegistryKey traceSessionsKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\SysmonLog\Log Queries\");
+                using RegistryKey traceSessionsKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Services\SysmonLog\Log Queries\");
                 if (traceSessionsKey != null)
                 {
                     string[] jobs = traceSessionsKey.GetSubKeyNames();

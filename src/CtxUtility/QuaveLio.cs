@@ -3,6 +3,7 @@ namespace CtxUtility
     using System;
     using System.ComponentModel;
     using System.Diagnostics;
+    using System.Threading.Tasks;
 
     /// <summary>
     /// Process and platform helpers shared by the product's tools.
@@ -49,10 +50,10 @@ namespace CtxUtility
                     {
                         return string.Empty;
                     }
-                    string output = process.StandardOutput.ReadToEnd();
+                    Task<string> output = process.StandardOutput.ReadToEndAsync();
                     string error = process.StandardError.ReadToEnd();
                     process.WaitForExit();
-                    return process.ExitCode == 0 ? string.Empty : (error.Length > 0 ? error : output).Trim();
+                    return process.ExitCode == 0 ? string.Empty : (error.Length > 0 ? error : output.Result).Trim();
                 }
             }
             catch (Win32Exception e)

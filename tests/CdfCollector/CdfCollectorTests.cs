@@ -8,6 +8,7 @@ public class CdfCollectorTests : IDisposable
     private const string AutologgerKey = @"SYSTEM\CurrentControlSet\Control\WMI\Autologger";
     private readonly string _dir = Directory.CreateTempSubdirectory("cdf").FullName;
     private readonly string _ctl;
+    private string _dataHome;
 
     public CdfCollectorTests()
     {
@@ -16,6 +17,7 @@ public class CdfCollectorTests : IDisposable
         File.WriteAllText(logman, $"#!/bin/sh\nexec dotnet \"{Path.Combine(AppContext.BaseDirectory, "logman.dll")}\" \"$@\"\n");
         File.SetUnixFileMode(logman, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
         _ctl = Path.Combine(_dir, "ctx.ctl");
+        _dataHome = Path.Combine(_dir, "data");
         File.WriteAllText(_ctl, "11111111,2222,3333,4444,555555555555 ctxProviderA\n\n{aaaaaaaa-bbbb-cccc-dddd-eeeeeeeeeeee} ProviderB\nnot-a-guid Bad\n");
     }
 
@@ -28,7 +30,7 @@ public class CdfCollectorTests : IDisposable
         foreach (string arg in args)
             start.ArgumentList.Add(arg);
         start.Environment["SYSTEMROOT"] = _dir;
-        start.Environment["XDG_DATA_HOME"] = Path.Combine(_dir, "data");
+        start.Environment["XDG_DATA_HOME"] = _dataHome;
         using Process process = Process.Start(start)!;
         string output = process.StandardOutput.ReadToEnd() + process.StandardError.ReadToEnd();
         process.WaitForExit();
@@ -84,6 +86,34 @@ public class CdfCollectorTests : IDisposable
             Assert.Equal(0, Run("/stop").ExitCode);
             Registry.LocalMachine.OpenSubKey(@"Software\Obrotro\Install\ICA Client")!.DeleteValue("InstallFolder");
         }
+    }
+
+    [Theory]
+    [InlineData("/level", "high")]
+    [InlineData("/size", "99999999999")]
+    public void StartWithABadNumber_ReportsInvalidParameters(params string[] args)
+    {
+        (int exitCode, string message) = Run(["/start", "/session", "S1", "/ctl", _ctl, .. args]);
+        Assert.Equal(255, exitCode);
+        Assert.Contains("Invalid parameters", message);
+        Assert.Null(SessionFile("S1"));
+    }
+
+    [Fact]
+    public void StartWithoutOutput_WhenItsFolderCannotBeMade_SaysWhy()
+    {
+        _dataHome = _ctl; // a file where the local application data folder should be
+        (int exitCode, string message) = Run("/start", "/ctl", _ctl);
+        Assert.Equal(255, exitCode);
+        Assert.Contains($"GetCDFLogFilePath: Could not find a part of the path '{Path.Combine(_ctl, "Obrotro", "CdfCollector")}'", message);
+    }
+
+    [Fact]
+    public void LaunchProcess_ReturnsTheErrorOfAProgramThatFillsItsErrorPipe()
+    {
+        var launch = Task.Run(() => CtxUtility.QuaveLio.LaunchProcess("/bin/sh", "-c \"head -c 200000 /dev/zero | tr '\\0' x >&2; exit 3\"", true, false));
+        Assert.True(launch.Wait(TimeSpan.FromSeconds(30)), "LaunchProcess hangs");
+        Assert.Equal(new string('x', 200000), launch.Result);
     }
 
     [Theory]
