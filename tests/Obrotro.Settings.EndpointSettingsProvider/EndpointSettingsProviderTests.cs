@@ -91,6 +91,12 @@ public sealed class EndpointSettingsProviderTests : IDisposable
         Assert.False(login.Enabled);
         Assert.Equal(false, EndpointEnvironment.Get(provider, "reconnect-on-windows-login").SettingValue);
         Assert.True(EndpointEnvironment.Get(provider, "session-reconnect").Enabled);
+
+        // A value that can't be written is an error, not a saved setting (here the key's folder is a file).
+        string dazzle = Path.Combine(_env.Root, "registry", "HKEY_CURRENT_USER", "Software", "Obrotro", "Dazzle");
+        Directory.Delete(dazzle, true);
+        File.WriteAllText(dazzle, "");
+        Assert.Equal(1, provider.SetSetting("session-reconnect", false).Status);
     }
 
     [Fact]

@@ -112,6 +112,24 @@ public class TroubleshootSettingsProviderTests : RegistryScope
     }
 
     [Fact]
+    public void RunCheck_StartedAgainBeforeTheFirstRunEnds_ReportHoldsTheLaterRun()
+    {
+        Register("Fields", typeof(FieldNamedChecker).Assembly.Location);
+        Register(AppPChecker, AppPCheckerPath);
+        FieldNamedChecker.Gate = new ManualResetEventSlim();
+        _provider.SetSetting("support-check-configuration-run", JObject.Parse("{\"checkers\":[\"Fields\"]}"));
+
+        RunCheck();
+        FieldNamedChecker.Gate.Set();
+        Thread.Sleep(500); // the first run ends
+        FieldNamedChecker.Gate = null;
+
+        JArray report = JArray.Parse((string)_provider.GetSetting("support-check-configuration-report").Data!.SettingValue!);
+        Assert.Equal(9, report.Count);
+        Assert.All(report, r => Assert.Equal(AppPChecker, (string)r["provider"]!));
+    }
+
+    [Fact]
     public void SaveReport_WritesTheLastRunToTheDialogPath()
     {
         Register(AppPChecker, AppPCheckerPath);
@@ -275,6 +293,9 @@ public class FieldNamedChecker : IChecker
     }
 
     internal static string? LongMessage;
+    internal static ManualResetEventSlim? Gate; // holds a run until the test lets it go
+
+    public FieldNamedChecker() => Gate?.Wait();
 
     public List<Info> GetTestsInfo() => new()
     {

@@ -41,6 +41,7 @@ public class RegistryHelper
         }
         catch (Exception)
         {
+            throw;
         }
     }
 }

@@ -22,10 +22,14 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
         private readonly IUIDialogService _uiDialogService;
         private readonly ISettingsProviderCallbacks _callbacks;
 
-        // Holds the last JSON produced by RunCheckers.
+        // Holds the JSON produced by the latest RunCheckers run.
         // Set by SetSettingInternal(support-check-configuration-run), read
         // by GetSettingInternal(support-check-configuration-report).
         private volatile string _lastCheckResultsJson;
+
+        // The latest check run; only its results are kept (a run started earlier may finish later).
+        private readonly object _runLock = new object();
+        private int _runId;
 
         private static readonly IReadOnlyList<string> _supportedKeys = new[]
         {
@@ -188,17 +192,27 @@ namespace Obrotro.Settings.TroubleshootSettingsProvider.SettingsProviders
                     }
 
                     // Reset results so the frontend knows to wait for fresh data after this run.
-                    _lastCheckResultsJson = null;
+                    int runId;
+                    lock (_runLock)
+                    {
+                        runId = ++_runId;
+                        _lastCheckResultsJson = null;
+                    }
 
                     // Fire-and-forget: return immediately; the frontend is notified
-                    // through RefreshSetting once the checkers have finished.
+                    // through RefreshSetting once the checkers of the latest run have finished.
                     var nameList = checkerNameList.ToList();
                     System.Threading.Tasks.Task.Run(() =>
                     {
                         try
                         {
                             var json = ConfigCheckerRunner.RunCheckersAsJson(nameList);
-                            _lastCheckResultsJson = json;
+                            lock (_runLock)
+                            {
+                                if (runId != _runId)
+                                    return;
+                                _lastCheckResultsJson = json;
+                            }
                             Logger.Instance?.Info("TroubleshootSettingsProvider: checkers finished, notifying frontend");
                             _callbacks.RefreshSetting(SettingKeys.CheckConfigurationReport);
                         }
