@@ -2,6 +2,9 @@ using System.Diagnostics;
 using System.IO.Pipes;
 using System.Net;
 using System.Net.Sockets;
+using AOTListenerService.CommonCodeAdapter;
+using AOTListenerService.Communication;
+using CtxLogFileService.Cli;
 using Newtonsoft.Json.Linq;
 
 namespace Program.Tests.AotListener;
@@ -230,5 +233,23 @@ public class AotListenerServiceTests : IDisposable
         WaitFor(() => ReceivedRecords().Count == 1, "the record through the gateway");
         Assert.Equal("through the gateway", ReceivedRecords()[0]["Message"]);
         Stop(service, output);
+    }
+
+    [Fact]
+    public void Listener_StoppedWhileNoClientIsConnected_ClosesItsPipe()
+    {
+        string pipe = Path.Combine(_dir, "pipe");
+        var listener = new IpcMessagesListener(pipe, "SelfService");
+        listener.StartListeningMessages();
+        WaitFor(() => File.Exists(pipe), "the pipe");
+        listener.StopListeningMessages();
+        WaitFor(() => !File.Exists(pipe), "the pipe to close", 5);
+    }
+
+    [Fact]
+    public void LogRecord_StringForm_KeepsLevelAndModuleApart()
+    {
+        var record = new LogRecordCli { TimeStampUnix = 5, Level = "Error", Module = "Net", ProcessName = "wfica", ProcessId = 1, Thread = 2, Cpu = 3, SessionId = "4", Message = "failed" };
+        Assert.Equal("5 Error Net wfica 1 2 3 4 failed", record.ConvertToString());
     }
 }

@@ -1,4 +1,7 @@
 using AOTListenerService.InstallLogsSender;
+using AOTListenerService.LogSenderService;
+using CtxLogFileService.Cli;
+using ETWTraceProcessor.Models;
 
 namespace Program.Tests.AotListener;
 
@@ -67,5 +70,36 @@ public class InstallLogRulesTests : IDisposable
         }, records.Select(r => (r.Message, r.Level, r.Module, r.TimeStampUnix)));
         Assert.All(records, r => Assert.Equal("GALRIZOInstaller", r.ProcessName));
         await Assert.ThrowsAsync<FileNotFoundException>(() => InstallLogFileParser.GetRecordsAsync(file + ".missing"));
+        await Assert.ThrowsAnyAsync<OperationCanceledException>(() => InstallLogFileParser.GetRecordsAsync(file, new CancellationToken(true)));
+        using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None))
+            await Assert.ThrowsAsync<IOException>(() => InstallLogFileParser.GetRecordsAsync(file));
+    }
+
+    [Fact]
+    public async Task InstallLogs_AFolderWhoseLogCantBeRead_IsNotRecordedAsSent_AndIsSentOnTheNextRun()
+    {
+        string folder = Directory.CreateDirectory(Path.Combine(_dir, "Obrotro", "CTXWorkspaceInstallLogs-20261201-101010")).FullName;
+        Directory.CreateDirectory(Path.Combine(_dir, "Obrotro", "AOTListenerService"));
+        string file = Path.Combine(folder, "GALRIZOInstaller-20261201-1.log");
+        File.WriteAllText(file, "10:10:11 : Info - Installer::Run(12) - Supportability::install started\n");
+        string preReq = Directory.CreateDirectory(Path.Combine(_dir, "Obrotro", "CTXPreRequisiteInstallLogs-20261201-100000")).FullName;
+        File.WriteAllText(Path.Combine(preReq, "PreRequisiteInstaller-20261201-1.log"), "10:00:05 : Info - PreReq::Check(3) - Supportability::checked\n");
+        var sender = new RecordingLogSender();
+
+        // The installer still holds its log: the other folder is sent all the same.
+        using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None))
+            await new InstallLogsSender(sender).ProcessAndSendLogFilesAsync();
+        Assert.Equal(new[] { "Supportability::checked" }, sender.Records.Select(r => r.Message));
+
+        await new InstallLogsSender(sender).ProcessAndSendLogFilesAsync();
+        Assert.Equal(new[] { "Supportability::checked", "Supportability::install started" }, sender.Records.Select(r => r.Message));
+    }
+
+    private sealed class RecordingLogSender : ILogSender
+    {
+        public List<LogRecordCli> Records { get; } = new();
+        public void OnLogServerInfoReceived(object sender, LogServerInfoArgs e) { }
+        public void SendLog(DecodedEvent etwEvent) { }
+        public void SendLogs(List<LogRecordCli> logRecords) => Records.AddRange(logRecords);
     }
 }

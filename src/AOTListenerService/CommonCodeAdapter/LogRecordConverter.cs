@@ -42,7 +42,7 @@ namespace AOTListenerService.CommonCodeAdapter
             if (logRecord == null)
                 return string.Empty;
 
-            return $"{logRecord.TimeStampUnix} {logRecord.Level}{logRecord.Module} {logRecord.ProcessName} {logRecord.ProcessId} {logRecord.Thread} {logRecord.Cpu} {logRecord.SessionId} {logRecord.Message}";
+            return $"{logRecord.TimeStampUnix} {logRecord.Level} {logRecord.Module} {logRecord.ProcessName} {logRecord.ProcessId} {logRecord.Thread} {logRecord.Cpu} {logRecord.SessionId} {logRecord.Message}";
         }
 
         /// <summary>

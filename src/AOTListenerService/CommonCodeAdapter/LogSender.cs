@@ -180,6 +180,7 @@ namespace AOTListenerService.CommonCodeAdapter
             if (string.IsNullOrEmpty(e.LogServerUrl))
             {
                 _logService.ClearNetworkingConfiguration();
+                DisposeSocksHttpClient();
             }
             else if (!string.Equals(e.LogServerUrl, _logServerUrl, StringComparison.OrdinalIgnoreCase) || !string.Equals(e.GatewayUrl, _gatewayUrl, StringComparison.OrdinalIgnoreCase))
             {
@@ -222,6 +223,7 @@ namespace AOTListenerService.CommonCodeAdapter
                     _gatewayUrl = string.Empty;
 
                 _logService.ConfigureNetworking(_logger, e.LogServerUrl);
+                DisposeSocksHttpClient();
                 _logService.ConfigureSyncManager(new SyncConfigCli { KeepalivePingEnabled = false });
             }
         }

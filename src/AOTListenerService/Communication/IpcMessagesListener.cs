@@ -21,6 +21,7 @@ namespace AOTListenerService.Communication
         private readonly string _pipeName;
         private readonly string _clientName;
         private bool _isListening;
+        private CancellationTokenSource _stopListening = new CancellationTokenSource();
         private readonly ClientValidator _clientValidator;
 
         /// <summary>
@@ -46,6 +47,7 @@ namespace AOTListenerService.Communication
         public void StartListeningMessages()
         {
             _isListening = true;
+            _stopListening = new CancellationTokenSource();
 
             _ = Task.Run(async () =>
             {
@@ -77,6 +79,7 @@ namespace AOTListenerService.Communication
         public void StopListeningMessages()
         {
             _isListening = false;
+            _stopListening.Cancel();
             Logger.LogInfo($"Requested to stop IPC message listening from {_clientName}.");
         }
 
@@ -115,7 +118,7 @@ namespace AOTListenerService.Communication
                                                    outBufferSize,
                                                    pipeSecurity);
 
-                await server.WaitForConnectionAsync();
+                await server.WaitForConnectionAsync(_stopListening.Token);
 
                 if (!_isListening)
                 {
@@ -137,6 +140,10 @@ namespace AOTListenerService.Communication
 
                 // Validate client and start processing
                 await ValidateClientAndProcessRequest(server, clientProcessId);
+            }
+            catch (OperationCanceledException) when (!_isListening)
+            {
+                Logger.LogInfo("Service stopping, stopped waiting for a connection.");
             }
             catch (Exception ex)
             {

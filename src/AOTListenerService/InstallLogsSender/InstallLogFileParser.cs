@@ -65,6 +65,7 @@ internal static class InstallLogFileParser
         catch (Exception ex)
         {
             Logger.LogError($"Error parsing log file {logFilePath}: {ex}");
+            throw;
         }
             
         return records;

@@ -70,7 +70,8 @@ internal class InstallLogsSender
             foreach (var folderInfo in foldersToSend)
             {
                 Logger.LogInfo($"Processing folder: {folderInfo.FolderName}");
-                await SendLogFilesFromFolder(folderInfo);
+                if (!await SendLogFilesFromFolder(folderInfo))
+                    continue; // left unrecorded, so that the next run sends it again
                 
                 // Update tracking info immediately after processing each folder
                 sentLogsTracker.UpdateTrackingInfo(folderInfo.FolderName, folderInfo.FolderPrefix);
@@ -116,9 +117,9 @@ internal class InstallLogsSender
     }
         
     /// <summary>
-    /// Processes log files within a folder and sends them to the server
+    /// Processes log files within a folder and sends them to the server; false when that failed
     /// </summary>
-    private async Task SendLogFilesFromFolder(FolderInfo folderInfo)
+    private async Task<bool> SendLogFilesFromFolder(FolderInfo folderInfo)
     {
         try
         {
@@ -127,7 +128,7 @@ internal class InstallLogsSender
             if (!FolderToFilePrefixMap.TryGetValue(folderInfo.FolderPrefix, out var logFilePrefix))
             {
                 Logger.LogError($"Unknown folder prefix {folderInfo.FolderPrefix} for folder {folderInfo.FolderName}. Skipping log files inside.");
-                return;
+                return true;
             }
             
             // Look directly for the specific log file with its known naming pattern
@@ -137,7 +138,7 @@ internal class InstallLogsSender
             if (matchingFiles.Length == 0)
             {
                 Logger.LogInfo($"No log files found with prefix {logFilePrefix} in {folderInfo.FolderName}");
-                return;
+                return true;
             }
             
             if (matchingFiles.Length > 1)
@@ -161,10 +162,12 @@ internal class InstallLogsSender
             {
                 Logger.LogInfo($"No supportability log records found in {Path.GetFileName(logFilePath)}");
             }
+            return true;
         }
         catch (Exception ex)
         {
             Logger.LogError($"Error sending log files from folder {folderInfo.FolderName}: {ex.Message}");
+            return false;
         }
     }
 }

@@ -43,6 +43,8 @@ internal static class InstallLogsUsageMonitor
             
             if (isRunning)
                 Logger.LogInfo($"Found {processes.Length} running {GalrizoInstallerProcessName} process(es)");
+            foreach (var process in processes)
+                process.Dispose();
             
             return isRunning;
         }
